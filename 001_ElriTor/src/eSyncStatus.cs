@@ -1,0 +1,31 @@
+namespace ElriTor
+{
+    /// <summary>
+    /// Status de la synchronisation
+    /// </summary>
+    public enum eSyncStatus
+    {
+
+        /// <summary>
+        /// Non exécuter.
+        /// </summary>
+        NoStatus,
+        /// <summary>
+        /// Terminé avec succès
+        /// </summary>
+        Succes,
+        /// <summary>
+        /// Terminé avec Avertissement
+        /// </summary>
+        Warning,
+        /// <summary>
+        /// Termniné avec Erreur
+        /// </summary>
+        Error,
+        /// <summary>
+        /// En cours d'éxécution
+        /// </summary>
+        Busy,
+
+    }
+}

@@ -1,0 +1,16 @@
+namespace ElriTor
+{
+    /// <summary>
+    /// Classifies ErrorEvenArgs entries; the first three values name a data change, while the last
+    /// three are plain log levels.
+    /// </summary>
+    public enum eTypeAction
+    {
+        Creation = 0,
+        Modification = 1,
+        Deletion = 2,
+        Error = 3,
+        Warning = 4,
+        Information =5
+    }
+}
