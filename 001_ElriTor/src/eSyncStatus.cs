@@ -26,6 +26,14 @@ namespace ElriTor
         /// En cours d'éxécution
         /// </summary>
         Busy,
+        /// <summary>
+        /// Information du journal
+        /// </summary>
+        Information,
+        /// <summary>
+        /// Erreur remontée par une source
+        /// </summary>
+        Process_Erreur,
 
     }
 }

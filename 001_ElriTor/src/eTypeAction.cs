@@ -11,6 +11,12 @@ namespace ElriTor
         Deletion = 2,
         Error = 3,
         Warning = 4,
-        Information =5
+        Information =5,
+        ConvertData = 6,
+        RecuperationResult = 7,
+        Sauvegarde = 8,
+        eNone = 9,
+        eOther = 10,
+        eSynchroniser = 11
     }
 }
