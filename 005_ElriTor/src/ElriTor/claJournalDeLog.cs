@@ -587,7 +587,7 @@ namespace ElriTor
                 {
                     switch (p_eSyncStatus)
                     {
-                        case eSyncStatus.Erreur:
+                        case eSyncStatus.Error:
 
                             if (string.IsNullOrWhiteSpace(p_strDescription))
                             {
@@ -602,7 +602,7 @@ namespace ElriTor
                         case eSyncStatus.Information:
                             File.AppendAllText(_strFilename, DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : " + ">> INFORMATION : " + p_strMessage + Environment.NewLine);
                             break;
-                        case eSyncStatus.OK:
+                        case eSyncStatus.Succes:
                         default:
                             File.AppendAllText(_strFilename, DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : " + ">> ERROR : " + p_strMessage + Environment.NewLine);
                             break;

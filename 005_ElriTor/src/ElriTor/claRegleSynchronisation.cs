@@ -5,6 +5,7 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 using ElriTor.Datasets;
+using CalreVo.Kernel;
 
 
 namespace ElriTor
@@ -112,13 +113,13 @@ namespace ElriTor
             _strNom_Complet_S1 = string.Empty;
             _strNom_Complet_S2 = string.Empty;
             _intRegleDeSynchronisation = -1;
-            _eTypeDeDonnee = eTypeDonnee.Planning;
+            _eTypeDeDonnee = eTypeDonnee.Agenda;
             _GuidS1 = Guid.Empty;
             _GuidS2 = Guid.Empty;
             _strConfigS1 = string.Empty;
             _strConfigS2 = string.Empty;
-            _eStatus = eSyncStatus.Inactive;
-            _eSens = eWaysInterface.Bidirectionnel;
+            _eStatus = eSyncStatus.NoStatus;
+            _eSens = eWaysInterface.TwoWays;
             _intOrdre = -1;
             _blnLimiteDateDebut = false;
             _dteDebutLimite = DateTime.MinValue;
@@ -193,16 +194,12 @@ namespace ElriTor
         {
             try
             {
-                // The buffer is sized from Capacity, not Length, so it can end in zero bytes
-                // beyond the data; only Length bytes are copied in.
-                byte[] DataDesirializeByte = new byte[_stmFinal.Capacity];
+                byte[] DataDesirializeByte = new byte[_stmFinal.Length];
                 string outDataDesirialize;
                 // The stream is rewound first because the base class may leave it positioned at
                 // its end after filling it.
                 _stmFinal.Position = 0X00;
                 _stmFinal.Read(DataDesirializeByte, 0X00, (int)(_stmFinal.Length));
-                // The whole buffer is decoded, so any unused capacity becomes trailing null
-                // characters after the XML text.
                 outDataDesirialize = Encoding.UTF8.GetString(DataDesirializeByte);
                 // Rows read here stay in _dsFichier; Charge_Fichier_Reference copies them into the
                 // reference set afterwards.
@@ -260,13 +257,12 @@ namespace ElriTor
         #region private methode
 
         /// <summary>
-        /// Builds one file per rule and data type, for example rule 7 of type Planning gives
-        /// "ElriTor.7.Data.Planning.xml" in the application data folder.
+        /// Builds one file per rule and data type, for example rule 7 of type Agenda gives
+        /// "ElriTor.7.Data.Agenda.xml" in the application data folder.
         /// </summary>
-        private string f_getNomFichier()
+        internal string f_getNomFichier()
         {
-            string NomFichier = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            NomFichier += @"\Brightline Labs\ElriTor\ElriTor.";
+            string NomFichier = frmMain.DossierDonnees + @"\ElriTor.";
             NomFichier += _intRegleDeSynchronisation;
             NomFichier += ".Data.";
             NomFichier += _eTypeDeDonnee.ToString();
@@ -291,7 +287,7 @@ namespace ElriTor
             // must be set before loading.
             switch (_eTypeDeDonnee)
             {
-                case eTypeDonnee.Planning:
+                case eTypeDonnee.Agenda:
                     _dsReference = new ds_DataSetDataEvenements();
                     _dsFichier = new ds_Fichier_Evenement();
                     break;

@@ -240,10 +240,7 @@ namespace ElriTor
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "synchro_bidirection_16.png");
-            this.imageList1.Images.SetKeyName(1, "synchro_monodirection_16.png");
             // 
             // pnl_Etape2
             // 

@@ -9,7 +9,6 @@ using ElriTor.Datasets;
 using CalreVo.Kernel;
  
 using CalreVo.Controls;
-using CalreVo.Controls.Integration;
 using System.Drawing.Drawing2D;
  
 
@@ -53,8 +52,8 @@ namespace ElriTor
         List<Panel> _tabpanelEtape;
 
         /// <summary>
-        /// Id of the rule being edited. It stays 0 for a new rule and is used in the referential
-        /// file name.
+        /// Id of the rule being edited, used in the referential file name. A new rule takes the
+        /// id of its row once the row is added.
         /// </summary>
         Int32 _regleSync = 0;
 
@@ -82,7 +81,7 @@ namespace ElriTor
  
             // This key pair encrypts Config_S1 and Config_S2 on save and decrypts them on load.
             // Changing it makes rules that are already stored unreadable.
-            _ClasseCode = new CalreVo.Kernel.ClaCryptographie("<ENCRYPTION_KEY>", "<ENCRYPTION_IV>");
+            _ClasseCode = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
             _synchro = new ds_DataSetSynchro();
             _tabpanelEtape = new List<Panel>();
 
@@ -96,8 +95,7 @@ namespace ElriTor
                 this.Text = "Création d'une nouvelle configuration";
             }
 
-            _Filename = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            _Filename += "\\TelviRia\\ElriTor\\ElriTor.global.settings.xml";
+            _Filename = frmMain.FichierRegles;
             // On first use, an empty dataset is written so the settings file exists for later
             // reads.
             if (System.IO.File.Exists(_Filename))
@@ -168,11 +166,11 @@ namespace ElriTor
             {
                 if (rdo_1Way.Checked == true)
                 {
-                    return eWaysInterface.One_Way;
+                    return eWaysInterface.OneWay;
                 }
                 else
                 {
-                    return eWaysInterface.Two_Ways;
+                    return eWaysInterface.TwoWays;
                 }
  
             }
@@ -235,7 +233,7 @@ namespace ElriTor
                             // List 2 never offers a connector whose interface for this data type
                             // is One_Way. List 1 offers any connector that implements the type,
                             // except P_test.
-                            if ((p_numSource != 2) || (!(S.InterfaceWays(getTypeSynchro()) == eWaysInterface.One_Way)))
+                            if ((p_numSource != 2) || (!(S.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay)))
                             {
                                 p_dictComboboxSource.Add(C.GUID, S.Name);
                                 if (test == true)
@@ -338,7 +336,7 @@ namespace ElriTor
                     // A source 1 that only supports one direction forces One_Way and disables the
                     // two-way option. Otherwise both options stay available and two-way is
                     // preselected.
-                    if ((_oSource1 != null) && (_oSource1.InterfaceWays(getTypeSynchro()) == eWaysInterface.One_Way))
+                    if ((_oSource1 != null) && (_oSource1.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay))
                     {
                         rdo_1Way.Enabled = true;
                         rdo_2Way.Enabled = false;
@@ -468,13 +466,13 @@ namespace ElriTor
                 {
                 switch (getTypeSynchro())
                 {
-                    case eTypeInterface.Calendar:
+                    case eTypeInterface.Contacts:
                         if (!_usrContactSource1.Validate())
                         {
                             return;
                         }
                         break;
-                    case eTypeInterface.Agenda:
+                    case eTypeInterface.Events:
                         if (!_usrEventSource1.Validate())
                         {
                             return;
@@ -584,7 +582,7 @@ namespace ElriTor
                 {
                     if (_ResetReferential)
                     {
-                        if (getTypeSynchro() != CalreVo.Kernel.eTypeInterface.Calendar)
+                        if (getTypeSynchro() != eTypeInterface.Contacts)
                         {
                             ElriTor.Datasets.ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow P_drw_Reglesynchronisation = _synchro.dt_REGLE_DE_SYNCHRONISATION.FindByid_regle_sync(_regleSync);
 
@@ -716,6 +714,7 @@ namespace ElriTor
                 if (_blnNouveau)
                 {
                     _synchro.dt_REGLE_DE_SYNCHRONISATION.Adddt_REGLE_DE_SYNCHRONISATIONRow(Drw_Reglesynchronisation);
+                    _regleSync = Drw_Reglesynchronisation.id_regle_sync;
                 }
 
                 // The row is marked unchanged; WriteXml below still writes its current values.
@@ -755,10 +754,10 @@ namespace ElriTor
 
                 ElriTor.Datasets.ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow P_drw_Reglesynchronisation = null;
                 eTypeDonnee _TypeDonnee = eTypeDonnee.Contact;
-                eTypeInterface _TypeInterface = eTypeInterface.Calendar;
+                eTypeInterface _TypeInterface = eTypeInterface.Contacts;
                 String _ChaineConfig1 = string.Empty;
                 String _ChaineConfig2 = string.Empty;
-                eWaysInterface _Ways = eWaysInterface.Two_Ways;
+                eWaysInterface _Ways = eWaysInterface.TwoWays;
                 // The combo handlers are muted while the lists are bound and the stored values are
                 // applied.
                 eventcombobox = false;
@@ -917,10 +916,10 @@ namespace ElriTor
 
                     switch (_Ways)
                     {
-                        case eWaysInterface.One_Way:
+                        case eWaysInterface.OneWay:
                             rdo_1Way.Checked = true;
                             break;
-                        case eWaysInterface.Two_Ways:
+                        case eWaysInterface.TwoWays:
                             rdo_2Way.Checked = true;
                             break;
                     }
@@ -937,10 +936,10 @@ namespace ElriTor
 
                     switch (getTypeSynchro())
                     {
-                        case eTypeInterface.Agenda:
+                        case eTypeInterface.Events:
                             chk_Backup.LabelText = "Faire une copie de sauvegarde initiale des agendas.";
                             break;
-                        case eTypeInterface.Calendar:
+                        case eTypeInterface.Contacts:
                             chk_Backup.LabelText = "Faire une copie de sauvegarde initiale des contacts.";
                             break;
                     }            
@@ -971,6 +970,7 @@ namespace ElriTor
                         // On vérifie qu'on n'a pas déjà initialisé ou qu'on a pas changé de forumule
                         if ((_oSource1 != null) && (_oSource1.GUID != (Guid)cbo_Source1.SelectedValue))
                         {
+                            _oSource1.LogError -= f_LogErreur;
                             _oSource1.Dispose();
                             _oSource1 = null;
                             _Config1.Config = null;
@@ -979,6 +979,7 @@ namespace ElriTor
                         // On vérifie qu'on n'a pas déjà initialisé ou qu'on a pas changé de forumule
                         if ((_oSource2 != null) && (_oSource2.GUID != (Guid)cbo_Source2.SelectedValue))
                         {
+                            _oSource2.LogError -= f_LogErreur;
                             _oSource2.Dispose();
                             _oSource2 = null;
                             _Config2.Config = null;
@@ -987,11 +988,13 @@ namespace ElriTor
                         if (_oSource1 == null)
                         {
                             _oSource1 = _FenetreParent.getConnecteur((Guid)cbo_Source1.SelectedValue);
+                            _oSource1.LogError += f_LogErreur;
                         }
 
                         if (_oSource2 == null)
                         {
                             _oSource2 = _FenetreParent.getConnecteur((Guid)cbo_Source2.SelectedValue);
+                            _oSource2.LogError += f_LogErreur;
                         }
 
                         // A null Config marks a connector that was just replaced. It gets an empty
@@ -1009,7 +1012,7 @@ namespace ElriTor
                         if (_Config2.Config == null)
                         {
                             _Config2.Config = string.Empty;
-                            _Config2.Numero_Source = 1;
+                            _Config2.Numero_Source = 2;
                             _Config2.TypeInterface = getTypeSynchro();
                             _Config2.Ways = getSensSynchro();
                         }
@@ -1022,11 +1025,11 @@ namespace ElriTor
                         _usrEventSource2 = _oSource2.getUSerControlEvent();
 
 
-                        // Throughout this form, eTypeInterface.Calendar goes with the contact user
-                        // controls and eTypeInterface.Agenda with the event ones.
+                        // Throughout this form, eTypeInterface.Contacts goes with the contact user
+                        // controls and eTypeInterface.Events with the event ones.
                         switch (getTypeSynchro())
                         {
-                            case eTypeInterface.Calendar:
+                            case eTypeInterface.Contacts:
                                 try
                                 {
                                     _usrContactSource1.Load(_Config1);
@@ -1047,7 +1050,7 @@ namespace ElriTor
                                 }
                                 break;
 
-                            case eTypeInterface.Agenda:
+                            case eTypeInterface.Events:
                                 try
                                 {
                                     _usrEventSource1.Load(_Config1);
@@ -1362,10 +1365,10 @@ namespace ElriTor
                 CalreVo.Kernel.frmProgression frmBackup = new CalreVo.Kernel.frmProgression();
                 switch (getTypeSynchro())
                 {
-                    case eTypeInterface.Agenda:
+                    case eTypeInterface.Events:
                         frmBackup.Titre = "Sauvegarde des calendriers";
                         break;
-                    case eTypeInterface.Calendar:
+                    case eTypeInterface.Contacts:
                         frmBackup.Titre = "Sauvegarde des contacts";
                         break;
                 }
@@ -1378,13 +1381,13 @@ namespace ElriTor
                 {
                     switch (getTypeSynchro())
                     {
-                        case eTypeInterface.Calendar:
+                        case eTypeInterface.Contacts:
                             if (!_usrContactSource2.Validate())
                             {
                                 return;
                             }
                             break;
-                        case eTypeInterface.Agenda:
+                        case eTypeInterface.Events:
                             if (!_usrEventSource2.Validate())
                             {
                                 return;
@@ -1395,12 +1398,6 @@ namespace ElriTor
 
                 if (f_DoisJeEnregistrer((eTypeDonnee)cbo_TypeDonnee.SelectedValue))
                 {
-                    // The referential file is deleted before every save from this button, whether
-                    // or not anything changed.
-                    _FilenameDonnee = f_getNomFichierReferentiel();
-
-                    f_SuppFichierReferentiel(_FilenameDonnee);
-
                     f_Enregistrement();
                     string _V = labelDescriptionNouvelleSynchro2.Text;
                     this.Cursor = Cursors.WaitCursor;
@@ -1453,10 +1450,9 @@ namespace ElriTor
                 String _FilenameDonnee;
 
                 // Example: rule 5 with type Agenda gives
-                // ...\TelviRia\ElriTor\ElriTor.5.Data.Agenda.xml in the roaming application data
-                // folder. _regleSync stays 0 for a new rule.
-                _FilenameDonnee = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                _FilenameDonnee += "\\TelviRia\\ElriTor\\ElriTor.";
+                // ...\Volume Software\ElriTor\ElriTor.5.Data.Agenda.xml in the roaming application
+                // data folder, the file claRegleSynchronisation reads.
+                _FilenameDonnee = frmMain.DossierDonnees + "\\ElriTor.";
                 _FilenameDonnee += _regleSync.ToString();
                 _FilenameDonnee += ".Data.";
                 _FilenameDonnee += ((eTypeDonnee)(cbo_TypeDonnee.SelectedValue)).ToString();
@@ -1556,12 +1552,12 @@ namespace ElriTor
                     switch (getTypeSynchro())
                     {
                         // The start-date limit is only offered for Agenda.
-                        case eTypeInterface.Calendar:
+                        case eTypeInterface.Contacts:
                             chk_DatesLimites.Visible = false;
                             dte_StartLimitation.Visible = false;
                             chk_Backup.LabelText = "Faire une copie de sauvegarde initiale des contacts.";
                             break;
-                        case eTypeInterface.Agenda: 
+                        case eTypeInterface.Events: 
                             chk_DatesLimites.Visible = true;
                             dte_StartLimitation.Visible = true;
                             chk_Backup.LabelText = "Faire une copie de sauvegarde initiale des agendas.";
