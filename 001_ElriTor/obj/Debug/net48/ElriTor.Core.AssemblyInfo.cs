@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("ElriTor.Core")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+32819757b482d17e4fceb8e99ffec49eae178a84")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+54927b1948ededd0bf84abe19c09b72805478b87")]
 [assembly: System.Reflection.AssemblyProductAttribute("ElriTor.Core")]
 [assembly: System.Reflection.AssemblyTitleAttribute("ElriTor.Core")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
