@@ -1,8 +1,6 @@
 using ElriTor.Datasets;
-using ElriTor.Datasets.ds_DataSetDataEvenementsTableAdapters;
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Windows.Forms;
 
 namespace ElriTor
