@@ -1,5 +1,7 @@
 using System;
 
+namespace CalreVo.Kernel
+{
 /// <summary>
 /// Evenement passé en argument lors du déclanchement d'un evenement sur la classe clsfichier.
 /// </summary>
@@ -37,4 +39,5 @@ public class FichierEventArg : EventArgs
         _oValeur = p_oValeur;
     }
     #endregion
+}
 }

@@ -1,3 +1,5 @@
+namespace CalreVo.Kernel
+{
 /// <summary>
 /// Numbering starts at 1, so the default value 0 matches no member.
 /// </summary>
@@ -7,4 +9,5 @@ public enum eDomaineCrypto
     password_registre = 2,
     fichier_ini = 3,   
     client_serveur = 4,
+}
 }

@@ -5,8 +5,16 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Windows.Forms;
 
+namespace CalreVo.Kernel
+{
 public class ClaCryptographie : IDisposable
 {
+	/// <summary> Clé Triple DES commune à toutes les applications (24 caractères)</summary>
+	public const string CLE_PARTAGEE = "ElriTor-Calrevo-Cle3DES!";
+
+	/// <summary> Vecteur d'initialisation commun (8 caractères)</summary>
+	public const string VECTEUR_PARTAGE = "VdS-IV08";
+
 	private TripleDESCryptoServiceProvider _TDES_SP;
 
 	private String _chaine_encryptee = "";
@@ -248,6 +256,22 @@ public class ClaCryptographie : IDisposable
 	}
 
 	/// <summary>
+	/// Encrypte la chaine et retourne le résultat en base 64 ("" en cas d'échec).
+	/// </summary>
+	public string Get_Chaine_Encryptee(string p_chaine_a_encrypter)
+	{
+		return EncrypteChaine(p_chaine_a_encrypter) ? _chaine_encryptee : "";
+	}
+
+	/// <summary>
+	/// Décrypte la chaine base 64 et retourne le texte ("" en cas d'échec).
+	/// </summary>
+	public string Get_Chaine_Decryptee(string p_chaine_a_decrypter)
+	{
+		return DecrypteChaine(p_chaine_a_decrypter) ? _chaine_decryptee : "";
+	}
+
+	/// <summary>
 	/// Decrypt a stream in TDES
 	/// </summary>
 	/// <param name="p_Flux_Source">FileStream Source</param>
@@ -314,4 +338,5 @@ public class ClaCryptographie : IDisposable
 	}
 	#endregion
 
+}
 }

@@ -11,6 +11,8 @@ using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 
 
+namespace CalreVo.Kernel
+{
 public abstract class claFichier : System.IDisposable
 {
 	/// <summary> Taille pour les tableaux de manipulation de fichier</summary>
@@ -125,6 +127,7 @@ public abstract class claFichier : System.IDisposable
 	{
 
 		FileStream vStreamFichier = null;
+		bool vBlnDecrypte = false;
 
 		// RAZ propriété progress bar
 
@@ -152,7 +155,7 @@ public abstract class claFichier : System.IDisposable
 			if (vStreamFichier.CanRead)
 			{
 				_stmFinal = new MemoryStream();
-				_oCrypto.DecrypteFlux(ref vStreamFichier, ref _stmFinal);
+				vBlnDecrypte = _oCrypto.DecrypteFlux(ref vStreamFichier, ref _stmFinal);
 			}
 
 			if (vStreamFichier != null)
@@ -161,6 +164,13 @@ public abstract class claFichier : System.IDisposable
 				vStreamFichier.Dispose();
 			}
 			vStreamFichier = null;
+
+			if (!vBlnDecrypte)
+			{
+				// fichier illisible avec cette clé
+				_strMessage_Erreur = "Internal error : Fail to decrypt file";
+				return false;
+			}
 
 		}
 		catch (Exception exc)
@@ -299,8 +309,8 @@ public abstract class claFichier : System.IDisposable
 	{
 
 		// Triple Des
-		CONST_CLE = "PLACEHOLDER_KEY_24_CHARS";
-		CONST_VECTEUR = "IV_PLACE";
+		CONST_CLE = ClaCryptographie.CLE_PARTAGEE;
+		CONST_VECTEUR = ClaCryptographie.VECTEUR_PARTAGE;
 	}
 
 
@@ -494,4 +504,5 @@ public abstract class claFichier : System.IDisposable
 	}
 	#endregion
 
+}
 }
