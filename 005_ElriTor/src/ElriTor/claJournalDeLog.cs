@@ -765,7 +765,7 @@ namespace ElriTor
             {
                 switch (p_eTypeAction)
                 {
-                    case eTypeActionSynchronisation.Creation:
+                    case eTypeActionSynchronisation.Ajout:
                         if (p_bErreur)
                         {
                             _intErreurCreationSource1++;
@@ -787,7 +787,7 @@ namespace ElriTor
                         }
                          _GestionModificationSource1.Add(p_strInformation);
                         break;
-                    case eTypeActionSynchronisation.Suppression:
+                    case eTypeActionSynchronisation.suppression:
                         if (p_bErreur)
                         {
                             _intErreurSuppressionSource1++;
@@ -807,7 +807,7 @@ namespace ElriTor
             {
                 switch (p_eTypeAction)
                 {
-                    case eTypeActionSynchronisation.Creation:
+                    case eTypeActionSynchronisation.Ajout:
                         if (p_bErreur)
                         {
                             _intErreurCreationSource2++;
@@ -829,7 +829,7 @@ namespace ElriTor
                         }
                         _GestionModificationSource2.Add(p_strInformation);
                         break;
-                    case eTypeActionSynchronisation.Suppression:
+                    case eTypeActionSynchronisation.suppression:
                         if (p_bErreur)
                         {
                             _intErreurSuppressionSource2++;

@@ -173,7 +173,7 @@ namespace ElriTor
             // 
             // frmMain
             // 
-            this.ClientSize = new System.Drawing.Size(784, 361);
+            this.ClientSize = new System.Drawing.Size(900, 400);
             this.Controls.Add(this.dgv_Regles);
             this.Controls.Add(this.tls_Actions);
             this.Icon = global::ElriTor.Properties.Resources.iSync;
