@@ -255,9 +255,9 @@ namespace TelleZo
             }
 
             Outlook.MAPIFolder oOk = null;
-            // Empty, whitespace or either of these two labels selects the default folder itself,
+            // The default-folder names (see claOutlookConfig) select the default folder itself,
             // whichever kind was asked for.
-            if (string.IsNullOrWhiteSpace(p_strFolder) || p_strFolder== "Agenda (par défaut)" || p_strFolder == "Contacts (par défaut)")
+            if (claOutlookConfig.EstDossierParDefaut(p_strFolder))
             {
                 oOk = _oNs.GetFolderFromID(otmp.EntryID, otmp.StoreID);
             }

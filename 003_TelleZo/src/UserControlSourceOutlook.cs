@@ -216,6 +216,8 @@ namespace TelleZo
 					else
 					{
 						_blnValidate = false;
+						// Sans confirmation, le changement de dossier n'est pas enregistré.
+						return false;
 					}
 				}
 			}

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Exception = System.Exception;
 using System.Runtime.CompilerServices;
+using CalreVo.Kernel;
 
 namespace TelleZo
 {
@@ -41,12 +42,14 @@ namespace TelleZo
         public claOutlook(ElriTor.claConfig p_oConfiguration)
             : this()
         {
-            // The settings are deserialised into the existing config object through a ref
-            // parameter.
+            // The settings are deserialised through a ref parameter, which comes back replaced
+            // (or null when the XML can't be read).
+            _claConfigGenerale = p_oConfiguration;
             if (!string.IsNullOrWhiteSpace(p_oConfiguration.Config))
             {
                 object o = _oConfigurationOutlook;
                 _oXMLStream.Deserialiser(p_oConfiguration.Config, ref o);
+                if (o != null) _oConfigurationOutlook = (claOutlookConfig)o;
             }
         }
 
@@ -154,7 +157,20 @@ namespace TelleZo
 
         void ElriTor.ISource.Creer_Dossier_Contact()
         {
-            /* Non implementé */
+            /* Création du dossier de contacts configuré s'il n'existe pas encore */
+            try
+            {
+                OutlookApiHelper _oHelper = new OutlookApiHelper();
+                _oHelper.Connect();
+                if (_oHelper.getCurContactFolder(_oConfigurationOutlook.NomDossier) == null)
+                {
+                    _oHelper.CreateContactDirectory(_oConfigurationOutlook.NomDossier);
+                }
+            }
+            catch (Exception e)
+            {
+                SendError("Impossible de créer le dossier de contacts dans Outlook.", e.Message.ToString(), false);
+            }
         }
 
         bool ElriTor.ISource.Ajouter_Contact(ElriTor.claContact p_oContact)
@@ -181,6 +197,7 @@ namespace TelleZo
                     catch (Exception e)
                     {
                         SendError("Problème lors de l'ajout d'un contact dans Outlook.", e.Message.ToString(), false);
+                        _bAjouter = false;
                     }
                 }
                 else
@@ -414,12 +431,12 @@ namespace TelleZo
                 MAPIFolder _oFolder = null;
                 switch (p_eType)
                 {
-                    case ElriTor.eTypeInterface.Calendar:
+                    case ElriTor.eTypeInterface.Events:
                         // For interface types other than calendar or contact, _oFolder stays null
                         // and the catch returns null.
                         _oFolder = _oNamespace.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
                         break;
-                    case ElriTor.eTypeInterface.Contact:
+                    case ElriTor.eTypeInterface.Contacts:
                         _oFolder = _oNamespace.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
                         break;
                     default:
@@ -427,9 +444,9 @@ namespace TelleZo
                 }
 
                 MAPIFolder _oCurrentFolder = null;
-                // These two French display names select the default folder itself. Any other name
-                // is looked up among the direct subfolders of that default folder.
-                if (_oConfigurationOutlook.NomDossier == "Agenda (par défaut)" || _oConfigurationOutlook.NomDossier == "Contacts (par défaut)")
+                // The default-folder names (see claOutlookConfig) select the default folder itself.
+                // Any other name is looked up among the direct subfolders of that default folder.
+                if (claOutlookConfig.EstDossierParDefaut(_oConfigurationOutlook.NomDossier))
                 {
                     _oCurrentFolder = _oNamespace.GetFolderFromID(_oFolder.EntryID, _oFolder.StoreID);
                 }
@@ -502,6 +519,12 @@ namespace TelleZo
                         _oDossieruser = null;
                     }
                 }
+                else
+                {
+                    this.SendError("Impossible de récupérer les contacts dans le dossier d'outlook spécifié.", "Le répertoire n'existe plus", false);
+                    // Null, rather than an empty list, tells the host that reading failed.
+                    _oDossieruser = null;
+                }
             }
             catch (Exception e)
             {
@@ -568,7 +591,17 @@ namespace TelleZo
 
         void ElriTor.ISource.Creer_Dossier_Evenement()
         {
-            /* Non implementé */
+            /* Création du calendrier configuré s'il n'existe pas encore */
+            try
+            {
+                OutlookApiHelper _oHelper = new OutlookApiHelper();
+                _oHelper.Connect();
+                _oHelper.CreateEventDirectory(_oConfigurationOutlook.NomDossier);
+            }
+            catch (Exception e)
+            {
+                SendError("Impossible de créer le calendrier dans Outlook.", e.Message.ToString(), false);
+            }
         }
 
         /// <summary>
@@ -918,7 +951,7 @@ namespace TelleZo
 
                         _ppattern.DayOfWeekMask = (OlDaysOfWeek)ical.Recurrence.DayOfWeekMask;
                     }
-                    if (ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Year_Nth_Day || ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Year)
+                    if (ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.YearNth || ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Yearly)
                     {
                         // The sync side holds yearly intervals in years while Outlook counts them
                         // in months. A value that isn't a multiple of 12 is scaled, so 2 becomes
@@ -1012,19 +1045,19 @@ namespace TelleZo
                     }
                     catch (Exception e)
                     {
-                        SendError("Problème lors de la modification d'un événement dans Outlook.", e.Message.ToString(), false);
+                        SendError("Problème lors de la suppression d'un événement dans Outlook.", e.Message.ToString(), false);
                         _bsupprimer = false;
                     }
                 }
                 else
                 {
-                    SendError("Impossible de modifier le contact  dans le dossier d'outlook spécifié.", "Le répertoire n'existe plus.", true);
+                    SendError("Impossible de supprimer l'événement dans le dossier d'outlook spécifié.", "Le répertoire n'existe plus.", true);
                     _bsupprimer = false;
                 }
             }
             catch (Exception e)
             {
-                SendError("Problème lors de la modification d'un événement dans Outlook.", e.Message.ToString(), false);
+                SendError("Problème lors de la suppression d'un événement dans Outlook.", e.Message.ToString(), false);
                 _bsupprimer = false;
             }
             finally
@@ -1091,7 +1124,7 @@ namespace TelleZo
                 }
                 else
                 {
-                    SendError("Impossible de modifier le contact  dans le dossier d'outlook spécifié.", "Le répertoire n'existe plus.", true);
+                    SendError("Impossible de modifier l'événement dans le dossier d'outlook spécifié.", "Le répertoire n'existe plus.", true);
                     return false;
                 }
             }
@@ -1131,10 +1164,6 @@ namespace TelleZo
                 if (!string.IsNullOrWhiteSpace(p_DtsEvenement.Ical))
                 {
                     _pattern = p_OutEvenement.GetRecurrencePattern();
-                    if (p_OutEvenement.IsRecurring)
-                    {
-                        p_OutEvenement.ClearRecurrencePattern();
-                    }
 
                     ElriTor.claIcal ical = new ElriTor.claIcal(p_DtsEvenement.Ical);
                     _pattern.StartTime = ical.Recurrence.DateDebut;
@@ -1149,7 +1178,7 @@ namespace TelleZo
                         _pattern.EndTime = ical.Recurrence.DateFin;
                     }
                     _pattern.RecurrenceType = ConvertFromRecurrenceType(ical.Recurrence.TypeReccurence);
-                    if (ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Year_Nth_Day || ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Year)
+                    if (ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.YearNth || ical.Recurrence.TypeReccurence == ElriTor.eTypeReccurence.Yearly)
                     {
                         // This is the same year-to-month scaling as when an event is added. An
                         // interval of 1 becomes 12, while an interval that is already a multiple
@@ -1287,7 +1316,7 @@ namespace TelleZo
                 case OlBusyStatus.olOutOfOffice:
                     break;
                 default:
-                    if (p_evtStatus == ElriTor.eEventStatus.Absent)
+                    if (p_evtStatus == ElriTor.eEventStatus.OutOfOffice)
                     {
                         blinip = false;
                     }
@@ -1305,16 +1334,16 @@ namespace TelleZo
             OlBusyStatus _Status = OlBusyStatus.olBusy;
             switch (p_Status)
             {
-                case ElriTor.eEventStatus.Occupe:
+                case ElriTor.eEventStatus.Busy:
                     _Status = OlBusyStatus.olBusy;
                     break;
-                case ElriTor.eEventStatus.Libre:
+                case ElriTor.eEventStatus.Free:
                     _Status = OlBusyStatus.olFree;
                     break;
-                case ElriTor.eEventStatus.Absent:
+                case ElriTor.eEventStatus.OutOfOffice:
                     _Status = OlBusyStatus.olOutOfOffice;
                     break;
-                case ElriTor.eEventStatus.Temporaire:
+                case ElriTor.eEventStatus.Provisional:
                     _Status = OlBusyStatus.olTentative;
                     break;
                 default:
@@ -1325,25 +1354,25 @@ namespace TelleZo
 
         private ElriTor.eEventStatus convertFromDisponibilite(OlBusyStatus p_Status)
         {
-            ElriTor.eEventStatus _Status = ElriTor.eEventStatus.Occupe;
+            ElriTor.eEventStatus _Status = ElriTor.eEventStatus.Busy;
             switch (p_Status)
             {
                 case OlBusyStatus.olBusy:
-                    _Status = ElriTor.eEventStatus.Occupe;
+                    _Status = ElriTor.eEventStatus.Busy;
                     break;
                 case OlBusyStatus.olFree:
-                    _Status = ElriTor.eEventStatus.Libre;
+                    _Status = ElriTor.eEventStatus.Free;
                     break;
                 case OlBusyStatus.olOutOfOffice:
-                    _Status = ElriTor.eEventStatus.Absent;
+                    _Status = ElriTor.eEventStatus.OutOfOffice;
                     break;
                 case OlBusyStatus.olTentative:
-                    _Status = ElriTor.eEventStatus.Temporaire;
+                    _Status = ElriTor.eEventStatus.Provisional;
                     break;
                 default:
                     // Any unknown Outlook busy status maps to Absent. This matches the case
                     // ModifyEventStatus leaves untouched.
-                    _Status = ElriTor.eEventStatus.Absent;
+                    _Status = ElriTor.eEventStatus.OutOfOffice;
                     break;
             }
             return _Status;
@@ -1427,7 +1456,7 @@ namespace TelleZo
                 _ReccurenceEven.DateFin = p_oItemEvenement.End;
                 // Outlook stores a yearly interval in months, so a multiple of 12 is divided back
                 // to years; for example, 24 becomes 2. Any other value is passed through as is.
-                if(ConvertToRecurrenceType(_recup.RecurrenceType) == ElriTor.eTypeReccurence.Year_Nth_Day || ConvertToRecurrenceType(_recup.RecurrenceType) == ElriTor.eTypeReccurence.Year) {
+                if(ConvertToRecurrenceType(_recup.RecurrenceType) == ElriTor.eTypeReccurence.YearNth || ConvertToRecurrenceType(_recup.RecurrenceType) == ElriTor.eTypeReccurence.Yearly) {
                     if (_recup.Interval % 12 == 0)
                     {
                         _ReccurenceEven.Interval = _recup.Interval / 12;
@@ -1594,19 +1623,19 @@ namespace TelleZo
                     w_recuType2 = ElriTor.eTypeReccurence.Daily;
                     break;
                 case OlRecurrenceType.olRecursMonthly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Month;
+                    w_recuType2 = ElriTor.eTypeReccurence.Monthly;
                     break;
                 case OlRecurrenceType.olRecursWeekly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Week;
+                    w_recuType2 = ElriTor.eTypeReccurence.Weekly;
                     break;
                 case OlRecurrenceType.olRecursYearly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Year;
+                    w_recuType2 = ElriTor.eTypeReccurence.Yearly;
                     break;
                 case OlRecurrenceType.olRecursMonthNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.Month_Nth_Day;
+                    w_recuType2 = ElriTor.eTypeReccurence.MonthNth;
                     break;
                 case OlRecurrenceType.olRecursYearNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.Year_Nth_Day;
+                    w_recuType2 = ElriTor.eTypeReccurence.YearNth;
                     break;
             }
             return w_recuType2;
@@ -1621,19 +1650,19 @@ namespace TelleZo
                 case ElriTor.eTypeReccurence.Daily:
                     w_recuType2 = OlRecurrenceType.olRecursDaily;
                     break;
-                case ElriTor.eTypeReccurence.Month:
+                case ElriTor.eTypeReccurence.Monthly:
                     w_recuType2 = OlRecurrenceType.olRecursMonthly;
                     break;
-                case ElriTor.eTypeReccurence.Week:
+                case ElriTor.eTypeReccurence.Weekly:
                     w_recuType2 = OlRecurrenceType.olRecursWeekly;
                     break;
-                case ElriTor.eTypeReccurence.Year:
+                case ElriTor.eTypeReccurence.Yearly:
                     w_recuType2 = OlRecurrenceType.olRecursYearly;
                     break;
-                case ElriTor.eTypeReccurence.Month_Nth_Day:
+                case ElriTor.eTypeReccurence.MonthNth:
                     w_recuType2 = OlRecurrenceType.olRecursMonthNth;
                     break;
-                case ElriTor.eTypeReccurence.Year_Nth_Day:
+                case ElriTor.eTypeReccurence.YearNth:
                     w_recuType2 = OlRecurrenceType.olRecursYearNth;
                     break;
                 default:
@@ -1653,7 +1682,7 @@ namespace TelleZo
 
         ElriTor.eWaysInterface ElriTor.ISource.InterfaceWays(ElriTor.eTypeInterface p_eTypeInterface)
         {
-            return ElriTor.eWaysInterface.ReadWrite;
+            return ElriTor.eWaysInterface.TwoWays;
         }
 
         ElriTor.VDS_UserControl ElriTor.ISource.getUSerControlContact()
@@ -1717,10 +1746,10 @@ namespace TelleZo
                 // nothing to do.
                 switch (this._claConfigGenerale.TypeInterface)
                 {
-                    case ElriTor.eTypeInterface.Calendar:
+                    case ElriTor.eTypeInterface.Events:
                         s = "Calendrier";
                         return _outbackup.BackupEvent(this._oConfigurationOutlook.NomDossier);
-                    case ElriTor.eTypeInterface.Contact:
+                    case ElriTor.eTypeInterface.Contacts:
                         s = "Contacts";
                         return _outbackup.BackupContact(this._oConfigurationOutlook.NomDossier);
                     default:
