@@ -112,7 +112,7 @@ namespace TelroRel
 
                 _oXMLStream = new claXmlStream();
                 _oConfigurationReflexClient = new claReflexClientConfig();
-                _oCryptoDonnees = new ClaCryptographie("<CRYPTO_KEY>", "<CRYPTO_IV>");
+                _oCryptoDonnees = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
                 _bEtat = false;
 
                 _oBase = new claBase();
@@ -213,7 +213,7 @@ namespace TelroRel
                             // description for the event interface.
                             switch (_claConfigGenerale.TypeInterface)
                             {
-                                case eTypeInterface.eSourceEvent:
+                                case eTypeInterface.Events:
 
                                     break;
                                 default:
@@ -245,15 +245,21 @@ namespace TelroRel
             bool
             ISource.Poser_Lock_Synchronisation()
             {
-                // The user is looked up again on every lock request. If the login is unknown, no
-                // lock is created.
-                _oUser = f_get_User_ByLogin(_oConfigurationReflexClient._sInfoComplementaire);
-                if (_oUser == null)
+                // For events the user is looked up again on every lock request; if the login is
+                // unknown, no lock is created. A contact source has no login (its extra information
+                // is the contact filter): its lock is taken in the name of « admin » (id_user 0).
+                int intIdUserLock = 0;
+                if (_claConfigGenerale.TypeInterface == eTypeInterface.Events)
                 {
-                    return false;
+                    _oUser = f_get_User_ByLogin(_oConfigurationReflexClient._sInfoComplementaire);
+                    if (_oUser == null)
+                    {
+                        return false;
+                    }
+                    intIdUserLock = _oUser.IdUser;
                 }
 
-                if (_oBase.Creation_Lock_Synchronisation(_oUser.IdUser) == false)
+                if (_oBase.Creation_Lock_Synchronisation(intIdUserLock) == false)
                 {
                     // The lock is keyed by the user id, so locking is per user.
                     SendError("E0033", eTypeAction.eSynchroniser, _oBase.ErrorMsg, false);
@@ -417,13 +423,13 @@ namespace TelroRel
             public ElriTor.eWaysInterface InterfaceWays(ElriTor.eTypeInterface p_eTypeInterface)
             {
                 // Events are one-way, while every other interface type is two-way.
-                if (p_eTypeInterface == eTypeInterface.eSourceEvent)
+                if (p_eTypeInterface == eTypeInterface.Events)
                 {
-                    return eWaysInterface.eOneWaysInterface;
+                    return eWaysInterface.OneWay;
                 }
                 else
                 {
-                    return eWaysInterface.eTwoWaysInterface;
+                    return eWaysInterface.TwoWays;
                 }
 
             }
@@ -794,8 +800,8 @@ namespace TelroRel
                 string strFiltreSimple = string.Empty;
                 string strFiltreBIS = string.Empty;
                 // A company with no relation type, or a contact with no company, is treated as
-                // type 0 (non_renseigne) through ISNULL.
-                string strTypeRelationFieldName = "ISNULL(s.id_type_relation,0)";
+                // type 0 (non_renseigne) through COALESCE.
+                string strTypeRelationFieldName = "COALESCE(s.id_type_relation,0)";
 
                 // Contact is a bit mask. 0x02 to 0x40 select relation types 1 to 6, and 0x80
                 // selects contacts with no company. Bit 0x01 is not tested. For example, 0x0A
@@ -961,7 +967,7 @@ namespace TelroRel
                         + @"[nb_intervalles],"
                         + @"[flags_jours_sem],"
                         + @"[nb_occurrences],"
-                        + @"[Instance],"
+                        + @"[instance],"
                         + @"[journee_entiere],"
                         + @"[id_exception_evt],"
                         + @"[id_evt_origine],"
@@ -1002,7 +1008,9 @@ namespace TelroRel
                             // what f_copier_Evt_vers_Row writes: 1 when Deleted, 2 for a modified
                             // occurrence.
                             EvenementARemplir.Deleted = (ODataReader.GetByte(15) == 1) ? true : false;
-                            EvenementARemplir.id_Original = ODataReader.GetInt32(16).ToString();
+                            // id_evt_origine 0 (plain event or master) gives an empty id_Original,
+                            // the form the writers test.
+                            EvenementARemplir.id_Original = (ODataReader.GetInt32(16) == 0) ? string.Empty : ODataReader.GetInt32(16).ToString();
                             EvenementARemplir.Original_Date = ODataReader.GetDateTime(17);
 
 
@@ -1501,7 +1509,7 @@ namespace TelroRel
                     }
 
                     ObjetRequete = new claRequete();
-                    ObjetRequete.select += " SELECT [id_agenda_evt],[objet],[memo_evt],[date_debut],[date_fin],[lieu],[id_disponibilite],[prive],[id_type_recurr],[date_fin_recurr],[nb_intervalles],[flags_jours_sem],[nb_occurrences],[Instance],[journee_entiere],[id_exception_evt],[id_evt_origine],[date_origine]";
+                    ObjetRequete.select += " SELECT [id_agenda_evt],[objet],[memo_evt],[date_debut],[date_fin],[lieu],[id_disponibilite],[prive],[id_type_recurr],[date_fin_recurr],[nb_intervalles],[flags_jours_sem],[nb_occurrences],[instance],[journee_entiere],[id_exception_evt],[id_evt_origine],[date_origine]";
                     ObjetRequete.FromClause = @"FROM [crmd_agenda_evt] ";
                     ObjetRequete.where = string.Format(@" WHERE id_evt_origine = {0} "
                         + " AND [id_exception_evt] =2 "
@@ -2007,7 +2015,7 @@ namespace TelroRel
             {
                 // Any integer is cast straight to the enum. Values outside its members are not
                 // rejected.
-                eTypeReccurence eType = eTypeReccurence.eAppointement; ;
+                eTypeReccurence eType = eTypeReccurence.Undefined; ;
                 eType = (eTypeReccurence)p_intVal;
                 return eType;
             }

@@ -3,8 +3,8 @@ namespace TelroRel.Classe_ReflexClient
 	using System;
 	using System.Data;
 
-	using VoluSoft.Data;
-	using VoluSoft.Kernel;
+	using CalreVo.Data;
+	using CalreVo.Kernel;
 
 	/// <summary>
 	/// Déclaration de la classe claBase.
@@ -17,6 +17,14 @@ namespace TelroRel.Classe_ReflexClient
 		internal const String ctUserPassword = "<db-password>";
 		internal const String ctVersionMini = "2.8.2";
 		internal const String ctIdColumn = "id_column";  // Colonne de DataTable permettant de stocker l'Id_column pour un champ modifié
+
+		/// <summary>
+		/// Version de base au moins égale à ctVersionMini (lève une exception si ce n'est pas un numéro de version).
+		/// </summary>
+		internal static bool VersionSuffisante(String p_sVersion)
+		{
+			return new Version(p_sVersion.Trim()) >= new Version(ctVersionMini);
+		}
 
 		#endregion
 

@@ -14,7 +14,7 @@ namespace TelroRel.User_Control
         private claDataObjectProvider _DataObjectProvider;
 
         private claRequete ObjetRequete;
-        private ClaCryptographie _oCryptoUser = new ClaCryptographie(@"CRYPTO_KEY_PLACEHOLDER", @"CRYPTO_IV_PLACEHOLDER");
+        private ClaCryptographie _oCryptoUser = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
         private bool _blnTestConnexion;
 
         private claConfig _oConfigGenerale;
@@ -141,14 +141,14 @@ namespace TelroRel.User_Control
         public bool test()
         {
             _DataObjectProvider = new claDataObjectProvider();
-            Connection = _DataObjectProvider.NewDataConnection(eDataEngine .SMOServer );
+            Connection = _DataObjectProvider.NewDataConnection(eDataEngine.SQLServer );
 
             // The instance name SQLEXPRESS_VSW is fixed; only the machine part comes from the
             // user, so "PC1" connects to PC1\SQLEXPRESS_VSW.
             Connection.DataSourceName = txt_NomMachine.Text + @"\SQLEXPRESS_VSW";
             Connection.DataBaseName = "reflexclient" + txt_NumBaseDeDonnee.Text;
             Connection.UserId = "reflexclient";
-            Connection.UserPassword = "DB_PASSWORD_PLACEHOLDER";
+            Connection.UserPassword = TelroRel.Classe_ReflexClient.claBase.ctUserPassword;
             Connection.TimeOut = 10;
 
             // The flag is cleared before trying, so a failed or interrupted test always leaves the
@@ -297,22 +297,12 @@ namespace TelroRel.User_Control
             else
             {
                 _Versiondelabase = version_base;
-                // The value is expected to have at least three dot-separated numeric parts; "2.6"
-                // or "2.x.1" throws, and test() catches that and reports it as a connection
-                // failure.
-                string[] Version = version_base.Split('.');
-                int version_majeure = Convert.ToInt32(Version[0]);
-                int version_mineure = Convert.ToInt32(Version[1]);
-                int version_patch = Convert.ToInt32(Version[2]);
-
-                // The version must be at least 2.6.1. Examples: "2.5.9" fails on the minor part,
-                // "2.6.0" fails on the patch part, "3.0.0" passes. A failure here returns false
-                // without showing any message.
-                if ((version_majeure < 2) ||
-                    ((version_majeure <= 2) && (version_mineure < 6)) ||
-                    ((version_majeure <= 2) && (version_mineure <= 6) && (version_patch < 1)))
+                // The version must be at least claBase.ctVersionMini; a value that is not a
+                // version number throws, and test() reports it as a connection failure.
+                if (!TelroRel.Classe_ReflexClient.claBase.VersionSuffisante(version_base))
                 {
-                 return false;    
+                    MessageBox.Show("Connexion à la base ReflexClient refusée. \n La version de la base (" + version_base + ") est antérieure à la version " + TelroRel.Classe_ReflexClient.claBase.ctVersionMini + ".", "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
                 }
             }
             return blnTrouve;
@@ -433,11 +423,12 @@ namespace TelroRel.User_Control
                 txt_NumBaseDeDonnee.Text = _oConfigReflexClient._sNumeroBaseDeDonne;
 
                 // Empty entries are removed, so "TousContact:" gives a single element and
-                // "Commercial:" with no login also gives one. In that case, reading index 1 throws
-                // and Load returns false.
+                // "Commercial:" with no login also gives one (empty login). A new configuration
+                // ("") keeps the designer's choice.
                 string[] sinfoComplementaire = _oConfigReflexClient._sInfoComplementaire.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries); 
+                string sLibelle = sinfoComplementaire.Length > 1 ? sinfoComplementaire[1] : string.Empty;
 
-                switch (sinfoComplementaire[0])
+                switch (sinfoComplementaire.Length > 0 ? sinfoComplementaire[0] : string.Empty)
                 {
                     case "TousContact":
                     rdo_TousContact.Checked = true;
@@ -446,11 +437,11 @@ namespace TelroRel.User_Control
                     rdo_SocieteCommercial.Checked = true;
                     // Setting the login text raises TextChanged, which checks this same button
                     // again.
-                    txt_LoginCommercial.Text = sinfoComplementaire[1]; 
+                    txt_LoginCommercial.Text = sLibelle; 
                     break;
                     case "Correspondant":
                     rdo_Correspondant.Checked = true;
-                    txt_LoginCorrespondant.Text = sinfoComplementaire[1]; 
+                    txt_LoginCorrespondant.Text = sLibelle; 
                     break;
                 }
  

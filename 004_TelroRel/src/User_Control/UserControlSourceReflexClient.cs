@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using VdS.Connecteurs;
 using CalreVo.Data;
 using CalreVo.Kernel;
 using CalreVo.Controls;
@@ -12,7 +11,7 @@ namespace TelroRel.User_Control
 {
     public partial class UserControlSourceReflexClient : VDS_UserControl
     {
-        private ClaCryptographie _oCryptoUser = new ClaCryptographie("<CRYPTO_KEY>", "<CRYPTO_IV>");
+        private ClaCryptographie _oCryptoUser = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
         private claDataObjectProvider _DataObjectProvider;
         public claDataConnection g_Cnx1;
         private claRequete ObjetRequete;
@@ -98,7 +97,7 @@ namespace TelroRel.User_Control
         public bool test()
         {
             _DataObjectProvider = new claDataObjectProvider();
-            g_Cnx1 = _DataObjectProvider.NewDataConnection(eDataEngine.dbeMSSQLSERVER);
+            g_Cnx1 = _DataObjectProvider.NewDataConnection(eDataEngine.SQLServer);
             // Always targets the named instance SQLEXPRESS_VSW on the given machine, for example
             // "PC01\SQLEXPRESS_VSW".
             g_Cnx1.DataSourceName = this.txt_NomMachine.Text + "\\SQLEXPRESS_VSW";
@@ -106,7 +105,7 @@ namespace TelroRel.User_Control
             g_Cnx1.UserId = "reflexclient";
 
             _oCryptoUser.DecrypteChaine(_oConfigReflexClient._sMotDePasse);
-            g_Cnx1.UserPassword = "<DB_PASSWORD>";
+            g_Cnx1.UserPassword = TelroRel.Classe_ReflexClient.claBase.ctUserPassword;
 
             g_Cnx1.TimeOut = 10;
             _blnTestConnexion = false;
@@ -255,6 +254,11 @@ namespace TelroRel.User_Control
             {
                 retour = false;
                 MessageBox.Show("Connexion à la base ReflexClient refusée. \n La version de la base est introuvable.", "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (!TelroRel.Classe_ReflexClient.claBase.VersionSuffisante(lib_env))
+            {
+                MessageBox.Show("Connexion à la base ReflexClient refusée. \n La version de la base (" + lib_env + ") est antérieure à la version " + TelroRel.Classe_ReflexClient.claBase.ctVersionMini + ".", "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
             else
             {
@@ -411,7 +415,7 @@ namespace TelroRel.User_Control
             _oCryptoUser.DecrypteChaine(_oConfigReflexClient._sMotDePasse);
             txt_MotDePasse.Text = _oCryptoUser.ChaineDecryptee;
 
-            _oConfigReflexClient._iNumeroEnvironnement = Convert.ToInt32(txt_NumEnv.Value);
+            txt_NumEnv.Text = _oConfigReflexClient._iNumeroEnvironnement.ToString();
 
             chk_SynchroAutomatique.Checked = _oConfigReflexClient.Synchro_Automatique;
 
@@ -442,11 +446,11 @@ namespace TelroRel.User_Control
             if (!_blnValidate)
             {
                 _DataObjectProvider = new claDataObjectProvider();
-                g_Cnx1 = _DataObjectProvider.NewDataConnection(eDataEngine.dbeMSSQLSERVER);
+                g_Cnx1 = _DataObjectProvider.NewDataConnection(eDataEngine.SQLServer);
                 g_Cnx1.DataSourceName = this.txt_NomMachine.Text + "\\SQLEXPRESS_VSW";
                 g_Cnx1.DataBaseName = "reflexclient" + this.txt_NumBaseDeDonnee.Text;
                 g_Cnx1.UserId = "reflexclient";
-                g_Cnx1.UserPassword = "<DB_PASSWORD>";
+                g_Cnx1.UserPassword = TelroRel.Classe_ReflexClient.claBase.ctUserPassword;
                 g_Cnx1.TimeOut = 10;
                 if (!g_Cnx1.Open())
                 {
