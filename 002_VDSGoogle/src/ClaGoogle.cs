@@ -99,9 +99,9 @@ namespace VDS_Google
         }
 
         /// <summary>
-        /// A stored configuration selects the mode from TypeDeDonnee: 0 prepares events, and any
-        /// other value prepares contacts. A failure there is logged as critical and thrown out of
-        /// the constructor.
+        /// A stored configuration selects the mode from TypeInterface, as Configure does: Events
+        /// prepares events, Contacts prepares contacts. A failure there is logged as critical and
+        /// thrown out of the constructor.
         /// </summary>
         public ClaGoogle(claConfig p_oConfiguration) : this()
         {
@@ -112,7 +112,7 @@ namespace VDS_Google
                 w_oConfigurationGoogle = _oConfigurationGoogle;
                 _oXMLStream.Deserialiser(p_oConfiguration.Config, ref w_oConfigurationGoogle);
                 _oConfigurationGoogle = (claGoogleConfig)w_oConfigurationGoogle;
-                if (_oConfigurationGoogle.TypeDeDonnee == 0)
+                if (p_oConfiguration.TypeInterface == eTypeInterface.Events)
                     claVSGoogleEvenement();
                 else
                     claVSGoogleContact();                             
@@ -146,7 +146,7 @@ namespace VDS_Google
 
                 if (w_oGoogleOauth == null) return false;
 
-                ClaCryptographie w_oClaCrypto = new ClaCryptographie("CRYPTO_KEY_PLACEHOLDER", "CRYPTO_IV_PLACEHOLDER");
+                ClaCryptographie w_oClaCrypto = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
                 w_oClaCrypto.DecrypteChaine(_oConfigurationGoogle.Mot_De_Passe);
                 RequestSettings w_oRequestSettings = new RequestSettings("Example Vendor Data Synchronization", w_oGoogleOauth);
               
@@ -830,7 +830,7 @@ namespace VDS_Google
                     {
 
                         //Nom - prénom
-                        if (w_oEntry.Name != null && w_oEntry.Name.GivenName!=null)
+                        if (w_oEntry.Name != null)
                         {
                             if (p_Contact.Prenom != null && p_Contact.Prenom != w_oEntry.Name.GivenName)
                             {
@@ -1300,7 +1300,7 @@ namespace VDS_Google
         /// </summary>
         public OAuth2Parameters getContactToken()
         {
-            ClaCryptographie w_oClaCrypto = new ClaCryptographie("CRYPTO_KEY_PLACEHOLDER", "CRYPTO_IV_PLACEHOLDER");
+            ClaCryptographie w_oClaCrypto = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
             w_oClaCrypto.DecrypteChaine(_oConfigurationGoogle.Mot_De_Passe);
 
             try
@@ -1550,8 +1550,8 @@ namespace VDS_Google
                                 w_newContact.Prenom = w_oEntry.Name.GivenName;
                             }
 
-                            // Each pass reads the first organisation's values, so only the first
-                            // organisation is ever used.
+                            // Each organisation overwrites the previous one, so the last one read
+                            // wins.
                             foreach (Google.GData.Extensions.Organization w_oRelationship in w_oEntry.Organizations)
                             {
                                 //Nom de la société
@@ -1561,7 +1561,7 @@ namespace VDS_Google
                                 }
                                 else
                                 {
-                                    w_newContact.Nom_Societe = w_oEntry.Organizations[0].Name;
+                                    w_newContact.Nom_Societe = w_oRelationship.Name;
                                 }
 
                                 //Fonction
@@ -1571,7 +1571,7 @@ namespace VDS_Google
                                 }
                                 else
                                 {
-                                    w_newContact.Fonction = w_oEntry.Organizations[0].Title;
+                                    w_newContact.Fonction = w_oRelationship.Title;
                                 }
                             }
 
@@ -1719,13 +1719,13 @@ namespace VDS_Google
 
                             claIcal w_oIcal = new claIcal(p_oEvenement.Ical);
                             //#FIX - EVO- Reccurence basée sur une date de fin
-                            if (w_oIcal.Recurrence.PatternEndDate > new DateTime(1753, 1, 1) && w_oIcal.Recurrence.Occurrences == 0)
+                            if (w_oIcal.Recurrence.PatternEndDate > new DateTime(1753, 1, 1) && w_oIcal.Recurrence.Occurrences == 0 && !w_sRRule.Contains("UNTIL="))
                             {
                                 if (w_sRRule.Trim().EndsWith(";") == false)
                                 {
                                     w_sRRule += ";";
                                 }
-                                newEvent.Recurrence.Add(w_sRRule.Trim() + "UNTIL=" + w_oIcal.Recurrence.DateFin.ToString("yyyyMMddThhmmss'Z'"));
+                                newEvent.Recurrence.Add(w_sRRule.Trim() + "UNTIL=" + w_oIcal.Recurrence.PatternEndDate.ToString("yyyyMMddTHHmmss'Z'"));
                             }
                             else
                             {
@@ -2029,7 +2029,7 @@ namespace VDS_Google
         /// <summary>
         /// Updates an existing event. A blank id_Original means the event itself (a standalone
         /// event or a series master) is rewritten. Otherwise only the occurrence at Original_Date
-        /// is changed, and the update is sent with p_oEvenement.Id_Evenement.
+        /// is changed, and the update is sent with the id of the instance found.
         /// </summary>
         bool ISource.Modifier_Evenement(claEvenement p_oEvenement)
         {
@@ -2100,13 +2100,13 @@ namespace VDS_Google
                             }
                             claIcal w_oIcal = new claIcal(p_oEvenement.Ical);
                             //#FIX - EVO- Reccurence basée sur une date de fin
-                            if (w_oIcal.Recurrence.PatternEndDate > new DateTime(1753, 1, 1) && w_oIcal.Recurrence.Occurrences == 0)
+                            if (w_oIcal.Recurrence.PatternEndDate > new DateTime(1753, 1, 1) && w_oIcal.Recurrence.Occurrences == 0 && !w_sRRule.Contains("UNTIL="))
                             {
                                 if (w_sRRule.Trim().EndsWith(";") == false)
                                 {
                                     w_sRRule += ";";
                                 }
-                                w_oEntry.Recurrence.Add(w_sRRule.Trim() + "UNTIL=" + w_oIcal.Recurrence.DateFin.ToString("yyyyMMddThhmmss'Z'"));
+                                w_oEntry.Recurrence.Add(w_sRRule.Trim() + "UNTIL=" + w_oIcal.Recurrence.PatternEndDate.ToString("yyyyMMddTHHmmss'Z'"));
                             }
                             else
                             {
@@ -2224,7 +2224,7 @@ namespace VDS_Google
                     }
 
                      // Success is reported when the API returns an event object.
-                     Event createdEvent  = _oService.Events.Update(w_oEntry, _sUrlAgenda, p_oEvenement.Id_Evenement).Execute();
+                     Event createdEvent  = _oService.Events.Update(w_oEntry, _sUrlAgenda, w_oEntry.Id).Execute();
                      return (createdEvent != null);
 
                     
@@ -2251,13 +2251,13 @@ namespace VDS_Google
         }
 
         /// <summary>
-        /// Only eFree maps to "transparent" (free); every other status is sent as "opaque" (busy).
+        /// Only Free maps to "transparent" (free); every other status is sent as "opaque" (busy).
         /// </summary>
         private string f_ConvertFromDisponibilite(eEventStatus p_Status)
         {
             string w_sRetour;
 
-            if (p_Status == eEventStatus.eFree)
+            if (p_Status == eEventStatus.Free)
             {
                 w_sRetour = "transparent";
             }
@@ -2351,11 +2351,11 @@ namespace VDS_Google
                     // busy.
                     if (w_oEntry.Transparency ==  "transparent")
                     {
-                        w_oEvenementData.Disponibilite = eEventStatus.eFree;
+                        w_oEvenementData.Disponibilite = eEventStatus.Free;
                     }
                     else
                     {
-                        w_oEvenementData.Disponibilite = eEventStatus.eCctivePriority;
+                        w_oEvenementData.Disponibilite = eEventStatus.Busy;
                     }
 
                     if (w_oEntry.Location !=null )
@@ -2506,7 +2506,7 @@ namespace VDS_Google
 
         eWaysInterface ISource.InterfaceWays(eTypeInterface p_eTypeInterface)
         {
-            return eWaysInterface.Bidirectionel;
+            return eWaysInterface.TwoWays;
         }
         #endregion 
 
@@ -2568,13 +2568,14 @@ namespace VDS_Google
             try
             {
 
-                CalreVo.Kernel.ClaCryptographie w_oClaCrypto = new CalreVo.Kernel.ClaCryptographie("CRYPTO_KEY_PLACEHOLDER", "CRYPTO_IV_PLACEHOLDER");
+                CalreVo.Kernel.ClaCryptographie w_oClaCrypto = new CalreVo.Kernel.ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
                 w_oClaCrypto.DecrypteChaine(_oConfigurationGoogle.Mot_De_Passe);
                 
                 // Connect is called before the handler is attached, so errors raised during
                 // connection are not forwarded. The handler is detached in finally even when
                 // Connect throws.
-                googleHelper.Connect(_oConfigurationGoogle.ID, _oConfigurationGoogle.Login, _oConfigurationGoogle.Email_Compte, w_oClaCrypto.ChaineDecryptee);
+                googleHelper.Connect(_oConfigurationGoogle.ID, _oConfigurationGoogle.Login, _oConfigurationGoogle.Email_Compte, w_oClaCrypto.ChaineDecryptee,
+                    _claConfigGenerale.TypeInterface == eTypeInterface.Contacts ? getContactToken() : null);
                 googleHelper.LogError += new ErrorEventHandler(f_LogErreur);
 
                 switch (_claConfigGenerale.TypeInterface) 
@@ -2625,14 +2626,14 @@ namespace VDS_Google
             bool w_bReturn = true;
             switch (p_Value)
             {
-                case eValueEvent.Disponibility:
+                case eValueEvent.BusyStatus:
                     {
                         if (f_ConvertFromDisponibilite(p_Data_Reference.Disponibilite) == f_ConvertFromDisponibilite(p_Data_Source.Disponibilite))
                         {
                             w_bReturn = false;
                         }
                     } break;
-                case eValueEvent.eNote:
+                case eValueEvent.Body:
                     {
                         string w_sSource;
                         w_sSource = p_Data_Source.Body;
@@ -2679,7 +2680,7 @@ namespace VDS_Google
             bool w_bReturn = true;
             switch (p_Value)
             {
-                case eValueContact.Note:
+                case eValueContact.Notes:
                     {
                         string w_sSource;
                         w_sSource = p_Data_Source.Note;

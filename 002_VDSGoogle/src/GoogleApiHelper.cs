@@ -89,19 +89,24 @@ namespace VDS_Google
             w_oConfig.secret_key = p_strID.Trim();
             w_oConfig.Nom_Conteneur = "";
             w_oConfig.TypeDeDonnee = 0;
-            ClaGoogle w_oGGLME = new ClaGoogle(new claConfig { Config = w_oXml.Serialiser(w_oConfig), TypeInterface = eTypeInterface.IfItem });
+            ClaGoogle w_oGGLME = new ClaGoogle(new claConfig { Config = w_oXml.Serialiser(w_oConfig), TypeInterface = eTypeInterface.Events });
             return (w_oGGLME.getService());
         }
 
 		/// <summary>
-		/// Any exception while building the service is turned into a false result.
+		/// Any exception while building the service is turned into a false result. With a contacts
+		/// token, the contacts request is created as well.
 		/// </summary>
-		public bool Connect(string p_strID, string p_strLogin, string p_strEmailCompte, string p_strPassword)
+		public bool Connect(string p_strID, string p_strLogin, string p_strEmailCompte, string p_strPassword, OAuth2Parameters p_oJetonContacts = null)
         {
 
             try
             {
                 _oService = getService(p_strID, p_strLogin, p_strEmailCompte, p_strPassword);
+                if (p_oJetonContacts != null)
+                {
+                    _oCr = new ContactsRequest(new RequestSettings("Example Vendor Data Synchronization", p_oJetonContacts) { AutoPaging = true });
+                }
             }
             catch
             {
@@ -651,7 +656,7 @@ namespace VDS_Google
             g.Title = p_strGroup;
             g.Summary = strComment;
             string str = "https://www.google.com/m8/feeds/groups/";
-            str += "/full";
+            str += "default/full";
             Uri feedUri = new Uri(str);
             Group entry = _oCr.Insert(feedUri, g);
             return entry;

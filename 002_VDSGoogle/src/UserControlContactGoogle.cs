@@ -6,6 +6,7 @@ namespace VDS_Google
     using Google.GData.Client;
     using System.IO;
     using System.Diagnostics;
+    using VDS_Google.Formulaire;
 
 	public partial class UserControlContactGoogle : ElriTor.VDS_UserControl
 	{
@@ -45,7 +46,7 @@ namespace VDS_Google
 		{
             Object claGoogleConfig = new claGoogleConfig();
             CalreVo.Kernel.claXmlStream oXmlStream = new CalreVo.Kernel.claXmlStream();
-            CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie("<ENCRYPTION_KEY>", "<ENCRYPTION_IV>");
+            CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
 
             _oConfigGenerale = p_Config;
@@ -105,7 +106,7 @@ namespace VDS_Google
 		public override ElriTor.claConfig Save()
 		{
 			CalreVo.Kernel.claXmlStream oXmlStream = new CalreVo.Kernel.claXmlStream();
-			CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie("<ENCRYPTION_KEY>", "<ENCRYPTION_IV>");
+			CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
 			// The secret is trimmed before encryption; Load decrypts it back into the field as
 			// stored.
@@ -235,7 +236,7 @@ namespace VDS_Google
         {
             // Sauvegarde du Token de sécurité
             CalreVo.Kernel.claXmlStream oXmlStream = new CalreVo.Kernel.claXmlStream();
-            CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie("<ENCRYPTION_KEY>", "<ENCRYPTION_IV>");
+            CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
             cryptographie.EncrypteChaine(txt_Mdp.BoxText.Trim());
             _oConfigGoogle.Mot_De_Passe = cryptographie.ChaineEncryptee;

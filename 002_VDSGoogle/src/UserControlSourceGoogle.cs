@@ -7,6 +7,7 @@ using Google.Apis.Util.Store;
 using Google.Apis.Services;
 using Google.Apis.Calendar.v3;
 using System.IO;
+using VDS_Google.Formulaire;
 
 namespace VDS_Google
 {
@@ -38,7 +39,7 @@ namespace VDS_Google
         {
             object oConfigGoogle = new claGoogleConfig();
             claXmlStream oFluxXml = new claXmlStream();
-            ClaCryptographie oCrypte = new ClaCryptographie("CLE_CHIFFREMENT_PLACEHOLDER", "VECTEUR_PLACEHOLDER");
+            ClaCryptographie oCrypte = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
             this._oConfigGenerale = p_Config;
 
             // An empty or blank stored configuration means a new connection; anything else is read
@@ -51,7 +52,7 @@ namespace VDS_Google
                 this.txt_Id_Login.BoxText = this._oConfigGoogle.Login;
                 this.txt_Secret.BoxText = this._oConfigGoogle.ID;
 
-                string mdpDecrypte = oCrypte.DecrypteChaine(_oConfigGoogle.Mot_De_Passe);
+                string mdpDecrypte = oCrypte.Get_Chaine_Decryptee(_oConfigGoogle.Mot_De_Passe);
 
                 // This must stay after the text boxes are filled: f_getService builds its
                 // credentials from the boxes, not from _oConfigGoogle. The call goes to the
@@ -78,9 +79,9 @@ namespace VDS_Google
             else
             {
                 this._oConfigGoogle = new claGoogleConfig();
-                this.txt_Secret.BoxText = this._oConfigGoogle.Login;
+                this.txt_Id_Login.BoxText = this._oConfigGoogle.Login;
 
-               string mdpDecrypte = oCrypte.DecrypteChaine(_oConfigGoogle.Mot_De_Passe);
+               string mdpDecrypte = oCrypte.Get_Chaine_Decryptee(_oConfigGoogle.Mot_De_Passe);
 
 
                 this._blnNew = true;
