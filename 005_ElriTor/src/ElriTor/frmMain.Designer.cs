@@ -89,12 +89,14 @@ namespace ElriTor
             this.tsb_Synchroniser.Image = global::ElriTor.Properties.Resources.synchro_16;
             this.tsb_Synchroniser.Name = "tsb_Synchroniser";
             this.tsb_Synchroniser.Text = "Synchroniser";
+            this.tsb_Synchroniser.Click += new System.EventHandler(this.tsb_Synchroniser_Click);
             // 
             // tsb_SynchroniserTout
             // 
-            this.tsb_SynchroniserTout.Image = global::ElriTor.Properties.Resources.synchro_16;
+            this.tsb_SynchroniserTout.Image = global::ElriTor.Properties.Resources.synchro_32;
             this.tsb_SynchroniserTout.Name = "tsb_SynchroniserTout";
             this.tsb_SynchroniserTout.Text = "Tout synchroniser";
+            this.tsb_SynchroniserTout.Click += new System.EventHandler(this.tsb_SynchroniserTout_Click);
             // 
             // tsb_Journal
             // 

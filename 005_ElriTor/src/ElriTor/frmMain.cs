@@ -72,6 +72,13 @@ namespace ElriTor
 
             f_ChargerConnecteurs();
             Refresh_Grille();
+
+            // En mode batch, toutes les règles sont exécutées une fois puis l'application se ferme.
+            if (_blnBatch)
+            {
+                WindowState = FormWindowState.Minimized;
+                Shown += (sender, e) => { Synchroniser_Tout(); Close(); };
+            }
         }
         #endregion
 
@@ -244,6 +251,46 @@ namespace ElriTor
             }
             claJournalDeLog.SupprimerJournal(p_intRegle);
             Refresh_Grille();
+        }
+
+        private void tsb_Synchroniser_Click(object sender, EventArgs e)
+        {
+            int? intRegle = f_RegleSelectionnee();
+            if (intRegle.HasValue)
+            {
+                f_Synchroniser(intRegle.Value);
+            }
+        }
+
+        private void tsb_SynchroniserTout_Click(object sender, EventArgs e)
+        {
+            Synchroniser_Tout();
+        }
+
+        /// <summary>
+        /// Exécute les règles dans leur ordre.
+        /// </summary>
+        public void Synchroniser_Tout()
+        {
+            foreach (int intRegle in _dsRegles.dt_REGLE_DE_SYNCHRONISATION.OrderBy(r => r.Ordre).Select(r => r.id_regle_sync).ToList())
+            {
+                f_Synchroniser(intRegle);
+            }
+        }
+
+        private void f_Synchroniser(int p_intRegle)
+        {
+            Cursor = Cursors.WaitCursor;
+            tls_Actions.Enabled = false;
+            try
+            {
+                new claSynchronisation(this).Synchroniser(p_intRegle, _blnBatch ? "Batch" : "Interactif");
+            }
+            finally
+            {
+                tls_Actions.Enabled = true;
+                Cursor = Cursors.Default;
+            }
         }
 
         private void tsb_Journal_Click(object sender, EventArgs e)
