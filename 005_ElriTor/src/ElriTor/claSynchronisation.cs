@@ -326,6 +326,11 @@ namespace ElriTor
                             drwLigne["supprime_source2"] = false;
                             f_EcrireLigne(drwLigne, "_S2", oCopie, intChamps);
                             lstPaires.Add(new object[] { o1, oCopie, drwLigne });
+                            // Ses occurrences seront recréées elles aussi
+                            if (!_blnContact)
+                            {
+                                foreach (DataRow drwOccurrence in f_Lignes(p_dtReference, true).Where(r => (r["id_origine_source1"] as string) == strId1)) drwOccurrence.Delete();
+                            }
                         }
                     }
                 }
