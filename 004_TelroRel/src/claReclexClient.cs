@@ -573,7 +573,66 @@ namespace TelroRel
             /// <returns></returns>
             public bool Ajouter_Contact(ElriTor.claContact Contact)
             {
-                // not implemented
+                try
+                {
+                    if (_oBase.Connection == null)
+                    {
+                        _bEtat = false;
+                        SendError("E2002", "La connexion à la base n'existe pas", true);
+                        return false;
+                    }
+
+                    // tos tes commandes dans une transaction !
+                    if (!_oBase.BeginTransaction())
+                    {
+                        SendError("E2003", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    Int32 intIdContact = Convert.ToInt32(_oBase.GetNextId(claBase.eSchemaTable.contact));
+                    if (intIdContact == 0)
+                    {
+                        _oBase.Rollback();
+                        SendError("E2004", _oBase.ErrorMsg, false);
+                        return false;
+                    }
+
+                    // La société et la fonction sont reliées par leur libellé quand il existe dans la base.
+                    claDataCommand oInsert = f_Commande_Contact("INSERT INTO crmd_contact (id_contact, id_env, id_societe, id_titre, "
+                        + string.Join(", ", _tColonnesContact) + ", annule) VALUES (@id_contact, @id_env, @id_societe, @id_titre, @"
+                        + string.Join(", @", _tColonnesContact) + ", 0)", Contact, intIdContact);
+                    oInsert.set_Parameters("@id_societe", f_get_Id_Par_Libelle("SELECT id_societe FROM crmd_societe WHERE lib_societe = @libelle", Contact.Nom_Societe));
+                    oInsert.set_Parameters("@id_titre", f_get_Id_Par_Libelle("SELECT id_titre FROM crmp_titre WHERE lib_titre = @libelle", Contact.Fonction));
+
+                    if (!oInsert.ExecuteNonQuery() || !f_Ecrire_Note_Contact(intIdContact, Contact.Note))
+                    {
+                        _oBase.Rollback();
+                        SendError("E2005", "Erreur lors de l'ajout du contact coté reflexclient \n Message d'erreur :" + oInsert.ErrorMsg + _oBase.ErrorMsg, false);
+                        return false;
+                    }
+
+                    if (!_oAppModif.Trace_Add(claBase.eSchemaTable.contact, intIdContact))
+                    {
+                        _oBase.Rollback();
+                        SendError("E2006", _oAppModif.ErrorMsg, false);
+                        return false;
+                    }
+
+                    if (!_oBase.Commit())
+                    {
+                        SendError("E2007", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    Contact.ID = intIdContact.ToString();
+                    _blnActionSessionSynchro = true;
+                }
+                catch (Exception ex)
+                {
+                    _oBase.Rollback();
+                    SendError("E2008", "Erreur lors de l'ajout du contact coté reflexclient \n Message d'erreur :" + ex.Message, false);
+                    return false;
+                }
                 return true;
             }
 
@@ -584,7 +643,55 @@ namespace TelroRel
             /// <returns></returns>
             public bool Supprimer_Contact(ElriTor.claContact Contact)
             {
-                // not implemented
+                try
+                {
+                    if (_oBase.Connection == null)
+                    {
+                        _bEtat = false;
+                        SendError("E2009", "La connexion à la base n'existe pas", true);
+                        return false;
+                    }
+
+                    Int32 intIdContact;
+                    if (!Int32.TryParse(Contact.ID, out intIdContact))
+                    {
+                        SendError("E2010", "Erreur lors de la suppression d'un contact coté reflexclient \n Message d'erreur : identifiant invalide", false);
+                        return false;
+                    }
+
+                    if (!_oBase.BeginTransaction())
+                    {
+                        SendError("E2011", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    // Suppression logique, comme pour les événements : annule = 1, tracé avec 200.
+                    claDataCommand oUpdate = _oBase.DataObjectProvider.NewDataCommand();
+                    oUpdate.CommandText = "UPDATE crmd_contact SET annule = 1 WHERE id_contact = @id_contact";
+                    oUpdate.AddParameter("@id_contact", "id_contact", eDataType.eInt);
+                    oUpdate.set_Parameters("@id_contact", intIdContact);
+
+                    if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.contact, intIdContact) || !oUpdate.ExecuteNonQuery())
+                    {
+                        _oBase.Rollback();
+                        SendError("E2012", "Erreur lors de la suppression d'un contact coté reflexclient \n Message d'erreur :" + _oAppModif.ErrorMsg + oUpdate.ErrorMsg, false);
+                        return false;
+                    }
+
+                    if (!_oBase.Commit())
+                    {
+                        SendError("E2013", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    _blnActionSessionSynchro = true;
+                }
+                catch (Exception ex)
+                {
+                    _oBase.Rollback();
+                    SendError("E2014", "Erreur lors de la suppression d'un contact coté reflexclient \n Message d'erreur :" + ex.Message, false);
+                    return false;
+                }
                 return true;
             }
 
@@ -595,8 +702,186 @@ namespace TelroRel
             /// <returns></returns>
             public bool Modifier_Contact(ElriTor.claContact Contact)
             {
-                // not implemented
+                try
+                {
+                    if (_oBase.Connection == null)
+                    {
+                        _bEtat = false;
+                        SendError("E2015", "La connexion à la base n'existe pas", true);
+                        return false;
+                    }
+
+                    Int32 intIdContact;
+                    if (!Int32.TryParse(Contact.ID, out intIdContact))
+                    {
+                        SendError("E2016", "Erreur lors de la modification d'un contact coté reflexclient \n Message d'erreur : identifiant invalide", false);
+                        return false;
+                    }
+
+                    if (!_oBase.BeginTransaction())
+                    {
+                        SendError("E2017", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    // Valeurs actuelles, pour tracer chaque colonne modifiée avec sa valeur d'origine.
+                    claDataReader oReader = _oBase.DataObjectProvider.NewDataReader();
+                    oReader.CommandText = "SELECT id_societe, id_titre, " + string.Join(", ", _tColonnesContact) + " FROM crmd_contact WHERE id_contact = @id_contact AND annule = 0";
+                    oReader.AddParameter("@id_contact", "id_contact", eDataType.eInt);
+                    oReader.set_Parameters("@id_contact", intIdContact);
+                    if (!oReader.ExecuteReader() || !oReader.Read())
+                    {
+                        _oBase.Rollback();
+                        SendError("E2018", "Erreur lors de la modification d'un contact coté reflexclient \n Message d'erreur : contact " + Contact.ID + " introuvable " + oReader.ErrorMsg, false);
+                        return false;
+                    }
+
+                    // La société et la fonction ne changent que vers un libellé connu de la base.
+                    int intIdSociete = f_get_Id_Par_Libelle("SELECT id_societe FROM crmd_societe WHERE lib_societe = @libelle", Contact.Nom_Societe);
+                    int intIdTitre = f_get_Id_Par_Libelle("SELECT id_titre FROM crmp_titre WHERE lib_titre = @libelle", Contact.Fonction);
+                    if (intIdSociete == 0) intIdSociete = oReader.GetInt32(0);
+                    if (intIdTitre == 0) intIdTitre = oReader.GetInt32(1);
+
+                    bool blnTrace = true;
+                    if (intIdSociete != oReader.GetInt32(0))
+                        blnTrace &= _oAppModif.Trace_Update(claBase.eSchemaTable.contact, 3, intIdContact, oReader.GetInt32(0));
+                    if (intIdTitre != oReader.GetInt32(1))
+                        blnTrace &= _oAppModif.Trace_Update(claBase.eSchemaTable.contact, 4, intIdContact, oReader.GetInt32(1));
+                    string[] tValeurs = f_Valeurs_Contact(Contact);
+                    for (int i = 0; i < _tColonnesContact.Length; i++)
+                    {
+                        if (tValeurs[i] != oReader.GetString(i + 2))
+                            blnTrace &= _oAppModif.Trace_Update(claBase.eSchemaTable.contact, 5 + i, intIdContact, oReader.GetString(i + 2));
+                    }
+                    oReader.Close();
+
+                    claDataCommand oUpdate = f_Commande_Contact("UPDATE crmd_contact SET id_societe = @id_societe, id_titre = @id_titre, "
+                        + string.Join(", ", Array.ConvertAll(_tColonnesContact, c => c + " = @" + c)) + " WHERE id_contact = @id_contact", Contact, intIdContact);
+                    oUpdate.set_Parameters("@id_societe", intIdSociete);
+                    oUpdate.set_Parameters("@id_titre", intIdTitre);
+
+                    if (!blnTrace || !oUpdate.ExecuteNonQuery() || !f_Ecrire_Note_Contact(intIdContact, Contact.Note))
+                    {
+                        _oBase.Rollback();
+                        SendError("E2019", "Erreur lors de la modification d'un contact coté reflexclient \n Message d'erreur :" + _oAppModif.ErrorMsg + oUpdate.ErrorMsg + _oBase.ErrorMsg, false);
+                        return false;
+                    }
+
+                    if (!_oBase.Commit())
+                    {
+                        SendError("E2020", _oBase.ErrorMsg, true);
+                        return false;
+                    }
+
+                    _blnActionSessionSynchro = true;
+                }
+                catch (Exception ex)
+                {
+                    _oBase.Rollback();
+                    SendError("E2021", "Erreur lors de la modification d'un contact coté reflexclient \n Message d'erreur :" + ex.Message, false);
+                    return false;
+                }
                 return true;
+            }
+
+            /// <summary>
+            /// Colonnes de crmd_contact écrites depuis un contact (celles que lit Recuperer_Contacts) ; leur
+            /// numéro de traçabilité est leur position dans la table : nom = 5 ... fax = 14.
+            /// </summary>
+            private static readonly string[] _tColonnesContact = { "nom", "prenom", "email_pro", "email_perso", "telephone_1", "telephone_2", "portable_pro", "telephone_perso", "portable_perso", "fax" };
+
+            private static string[] f_Valeurs_Contact(ElriTor.claContact p_Contact)
+            {
+                return new string[] { p_Contact.Nom, p_Contact.Prenom, p_Contact.Email_Professionnel, p_Contact.Email_Personnel,
+                    p_Contact.Numero_Tel_Principal, p_Contact.Numero_Tel_Bureau, p_Contact.Numero_Tel_Mobile,
+                    p_Contact.Numero_Tel_Domicile, p_Contact.Numero_Tel_Autre, p_Contact.Numero_Tel_Télécopie };
+            }
+
+            // Commande d'écriture d'un contact : paramètres de la clé, de l'environnement et des colonnes.
+            private claDataCommand f_Commande_Contact(string p_strSql, ElriTor.claContact p_Contact, Int32 p_intIdContact)
+            {
+                claDataCommand oCmd = _oBase.DataObjectProvider.NewDataCommand();
+                oCmd.CommandText = p_strSql;
+                oCmd.AddParameter("@id_contact", "id_contact", eDataType.eInt);
+                oCmd.AddParameter("@id_env", "id_env", eDataType.eTinyInt);
+                oCmd.AddParameter("@id_societe", "id_societe", eDataType.eInt);
+                oCmd.AddParameter("@id_titre", "id_titre", eDataType.eInt);
+                oCmd.set_Parameters("@id_contact", p_intIdContact);
+                oCmd.set_Parameters("@id_env", _oConfigurationReflexClient._iNumeroEnvironnement);
+                string[] tValeurs = f_Valeurs_Contact(p_Contact);
+                for (int i = 0; i < _tColonnesContact.Length; i++)
+                {
+                    oCmd.AddParameter("@" + _tColonnesContact[i], _tColonnesContact[i], eDataType.eNVarChar);
+                    oCmd.set_Parameters("@" + _tColonnesContact[i], tValeurs[i]);
+                }
+                return oCmd;
+            }
+
+            // Id trouvé pour un libellé (0 si libellé vide ou inconnu).
+            private int f_get_Id_Par_Libelle(string p_strSql, string p_strLibelle)
+            {
+                if (string.IsNullOrWhiteSpace(p_strLibelle))
+                {
+                    return 0;
+                }
+                claDataCommand oCmd = _oBase.DataObjectProvider.NewDataCommand();
+                oCmd.CommandText = p_strSql;
+                oCmd.AddParameter("@libelle", "libelle", eDataType.eNVarChar);
+                oCmd.set_Parameters("@libelle", p_strLibelle);
+                if (!oCmd.ExecuteScalar() || oCmd.NotFound || oCmd.Result == DBNull.Value)
+                {
+                    return 0;
+                }
+                return Convert.ToInt32(oCmd.Result);
+            }
+
+            /// <summary>
+            /// Ecrit la note du contact dans sa première note de catégorie « base » (celle que lit
+            /// Recuperer_Contacts), au format RTF ; une note est créée s'il n'y en a pas. Rien n'est écrit
+            /// quand le texte n'a pas changé.
+            /// </summary>
+            private bool f_Ecrire_Note_Contact(Int32 p_intIdContact, string p_strNote)
+            {
+                claDataReader oReader = _oBase.DataObjectProvider.NewDataReader();
+                oReader.CommandText = "SELECT TOP 1 id_memo, memo FROM crmd_memo WHERE id_table = 2 AND id_categorie_memo = 1 AND annule = 0 AND id_cle_table = @id_cle_table ORDER BY date_creation asc";
+                oReader.AddParameter("@id_cle_table", "id_cle_table", eDataType.eInt);
+                oReader.set_Parameters("@id_cle_table", p_intIdContact);
+                if (!oReader.ExecuteReader())
+                {
+                    return false;
+                }
+                bool blnExiste = oReader.Read();
+                Int64 intIdMemo = blnExiste ? oReader.GetInt32(0) : 0;
+                string strNoteBase = blnExiste ? oReader.GetString(1).ConvertRTF_ToText().Replace_lf_crlf() : string.Empty;
+                oReader.Close();
+                if (strNoteBase == p_strNote)
+                {
+                    return true;
+                }
+
+                claDataCommand oCmd = _oBase.DataObjectProvider.NewDataCommand();
+                if (blnExiste)
+                {
+                    oCmd.CommandText = "UPDATE crmd_memo SET memo = @memo WHERE id_memo = @id_memo";
+                }
+                else
+                {
+                    intIdMemo = _oBase.GetNextId("crmd_memo", "id_memo");
+                    if (intIdMemo == 0)
+                    {
+                        return false;
+                    }
+                    oCmd.CommandText = "INSERT INTO crmd_memo (id_memo, id_table, id_cle_table, id_categorie_memo, memo, annule, date_creation) VALUES (@id_memo, 2, @id_cle_table, 1, @memo, 0, @date_creation)";
+                }
+                oCmd.AddParameter("@id_memo", "id_memo", eDataType.eInt);
+                oCmd.AddParameter("@id_cle_table", "id_cle_table", eDataType.eInt);
+                oCmd.AddParameter("@memo", "memo", eDataType.eNText);
+                oCmd.AddParameter("@date_creation", "date_creation", eDataType.eDateTimeMinutes);
+                oCmd.set_Parameters("@id_memo", intIdMemo);
+                oCmd.set_Parameters("@id_cle_table", p_intIdContact);
+                oCmd.set_Parameters("@memo", p_strNote.ConvertText_ToRTF());
+                oCmd.set_Parameters("@date_creation", _Now);
+                return oCmd.ExecuteNonQuery();
             }
 
             /// <summary>

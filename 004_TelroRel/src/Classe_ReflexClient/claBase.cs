@@ -256,15 +256,21 @@ namespace TelroRel.Classe_ReflexClient
 		/// </summary>
 		public Int64 GetNextId(claBase.eSchemaTable p_id_Table)
 		{
+			return GetNextId(f_Get_NomTable(p_id_Table), f_Get_PrimaryKey(p_id_Table));
+		}
+
+		/// <summary>
+		/// Même numérotation, pour une table désignée par son nom et celui de sa clé.
+		/// </summary>
+		public Int64 GetNextId(String sIdTable, String sChampIdTable)
+		{
 			_ErrorMsg = "";
 
-			String sIdTable, sChampIdTable, sSQl;
+			String sSQl;
 			Int64 max_Id, value;
 			claDataCommand cmd = _DataObjectProvider.NewDataCommand();
 
 			// Construction de la requête
-			sIdTable      = f_Get_NomTable(p_id_Table);
-			sChampIdTable = f_Get_PrimaryKey(p_id_Table);
 			sSQl = String.Format("SELECT MAX({0}) FROM {1}", sChampIdTable, sIdTable);
 			// This filter must keep the same modulo as the multiplier below. Changing one without
 			// the other would let two workstations produce the same id.
