@@ -175,6 +175,7 @@ namespace ElriTor
                 {
                     _Journal.AjoutDonneeJournalLog("Erreur", ex.Message, eSyncStatus.Error);
                 }
+                _FenetrePrincipale.JournalGeneral("Configuration N°" + p_id_regle_sync, ex.Message, eSyncStatus.Error);
             }
             finally
             {
