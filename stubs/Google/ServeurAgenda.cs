@@ -95,7 +95,7 @@ namespace Google.Apis.Calendar.v3
                 AgendaStocke oAgenda = Trouver(m, p_strAgenda);
                 return oAgenda.Evenements.Where(e =>
                     (p_blnSupprimes || e.Status != ANNULE || !string.IsNullOrEmpty(e.RecurringEventId))
-                    && (p_dteMin == null || Fin(oAgenda, e) > p_dteMin.Value)).ToList();
+                    && (p_dteMin == null || Fin(oAgenda, e) > p_dteMin.Value)).Select(Rendre).ToList();
             });
         }
 
@@ -108,7 +108,7 @@ namespace Google.Apis.Calendar.v3
             {
                 AgendaStocke oAgenda = Trouver(m, p_strAgenda);
                 Event oEvenement = oAgenda.Evenements.Find(e => e.Id == p_strId);
-                return Magasin.Copier(oEvenement ?? Instance(oAgenda, p_strId));
+                return Rendre(Magasin.Copier(oEvenement ?? Instance(oAgenda, p_strId)));
             });
         }
 
@@ -122,7 +122,7 @@ namespace Google.Apis.Calendar.v3
             return Magasin.Traiter<MagasinAgendas, Event>(FICHIER, m =>
             {
                 Trouver(m, p_strAgenda).Evenements.Add(oNouveau);
-                return Magasin.Copier(oNouveau);
+                return Rendre(Magasin.Copier(oNouveau));
             });
         }
 
@@ -160,7 +160,7 @@ namespace Google.Apis.Calendar.v3
                 {
                     oAgenda.Evenements.Add(oNouveau);
                 }
-                return Magasin.Copier(oNouveau);
+                return Rendre(Magasin.Copier(oNouveau));
             });
         }
 
@@ -206,7 +206,7 @@ namespace Google.Apis.Calendar.v3
                     Event oInstance = oAgenda.Evenements.Find(e => e.Id == strId) ?? Generer(oMaitre, dteOccurrence, strId);
                     if (p_blnSupprimes || oInstance.Status != ANNULE)
                     {
-                        lstInstances.Add(Magasin.Copier(oInstance));
+                        lstInstances.Add(Rendre(Magasin.Copier(oInstance)));
                     }
                 }
                 return lstInstances;
@@ -215,13 +215,27 @@ namespace Google.Apis.Calendar.v3
         #endregion
 
         #region Occurrences
+        /// <summary>
+        /// La lecture XML crée des listes vides : un événement sans règle est rendu sans Recurrence.
+        /// </summary>
+        private static Event Rendre(Event p_oEvenement)
+        {
+            if (p_oEvenement.Recurrence != null && p_oEvenement.Recurrence.Count == 0)
+            {
+                p_oEvenement.Recurrence = null;
+            }
+            return p_oEvenement;
+        }
+
         private static void Verifier(Event p_oEvenement)
         {
             if (p_oEvenement.Start == null || p_oEvenement.End == null || (p_oEvenement.Start.DateTime == null && p_oEvenement.Start.Date == null))
             {
                 throw new GoogleApiException("Missing end time.", 400);
             }
-            if (p_oEvenement.Recurrence != null && p_oEvenement.Recurrence.Any(l => !l.StartsWith("RRULE:FREQ=") && !l.StartsWith("EXDATE") && !l.StartsWith("RDATE")))
+            // Une règle ne peut nommer deux fois la même partie (UNTIL deux fois, par exemple).
+            if (p_oEvenement.Recurrence != null && p_oEvenement.Recurrence.Any(l => (!l.StartsWith("RRULE:FREQ=") && !l.StartsWith("EXDATE") && !l.StartsWith("RDATE"))
+                || (l.StartsWith("RRULE:") && l.Substring(6).Split(';').Where(p => p.Length > 0).GroupBy(p => p.Split('=')[0]).Any(g => g.Count() > 1))))
             {
                 throw new GoogleApiException("Invalid recurrence rule.", 400);
             }
