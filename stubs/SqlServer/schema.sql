@@ -1,9 +1,10 @@
 -- Schéma minimal d'une base ReflexClient (les 13 tables que lit et écrit le connecteur TelroRel).
+-- Comme la collation par défaut de SQL Server (insensible à la casse), login se compare sans la casse.
 CREATE TABLE crms_registre (cle NVARCHAR(50) NOT NULL PRIMARY KEY, valeur NVARCHAR(255));
 CREATE TABLE crms_lock_local (type_lock NVARCHAR(10) NOT NULL CONSTRAINT IX_crms_lock_local UNIQUE, date_lock DATETIME NOT NULL, id_application SMALLINT NOT NULL, id_user INT NOT NULL, user_windows NVARCHAR(100));
 CREATE TABLE crms_modif (id_modif BIGINT NOT NULL PRIMARY KEY, id_table TINYINT NOT NULL, id_cle_table INT NOT NULL, id_colonne TINYINT NOT NULL CHECK (id_colonne <> 0), val_entiere INT, val_text NTEXT, val_datetime DATETIME, date_modif DATETIME NOT NULL);
 CREATE TABLE crmp_env (id_env TINYINT NOT NULL PRIMARY KEY, lib_env NVARCHAR(50) NOT NULL, annule BIT);
-CREATE TABLE crmp_user (id_user SMALLINT NOT NULL PRIMARY KEY, login NVARCHAR(50) NOT NULL, password NVARCHAR(255), nom NVARCHAR(50), prenom NVARCHAR(50), id_env TINYINT NOT NULL, id_commercial INT, email NVARCHAR(100), actif BIT);
+CREATE TABLE crmp_user (id_user SMALLINT NOT NULL PRIMARY KEY, login NVARCHAR(50) NOT NULL COLLATE NOCASE, password NVARCHAR(255), nom NVARCHAR(50), prenom NVARCHAR(50), id_env TINYINT NOT NULL, id_commercial INT, email NVARCHAR(100), actif BIT);
 CREATE TABLE crmp_commercial (id_commercial INT NOT NULL PRIMARY KEY, id_env TINYINT NOT NULL, lib_commercial NVARCHAR(100) NOT NULL);
 CREATE TABLE crmp_suivi_affaire (id_suivi_affaire INT NOT NULL PRIMARY KEY, id_env TINYINT NOT NULL, lib_suivi_affaire NVARCHAR(100) NOT NULL);
 CREATE TABLE crmp_pays (cod_pays NVARCHAR(3) NOT NULL PRIMARY KEY, lib_pays NVARCHAR(100) NOT NULL);
