@@ -32,6 +32,7 @@ namespace VDS_Google.Formulaire
             this.Controls.AddRange(new Control[] { lbl_Explication, txt_Url, lnk_Ouvrir, lbl_Code, txt_Code, btn_Valider, btn_Annuler });
             this.AcceptButton = btn_Valider;
             this.CancelButton = btn_Annuler;
+            this.ActiveControl = txt_Code;
             this.ClientSize = new Size(484, 197);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.StartPosition = FormStartPosition.CenterScreen;
