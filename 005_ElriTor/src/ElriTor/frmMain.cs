@@ -184,7 +184,7 @@ namespace ElriTor
             {
                 return null;
             }
-            return (int)dgv_Regles.SelectedRows[0].Cells[col_Numero.Index].Value;
+            return (int?)dgv_Regles.SelectedRows[0].Cells[col_Numero.Index].Value;
         }
 
         private void f_EtatBoutons()

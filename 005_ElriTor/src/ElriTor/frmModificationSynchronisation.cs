@@ -910,10 +910,11 @@ namespace ElriTor
                         }
                     }
 
-                    // The direction stored with the rule is applied after the capability-based
-                    // default, so it wins.
+                    // The direction stored with an existing rule is applied after the
+                    // capability-based default, so it wins; a new rule keeps that default.
                     f_GestionSensSynchro(true);
 
+                    if (!_blnNouveau)
                     switch (_Ways)
                     {
                         case eWaysInterface.OneWay:
