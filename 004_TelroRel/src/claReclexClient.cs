@@ -582,6 +582,14 @@ namespace TelroRel
                         return false;
                     }
 
+                    // ReflexClient ne lit que les contacts qui ont un nom (nom <> '') : un contact sans
+                    // nom écrit ici ne serait plus lu et serait supprimé de l'autre source.
+                    if (string.IsNullOrWhiteSpace(Contact.Nom))
+                    {
+                        SendError("E2022", "Contact sans nom : ReflexClient exige un nom de contact.", false);
+                        return false;
+                    }
+
                     // tos tes commandes dans une transaction !
                     if (!_oBase.BeginTransaction())
                     {
@@ -708,6 +716,12 @@ namespace TelroRel
                     {
                         _bEtat = false;
                         SendError("E2015", "La connexion à la base n'existe pas", true);
+                        return false;
+                    }
+
+                    if (string.IsNullOrWhiteSpace(Contact.Nom))
+                    {
+                        SendError("E2022", "Contact sans nom : ReflexClient exige un nom de contact.", false);
                         return false;
                     }
 

@@ -152,6 +152,22 @@ namespace ElriTor.Tests.TelroRel
             Assert.Empty(_lstErreurs);
         }
 
+        [Fact]
+        public void Contact_sans_nom_refuse_puisqu_il_ne_serait_plus_lu()
+        {
+            Contacts();
+            ISource oSource = Source(eTypeInterface.Contacts, Config("TousContact:", 254));
+            int intAvant = oSource.Recuperer_Contacts().Count;
+
+            Assert.False(oSource.Ajouter_Contact(new claContact { Email_Professionnel = "sans.nom@x.fr" }));
+            claContact oAlbert = oSource.Recuperer_Contacts().Single(c => c.ID == "1001");
+            oAlbert.Nom = " ";
+            Assert.False(oSource.Modifier_Contact(oAlbert));
+
+            Assert.Equal(intAvant, oSource.Recuperer_Contacts().Count);
+            Assert.Equal(2, _lstErreurs.Count);
+        }
+
         #endregion
 
         #region Evénements
