@@ -2132,7 +2132,7 @@ namespace VDS_Google
                                 w_oEntry.End.DateTime = p_oEvenement.Date_fin;
                             }
 
-                           
+                            w_oEntry.Location = p_oEvenement.Lieu;
                         }
                         else
                         {
@@ -2212,6 +2212,10 @@ namespace VDS_Google
                             {
                                 w_oEntry.Location = p_oEvenement.Lieu;
                             }
+                            // L'instance remplace l'événement lu plus haut : description et
+                            // confidentialité sont reportées à nouveau.
+                            w_oEntry.Description = p_oEvenement.Body;
+                            w_oEntry.Visibility = p_oEvenement.Prive ? "private" : "public";
 
                             if (f_ConvertFromDisponibilite(p_oEvenement.Disponibilite) != w_oEntry.Transparency)
                             {

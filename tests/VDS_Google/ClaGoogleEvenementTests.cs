@@ -101,10 +101,11 @@ namespace ElriTor.Tests.ConnecteurGoogle
             claEvenement oQuatrieme = Occurrence(oSerie, 3, 0, false);
             oQuatrieme.Id_Evenement = oSerie.Id_Evenement;
             oQuatrieme.Sujet = "Point hebdo annulé puis maintenu";
+            oQuatrieme.Body = "Ordre du jour de cette semaine";
             Assert.True(oSource.Modifier_Evenement(oQuatrieme));
             oLu = Assert.Single(oSource.Recuperer_Evenement());
             Assert.Equal(new object[] { "Point hebdo", 5, 3 }, new object[] { oLu.Sujet, new claIcal(oLu.Ical).Recurrence.Occurrences, oLu.Exceptions.Count });
-            Assert.Contains(oLu.Exceptions, e => e.Sujet == "Point hebdo annulé puis maintenu" && e.Original_Date == oSerie.Date_debut.AddDays(21));
+            Assert.Contains(oLu.Exceptions, e => e.Sujet == "Point hebdo annulé puis maintenu" && e.Body == "Ordre du jour de cette semaine" && e.Original_Date == oSerie.Date_debut.AddDays(21));
 
             Assert.True(oSource.Supprimer_Evenement(oLu));
             Assert.Empty(oSource.Recuperer_Evenement());
@@ -127,10 +128,13 @@ namespace ElriTor.Tests.ConnecteurGoogle
             {
                 claEvenement oLu = Assert.Single(oSource.Recuperer_Evenement());
                 oLu.Ical = Serie(p_blnJournee, 0, dteFinSerie).Ical;
+                oLu.Lieu = "Salle du conseil";
                 Assert.True(oSource.Modifier_Evenement(oLu));
             }
 
-            claRecurrenceEvenement oRecurrence = new claIcal(Assert.Single(oSource.Recuperer_Evenement()).Ical).Recurrence;
+            claEvenement oRelu = Assert.Single(oSource.Recuperer_Evenement());
+            Assert.Equal(p_blnParModification ? "Salle du conseil" : oSerie.Lieu, oRelu.Lieu);
+            claRecurrenceEvenement oRecurrence = new claIcal(oRelu.Ical).Recurrence;
             Assert.Equal(new object[] { 0, dteFinSerie }, new object[] { oRecurrence.Occurrences, oRecurrence.PatternEndDate });
         }
 
