@@ -158,7 +158,7 @@ namespace VDS_Google
                         _blnValidate = true;
                     }
                     else
-                    { _blnValidate = false; }
+                    { _blnValidate = false; return false; }
                 }
             }
 

@@ -144,8 +144,6 @@ namespace VDS_Google
                 //Vérification des différences
                 if (this._oConfigGoogle.Login.Trim() != this.txt_Id_Login.BoxText.Trim() || this.cbo_ListeAgendas.SelectedItem.ToString() != this._oConfigGoogle.Nom_Conteneur)
                 {
-                    // The answer only sets the flags; the method still returns true whichever
-                    // button is pressed.
                     if (MessageBox.Show("Les modifications que vous avez apportées, entraineront la réinitialisation du référentiel.\n\r Etes-vous sûr de vouloir poursuivre ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
                         this._blnResetReference = true;
@@ -154,6 +152,7 @@ namespace VDS_Google
                     else
                     {
                         this._blnValidate = false;
+                        return false;
                     }
                 }
             }

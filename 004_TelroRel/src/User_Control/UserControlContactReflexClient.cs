@@ -554,7 +554,7 @@ namespace TelroRel.User_Control
             {
                 if (string.IsNullOrEmpty(txt_LoginCorrespondant.Text))
                     {
-                    MessageBox.Show("Vous devez, saisir le nom du commercial ", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("Vous devez, saisir le nom du correspondant interne ", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     _blnValidate = false;
                     return false;
                     }
