@@ -16,6 +16,13 @@ namespace ElriTor
     public partial class frmMain : Form
     {
         #region Attributs
+        private Dictionary<Guid, ISource> _Connecteurs = new Dictionary<Guid, ISource>();
+        private claJournalDeLog _JournalGeneral;
+        private ds_DataSetSynchro _dsRegles = new ds_DataSetSynchro();
+        private bool _blnBatch;
+        #endregion
+
+        #region Propriétés
         /// <summary>
         /// Dossier commun des règles, des fichiers de référence et des journaux.
         /// </summary>
@@ -24,13 +31,6 @@ namespace ElriTor
             get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Volume Software\\ElriTor"; }
         }
 
-        private Dictionary<Guid, ISource> _Connecteurs = new Dictionary<Guid, ISource>();
-        private claJournalDeLog _JournalGeneral;
-        private ds_DataSetSynchro _dsRegles = new ds_DataSetSynchro();
-        private bool _blnBatch;
-        #endregion
-
-        #region Propriétés
         public static string FichierRegles
         {
             get { return DossierDonnees + "\\ElriTor.global.settings.xml"; }
@@ -47,11 +47,6 @@ namespace ElriTor
         public claJournalDeLog Journal_General
         {
             get { return _JournalGeneral; }
-        }
-
-        public bool ModeBatch
-        {
-            get { return _blnBatch; }
         }
         #endregion
 
