@@ -930,6 +930,14 @@ namespace TelroRel
                         if (strSrc.Equals(strRef) == true)
                             blnHasChanged = false;
                         break;
+                    // Une société ou une fonction inconnue de la base n'est pas reliée au contact
+                    // (Ajouter_Contact, Modifier_Contact) : la relire vide n'est pas un changement.
+                    case eValueContact.Society:
+                        blnHasChanged = p_Data_Source.Nom_Societe != string.Empty || f_get_Id_Par_Libelle("SELECT id_societe FROM crmd_societe WHERE lib_societe = @libelle", p_Data_Reference.Nom_Societe) != 0;
+                        break;
+                    case eValueContact.Function:
+                        blnHasChanged = p_Data_Source.Fonction != string.Empty || f_get_Id_Par_Libelle("SELECT id_titre FROM crmp_titre WHERE lib_titre = @libelle", p_Data_Reference.Fonction) != 0;
+                        break;
                 }
                 return blnHasChanged;
             }

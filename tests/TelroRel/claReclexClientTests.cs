@@ -133,6 +133,9 @@ namespace ElriTor.Tests.TelroRel
             claContact oRelu = oSource.Recuperer_Contacts().Single(c => c.ID == "9001");
             Assert.Equal(new[] { "Nouveau", "Jean", "j@x.fr", "0602", "", "Note\r\nsur deux lignes" },
                 new[] { oRelu.Nom, oRelu.Prenom, oRelu.Email_Professionnel, oRelu.Numero_Tel_Mobile, oRelu.Nom_Societe, oRelu.Note });
+            // La société inconnue n'est pas reliée : relue vide, ce n'est pas un changement à reporter.
+            Assert.False(oSource.ValuesHasChange(eValueContact.Society, oNouveau, oRelu));
+            Assert.True(oSource.ValuesHasChange(eValueContact.Society, new claContact { Nom_Societe = "Beta" }, oRelu));
 
             // Modification d'un contact existant : chaque colonne changée est tracée avec sa valeur d'origine.
             Sql("DELETE FROM crms_modif");
