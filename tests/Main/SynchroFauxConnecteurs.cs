@@ -76,11 +76,18 @@ namespace ElriTor.Tests.Main
             return true;
         }
 
+        private List<T> f_Panne<T>()
+        {
+            if (LogError != null) LogError(this, new ErrorEvenArgs(Name, "PANNE", eTypeAction.Error, "Source indisponible", false));
+            return null;
+        }
+
         #region Contacts
         public void Creer_Dossier_Contact() { }
         public List<claContact> Recuperer_Contacts()
         {
-            if (_Boite.EnPanne) throw new InvalidOperationException("Source indisponible");
+            // Comme les connecteurs : l'erreur est signalée et la lecture rend null
+            if (_Boite.EnPanne) return f_Panne<claContact>();
             return _Boite.Contacts.Select(claBoiteMemoire.Copie).ToList();
         }
         public bool Ajouter_Contact(claContact p_Contact)
@@ -107,7 +114,7 @@ namespace ElriTor.Tests.Main
         public void Creer_Dossier_Evenement() { }
         public List<claEvenement> Recuperer_Evenement()
         {
-            if (_Boite.EnPanne) throw new InvalidOperationException("Source indisponible");
+            if (_Boite.EnPanne) return f_Panne<claEvenement>();
             return _Boite.Evenements.Select(claBoiteMemoire.Copie).ToList();
         }
         /// <summary>

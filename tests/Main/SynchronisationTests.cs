@@ -193,7 +193,7 @@ namespace ElriTor.Tests.Main
             string[] tabErreurs = Directory.GetFiles(frmMain.DossierDonnees + "\\log", "ElriTor_log." + intRegle + ".*.txt");
             if (p_blnPanne)
             {
-                Assert.Contains("Source indisponible", File.ReadAllText(Assert.Single(tabErreurs)));
+                Assert.Contains("Lecture des contacts de la source claFauxConnecteurB impossible", File.ReadAllText(Assert.Single(tabErreurs)));
             }
             else
             {

@@ -140,13 +140,13 @@ namespace ElriTor
                 {
                     _oSource2.Creer_Dossier_Contact();
                     if (_blnBidirectionnel) _oSource1.Creer_Dossier_Contact();
-                    f_Synchroniser_Elements(_oSource1.Recuperer_Contacts().Cast<object>().ToList(), _oSource2.Recuperer_Contacts().Cast<object>().ToList(), dtReference);
+                    f_Synchroniser_Elements(f_Lus(_oSource1, _oSource1.Recuperer_Contacts()), f_Lus(_oSource2, _oSource2.Recuperer_Contacts()), dtReference);
                 }
                 else
                 {
                     _oSource2.Creer_Dossier_Evenement();
                     if (_blnBidirectionnel) _oSource1.Creer_Dossier_Evenement();
-                    List<object[]> lstPaires = f_Synchroniser_Elements(_oSource1.Recuperer_Evenement().Cast<object>().ToList(), _oSource2.Recuperer_Evenement().Cast<object>().ToList(), dtReference);
+                    List<object[]> lstPaires = f_Synchroniser_Elements(f_Lus(_oSource1, _oSource1.Recuperer_Evenement()), f_Lus(_oSource2, _oSource2.Recuperer_Evenement()), dtReference);
                     foreach (object[] tabPaire in lstPaires)
                     {
                         f_Synchroniser_Exceptions((claEvenement)tabPaire[0], (claEvenement)tabPaire[1], (DataRow)tabPaire[2], dtReference);
@@ -261,6 +261,18 @@ namespace ElriTor
                 throw new Exception("Configuration de la source " + p_intNumero + " impossible.");
             }
             return oSource;
+        }
+
+        /// <summary>
+        /// Eléments lus par la source ; une lecture en échec (null) interrompt la règle.
+        /// </summary>
+        private List<object> f_Lus(ISource p_oSource, System.Collections.IEnumerable p_lstElements)
+        {
+            if (p_lstElements == null)
+            {
+                throw new Exception("Lecture des " + (_blnContact ? "contacts" : "événements") + " de la source " + p_oSource.Description + " impossible.");
+            }
+            return p_lstElements.Cast<object>().ToList();
         }
 
         private void f_LogErreur(object sender, ErrorEvenArgs e)

@@ -20,6 +20,8 @@ namespace ElriTor
         private claJournalDeLog _JournalGeneral;
         private ds_DataSetSynchro _dsRegles = new ds_DataSetSynchro();
         private bool _blnBatch;
+        private bool _blnBulleAffichee;
+        private bool _blnTermine;
         #endregion
 
         #region Propriétés
@@ -68,11 +70,14 @@ namespace ElriTor
             f_ChargerConnecteurs();
             Refresh_Grille();
 
-            // En mode batch, toutes les règles sont exécutées une fois puis l'application se ferme.
+            // En mode batch, toutes les règles sont exécutées une fois puis l'application se ferme,
+            // après la fermeture de la bulle d'erreur s'il y en a une.
             if (_blnBatch)
             {
                 WindowState = FormWindowState.Minimized;
-                Shown += (sender, e) => { Synchroniser_Tout(); Close(); };
+                nfi_Synchronisation.BalloonTipShown += (sender, e) => _blnBulleAffichee = true;
+                nfi_Synchronisation.BalloonTipClosed += (sender, e) => { _blnBulleAffichee = false; if (_blnTermine) Close(); };
+                Shown += (sender, e) => { Synchroniser_Tout(); _blnTermine = true; if (!_blnBulleAffichee) Close(); };
             }
         }
         #endregion

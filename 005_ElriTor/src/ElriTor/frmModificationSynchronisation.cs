@@ -543,7 +543,6 @@ namespace ElriTor
             private Boolean f_DoisJeEnregistrer(eTypeDonnee P_TypeDonnee)
             {
                 Boolean _Enregistrement = false;
-                Boolean _ResetReferential = false;
 
                 _Enregistrement = true;
 
@@ -551,15 +550,10 @@ namespace ElriTor
                 {
                     case eTypeDonnee.Agenda:
 
-                        // Saving needs both controls to validate. A reference reset counts only if
-                        // both sources ask for it.
+                        // Saving needs both controls to validate.
                         if ((!_usrEventSource1.Validate()) || (!_usrEventSource2.Validate()))
                         {
                             _Enregistrement = false;
-                        }
-                        if ((_usrEventSource1.ShouldResetReference) && (_usrEventSource2.ShouldResetReference))
-                        {
-                            _ResetReferential = true;
                         }
                         break;
                     case eTypeDonnee.Contact:
@@ -567,33 +561,23 @@ namespace ElriTor
                         {
                             _Enregistrement = false;
                         }
-                        if ((_usrContactSource1.ShouldResetReference) && (_usrContactSource2.ShouldResetReference))
-                        {
-                            _ResetReferential = true;
-                        }
                         break;
 
                 }
 
-                // The reset warning only appears when an existing rule is edited, both sources
-                // request a reset, the type is not Calendar, and the start-limit checkbox or date
-                // differs from the stored row.
-                if (!_blnNouveau)
+                // The reset warning appears when an existing agenda rule is edited and the
+                // start-limit checkbox or date differs from the stored row: f_Enregistrement then
+                // resets the referential.
+                if ((!_blnNouveau) && (getTypeSynchro() != eTypeInterface.Contacts))
                 {
-                    if (_ResetReferential)
-                    {
-                        if (getTypeSynchro() != eTypeInterface.Contacts)
-                        {
-                            ElriTor.Datasets.ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow P_drw_Reglesynchronisation = _synchro.dt_REGLE_DE_SYNCHRONISATION.FindByid_regle_sync(_regleSync);
+                    ElriTor.Datasets.ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow P_drw_Reglesynchronisation = _synchro.dt_REGLE_DE_SYNCHRONISATION.FindByid_regle_sync(_regleSync);
 
-                            if ((chk_DatesLimites.Checked != P_drw_Reglesynchronisation.IsDateDebutLimited) || (P_drw_Reglesynchronisation.LimiteDateDebut != dte_StartLimitation.BoxDate))
-                            {
-                                // Answering No cancels the whole save.
-                                if (MessageBox.Show("Les modifications que vous avez apportées, entraineront la réinitialisation du référentiel.\n\r Etes-vous sûr de vouloir poursuivre ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
-                                {
-                                    _Enregistrement = false;
-                                }
-                            }
+                    if ((chk_DatesLimites.Checked != P_drw_Reglesynchronisation.IsDateDebutLimited) || (P_drw_Reglesynchronisation.LimiteDateDebut != dte_StartLimitation.BoxDate))
+                    {
+                        // Answering No cancels the whole save.
+                        if (MessageBox.Show("Les modifications que vous avez apportées, entraineront la réinitialisation du référentiel.\n\r Etes-vous sûr de vouloir poursuivre ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
+                        {
+                            _Enregistrement = false;
                         }
                     }
                 }
