@@ -245,7 +245,8 @@ namespace VDS_Google
             Feed<Group> feed = getGroupsFeed();
             foreach (Group group in feed.Entries)
             {
-                if (group.Title == p_strGroup)
+                // "Mes contacts" is the panel's name for the system group "My Contacts".
+                if ((group.Title == p_strGroup) || ((p_strGroup == "Mes contacts") && (group.SystemGroup == "Contacts")))
                 {
                     return group;
                 }

@@ -109,7 +109,8 @@ namespace ElriTor.Tests.ConnecteurGoogle
         [Fact]
         public void Sauvegarde_CopieLesContactsDansLeGroupeVdsBackup()
         {
-            ISource oSource = SourceContacts("Clients");
+            // "Mes contacts", le groupe par défaut du panneau, est le groupe système de Google
+            ISource oSource = SourceContacts("Mes contacts", false);
             oSource.Recuperer_Contacts();
             Assert.True(oSource.Ajouter_Contact(new claContact { Nom = "Durand", Email_Professionnel = "d@societe.fr" }));
             Assert.True(oSource.Ajouter_Contact(new claContact { Nom = "Martin", Numero_Tel_Mobile = "06 00 00 00 01" }));
@@ -117,7 +118,7 @@ namespace ElriTor.Tests.ConnecteurGoogle
             Assert.True(oSource.Backup());
             Assert.True(oSource.Backup());
 
-            List<claContact> lstCopies = SourceContacts("Clients(VDS Backup)", false).Recuperer_Contacts();
+            List<claContact> lstCopies = SourceContacts("Mes contacts(VDS Backup)", false).Recuperer_Contacts();
             Assert.Equal(new[] { "Durand", "Martin" }, lstCopies.Select(c => c.Nom).OrderBy(n => n));
             Assert.Equal("06 00 00 00 01", lstCopies.Single(c => c.Nom == "Martin").Numero_Tel_Mobile);
             Assert.Equal(2, oSource.Recuperer_Contacts().Count);
