@@ -1141,6 +1141,9 @@ namespace TelleZo
             RecurrencePattern _pattern = null;
             try
             {
+                // Clearing the recurrence drops the moved and deleted occurrences: they are read
+                // first and put back on the rebuilt series.
+                List<ElriTor.claEvenement> _lstExceptions = new List<ElriTor.claEvenement>(FormatteUnEvenement(p_OutEvenement).Exceptions);
                 p_OutEvenement.Subject = p_DtsEvenement.Sujet;
                 p_OutEvenement.Body = p_DtsEvenement.Body;
                 p_OutEvenement.Sensitivity = convertFromPrive(p_DtsEvenement.Prive);
@@ -1239,6 +1242,14 @@ namespace TelleZo
                     p_OutEvenement.ClearRecurrencePattern();
                 }
                 p_OutEvenement.Save();
+                if (!string.IsNullOrWhiteSpace(p_DtsEvenement.Ical) && _lstExceptions.Count > 0)
+                {
+                    foreach (ElriTor.claEvenement _oException in _lstExceptions)
+                    {
+                        f_CreateException(p_OutEvenement, _oException);
+                    }
+                    p_OutEvenement.Save();
+                }
             }
             catch (Exception e)
             {

@@ -30,6 +30,7 @@ namespace ElriTor.Tests.Main
         {
             _Main.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _strAncienDossier);
+            Environment.SetEnvironmentVariable("ELRITOR_OUTLOOK_STORE", null);
             Directory.Delete(_strDossier, true);
         }
 
@@ -39,7 +40,7 @@ namespace ElriTor.Tests.Main
             return claBoiteMemoire.Boite(_strPrefixe + p_strNom);
         }
 
-        private int f_Regle(eTypeDonnee p_eType, eWaysInterface p_eSens, Guid p_Guid1)
+        private int f_Regle(eTypeDonnee p_eType, eWaysInterface p_eSens, Guid p_Guid1, Guid? p_Guid2 = null, string p_strConfig2 = null)
         {
             ds_DataSetSynchro dsRegles = new ds_DataSetSynchro();
             ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow drwRegle = dsRegles.dt_REGLE_DE_SYNCHRONISATION.Newdt_REGLE_DE_SYNCHRONISATIONRow();
@@ -47,9 +48,9 @@ namespace ElriTor.Tests.Main
             drwRegle.Type_Donnee_Id = (byte)p_eType;
             drwRegle.Sens = (byte)p_eSens;
             drwRegle.GUID_S1 = p_Guid1.ToString();
-            drwRegle.GUID_S2 = claFauxConnecteurB.ID.ToString();
+            drwRegle.GUID_S2 = (p_Guid2 ?? claFauxConnecteurB.ID).ToString();
             drwRegle.Config_S1 = oCrypto.Get_Chaine_Encryptee(_strPrefixe + "1");
-            drwRegle.Config_S2 = oCrypto.Get_Chaine_Encryptee(_strPrefixe + "2");
+            drwRegle.Config_S2 = oCrypto.Get_Chaine_Encryptee(p_strConfig2 ?? _strPrefixe + "2");
             drwRegle.Nom_Complet_S1 = "Source 1";
             drwRegle.Nom_Complet_S2 = "Source 2";
             drwRegle.Ordre = 1;
@@ -173,6 +174,40 @@ namespace ElriTor.Tests.Main
             Assert.Equal(dteDebut.AddDays(9), Boite("1").Evenements[0].Exceptions.Single(o => !o.Deleted).Date_debut);
             Assert.Equal(new[] { "Occurrence:2026-01-12T09:00:00" }, Boite("1").Ecritures);
             Assert.Equal(3, Boite("2").Ecritures.Count);
+        }
+
+        /// <summary>
+        /// Outlook efface les occurrences d'une série dont la périodicité est réécrite : la série
+        /// renommée dans la source 1 les garde, et la passe suivante n'écrit rien.
+        /// </summary>
+        [Fact]
+        public void Regle_agenda_vers_Outlook_une_serie_renommee_garde_ses_occurrences()
+        {
+            Environment.SetEnvironmentVariable("ELRITOR_OUTLOOK_STORE", Path.Combine(_strDossier, "Outlook.xml"));
+            DateTime dteDebut = new DateTime(2026, 1, 5, 9, 0, 0);
+            claEvenement oReunion = new claEvenement { Id_Evenement = "r1", Sujet = "Réunion", Date_debut = dteDebut, Date_fin = dteDebut.AddHours(1),
+                Ical = "DTSTART:20260105T090000\r\nDTEND:20260105T100000\r\nRRULE:FREQ=WEEKLY;INTERVAL=1;BYDAY=MO;COUNT=6" };
+            oReunion.Exceptions.Add(new claEvenement { Id_Evenement = "r1-2", id_Original = "r1", Original_Date = dteDebut.AddDays(7), Sujet = "Déplacée", Date_debut = dteDebut.AddDays(8).AddHours(5), Date_fin = dteDebut.AddDays(8).AddHours(6) });
+            oReunion.Exceptions.Add(new claEvenement { Id_Evenement = "r1-3", id_Original = "r1", Original_Date = dteDebut.AddDays(14), Deleted = true });
+            Boite("1").Evenements.Add(oReunion);
+            string strOutlook = new claXmlStream().Serialiser(new TelleZo.claOutlookConfig { NomDossier = "" });
+            int intRegle = f_Regle(eTypeDonnee.Agenda, eWaysInterface.TwoWays, claFauxConnecteurA.ID, ((ISource)new TelleZo.claOutlook()).GUID, strOutlook);
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+
+            Boite("1").Evenements[0].Sujet = "Réunion d'équipe";
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+            int intEcritures = Boite("1").Ecritures.Count;
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+            Assert.Equal(intEcritures, Boite("1").Ecritures.Count);
+
+            ISource oOutlook = new TelleZo.claOutlook();
+            oOutlook.Configure(new claConfig { Config = strOutlook, TypeInterface = eTypeInterface.Events, Ways = eWaysInterface.TwoWays });
+            claEvenement oSerie = Assert.Single(oOutlook.Recuperer_Evenement());
+            Assert.Equal("Réunion d'équipe", oSerie.Sujet);
+            claEvenement oDeplacee = oSerie.Exceptions.Single(o => !o.Deleted);
+            Assert.Equal(new object[] { "Déplacée", dteDebut.AddDays(8).AddHours(5) }, new object[] { oDeplacee.Sujet, oDeplacee.Date_debut });
+            Assert.Equal(dteDebut.AddDays(14), oSerie.Exceptions.Single(o => o.Deleted).Original_Date);
         }
 
         [Theory]

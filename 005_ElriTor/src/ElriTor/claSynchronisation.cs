@@ -447,7 +447,8 @@ namespace ElriTor
                 claEvenement o2 = dic2.ContainsKey(dteOrigine) ? dic2[dteOrigine] : null;
                 dic1.Remove(dteOrigine);
                 dic2.Remove(dteOrigine);
-                if (o1 != null && o2 != null)
+                // Une occurrence supprimée des deux côtés n'a plus de champs à reporter
+                if (o1 != null && o2 != null && !(o1.Deleted && o2.Deleted))
                 {
                     f_Modifier(o1, o2, drwLigne, CHAMPS_OCCURRENCE, strOrigine1, strOrigine2);
                 }
