@@ -626,6 +626,11 @@ namespace TelroRel
                         return false;
                     }
 
+                    if (!f_Contact_Lu_Par_La_Regle(intIdContact))
+                    {
+                        return false;
+                    }
+
                     if (!_oBase.Commit())
                     {
                         SendError("E2007", _oBase.ErrorMsg, true);
@@ -781,6 +786,11 @@ namespace TelroRel
                         return false;
                     }
 
+                    if (!f_Contact_Lu_Par_La_Regle(intIdContact))
+                    {
+                        return false;
+                    }
+
                     if (!_oBase.Commit())
                     {
                         SendError("E2020", _oBase.ErrorMsg, true);
@@ -847,6 +857,28 @@ namespace TelroRel
                     return 0;
                 }
                 return Convert.ToInt32(oCmd.Result);
+            }
+
+            /// <summary>
+            /// Le contact écrit dans la transaction doit être rendu par la lecture de la règle
+            /// (PreparationRequete) : sinon il ne serait plus lu et serait supprimé de l'autre source ;
+            /// la transaction est alors annulée.
+            /// </summary>
+            private bool f_Contact_Lu_Par_La_Regle(Int32 p_intIdContact)
+            {
+                PreparationRequete();
+                claDataReader oReader = _oBase.DataObjectProvider.NewDataReader();
+                oReader.CommandText = ObjetRequete.select.Replace(" ORDER BY nom ", " AND c.id_contact = @id_contact");
+                oReader.AddParameter("@id_contact", "id_contact", eDataType.eInt);
+                oReader.set_Parameters("@id_contact", p_intIdContact);
+                bool blnLu = oReader.ExecuteReader() && oReader.Read();
+                oReader.Close();
+                if (!blnLu)
+                {
+                    _oBase.Rollback();
+                    SendError("E2023", "Contact hors de la règle (société, type de relation ou commercial) : il ne serait plus lu et serait supprimé de l'autre source.", false);
+                }
+                return blnLu;
             }
 
             /// <summary>

@@ -171,6 +171,27 @@ namespace ElriTor.Tests.TelroRel
             Assert.Equal(2, _lstErreurs.Count);
         }
 
+        [Fact]
+        public void Contact_hors_de_la_regle_refuse_puisqu_il_ne_serait_plus_lu()
+        {
+            Contacts();
+            // Prospects et clients, sans « Sans société » : Beta est prospect, Gamma suspect
+            ISource oSource = Source(eTypeInterface.Contacts, Config("TousContact:", 4 + 8));
+            string strSql = "SELECT id_contact, id_societe, (SELECT COUNT(*) FROM crms_modif) FROM crmd_contact ORDER BY id_contact";
+            string strAvant = Texte(strSql);
+
+            Assert.False(oSource.Ajouter_Contact(new claContact { Nom = "Inconnue", Prenom = "Zoé", Nom_Societe = "Inconnue SA" }));
+            claContact oAlbert = oSource.Recuperer_Contacts().Single(c => c.ID == "1001");
+            oAlbert.Nom_Societe = "Gamma";
+            Assert.False(oSource.Modifier_Contact(oAlbert));
+            Assert.Equal(strAvant, Texte(strSql));
+            Assert.Equal(new[] { "E2023", "E2023" }, _lstErreurs.Select(e => e.ErrorCode));
+
+            claContact oBernard = new claContact { Nom = "Bernard", Nom_Societe = "Beta" };
+            Assert.True(oSource.Ajouter_Contact(oBernard));
+            Assert.Equal("Beta", oSource.Recuperer_Contacts().Single(c => c.ID == oBernard.ID).Nom_Societe);
+        }
+
         #endregion
 
         #region Evénements
