@@ -210,6 +210,23 @@ namespace ElriTor.Tests.Main
             Assert.Equal(dteDebut.AddDays(14), oSerie.Exceptions.Single(o => o.Deleted).Original_Date);
         }
 
+        [Fact]
+        public void Modification_refusee_par_l_autre_source_est_retentee_a_la_passe_suivante()
+        {
+            Boite("1").Contacts.Add(f_Contact("Dupont", "Jean"));
+            int intRegle = f_Regle(eTypeDonnee.Contact, eWaysInterface.TwoWays, claFauxConnecteurA.ID);
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+
+            Boite("1").Contacts[0].Prenom = "Paul";
+            Boite("2").Refus = true;
+            Assert.Equal(eSyncStatus.Warning, f_Synchroniser(intRegle));
+            Assert.Equal("Dupont/Jean/", f_Contenu("2"));
+
+            Boite("2").Refus = false;
+            Assert.Equal(eSyncStatus.Succes, f_Synchroniser(intRegle));
+            Assert.Equal("Dupont/Paul/", f_Contenu("2"));
+        }
+
         [Theory]
         [InlineData(true, eSyncStatus.Error)]
         [InlineData(false, eSyncStatus.Warning)]

@@ -375,7 +375,8 @@ namespace ElriTor
 
         /// <summary>
         /// Compare chaque côté à sa copie du référentiel et reporte ses changements sur l'autre côté ;
-        /// en cas de conflit la source 1 l'emporte. Met à jour les copies _S1, _S2 et référence.
+        /// en cas de conflit la source 1 l'emporte. Met à jour les copies _S1, _S2 et référence ; la copie
+        /// d'un côté dont l'autre source a refusé les changements reste telle quelle, qu'ils soient retentés.
         /// </summary>
         private void f_Modifier(object p_o1, object p_o2, DataRow p_drwLigne, int p_intChamps, string p_strOrigine1, string p_strOrigine2)
         {
@@ -390,15 +391,17 @@ namespace ElriTor
                 object oModif = f_Fusion(p_o1, p_o2, hsChangements1, p_intChamps, f_Id(p_o2), _oSource1);
                 f_Occurrence(oModif, p_o2, p_strOrigine2);
                 if (f_Action(2, oModif, eTypeActionSynchronisation.Modification)) oFinal2 = oModif;
+                else hsChangements1 = null;
             }
             if (hsChangements2.Count > 0)
             {
                 object oModif = f_Fusion(p_o2, p_o1, hsChangements2, p_intChamps, f_Id(p_o1), _oSource2);
                 f_Occurrence(oModif, p_o1, p_strOrigine1);
                 if (f_Action(1, oModif, eTypeActionSynchronisation.Modification)) oFinal1 = oModif;
+                else hsChangements2 = null;
             }
-            f_EcrireLigne(p_drwLigne, "_S1", oFinal1, p_intChamps);
-            f_EcrireLigne(p_drwLigne, "_S2", oFinal2, p_intChamps);
+            if (hsChangements1 != null) f_EcrireLigne(p_drwLigne, "_S1", oFinal1, p_intChamps);
+            if (hsChangements2 != null) f_EcrireLigne(p_drwLigne, "_S2", oFinal2, p_intChamps);
             f_EcrireLigne(p_drwLigne, _strSuffixeRef, oFinal1, p_intChamps);
         }
 
