@@ -142,7 +142,8 @@ namespace ElriTor
             {
                 // Pour lire le fichier, il est mandatoire d'en ouvrir une ressource
                 FileInfo fi = new FileInfo(P_FileName);
-                System.Diagnostics.Process.Start(P_FileName);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + P_FileName.Replace('\\', '/') + "\"");
+                else System.Diagnostics.Process.Start(P_FileName);
 
                 using (StreamReader sr = fi.OpenText())
                 {

@@ -906,8 +906,9 @@ namespace ElriTor
             {
                 string strLogFile = f_GetNomFichier(p_intRegleSynchronisation);
 
-                // apel de l'ouverture du fichier 
-                Process.Start(strLogFile);
+                // apel de l'ouverture du fichier (sous Unix par xdg-open, le chemin écrit avec des /)
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + strLogFile.Replace('\\', '/') + "\"");
+                else Process.Start(strLogFile);
             }
             else
             {
