@@ -1083,6 +1083,7 @@ namespace TelroRel
 
 
                 //Preparation de la requete.
+                ObjetRequete = new claRequete();
                 ObjetRequete.select = "SELECT c.id_contact, "
                     + "c.nom, "
                     + "c.prenom, "
@@ -1421,6 +1422,7 @@ namespace TelroRel
                 }
                 catch (Exception ex)
                 {
+                    ODataReader.Close();
                     SendError("E0005", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + ex.Message.ToString(), false);
                     return null;
                 }
@@ -1745,6 +1747,7 @@ namespace TelroRel
                                 Int32 iIdAgenda = oDataReaderDeleteAgenda.GetInt32(0);
                                 if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.agenda_evt, Convert.ToInt32(iIdAgenda)))
                                 {
+                                    oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
                                     SendError("E00XX", _oAppModif.ErrorMsg, false);
                                     return false;
@@ -1765,6 +1768,7 @@ namespace TelroRel
 
                                 if (!oSuppressionExceptionsAgenda.ExecuteNonQuery())
                                 {
+                                    oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
                                     SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oSuppressionExceptionsAgenda.ErrorMsg.ToString(), false);
                                     return false;
@@ -2004,9 +2008,7 @@ namespace TelroRel
                 p_row.date_fin = p_Evenement.Date_fin;
                 p_row.id_disponibilite = (byte)(eEventStatus)p_Evenement.Disponibilite;
                 p_row.prive = Convert.ToByte(p_Evenement.Prive);
-                // journee_entiere is worked out from the duration, not taken from the event's
-                // Toute_la_journee value.
-                p_row.journee_entiere = f_EvenementDureeJournee(p_Evenement.Date_debut, p_Evenement.Date_fin); 
+                p_row.journee_entiere = p_Evenement.Toute_la_journee;
 
                 p_row.id_type_recurr = Convert.ToByte(recurrence.Type_recurr);
                 p_row.date_fin_recurr = recurrence.date_fin_recurr;

@@ -103,6 +103,18 @@ namespace ElriTor.Tests.TelroRel
                 new object[] { oRelu._sNomMachine, oRelu._iNumeroEnvironnement, oRelu._sInfoComplementaire, oRelu.Contact });
         }
 
+        [Fact]
+        public void Non_a_la_reinitialisation_du_referentiel_refuse_la_validation()
+        {
+            VDS_UserControl oControle = Controle(false, Config("dupont"));
+            ((System.Windows.Forms.Control)oControle.GetType().GetField("txt_Login", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oControle)).Text = "admin";
+            bool blnValide = true;
+            // La boite fermée sans « Oui » vaut « Non ».
+            Assert.Contains("réinitialisation du référentiel", Assert.Single(Messages(() => blnValide = oControle.Validate())));
+            Assert.False(blnValide);
+            Assert.False(oControle.ShouldResetReference);
+        }
+
         private static claReflexClientConfig Relire(string p_strXml)
         {
             object obj = new claReflexClientConfig();

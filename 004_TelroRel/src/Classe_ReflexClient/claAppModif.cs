@@ -94,12 +94,12 @@ namespace TelroRel.Classe_ReflexClient
         /// <summary>
         /// Compares the original and current values using their text form, and treats DBNull as
         /// different from an empty string. Rows that have no original version, such as newly added
-        /// rows, are reported as unchanged.
+        /// rows, or no current version, such as deleted rows, are reported as unchanged.
         /// </summary>
         public bool HasChanges(DataRow p_row, DataColumn p_col)
         {
 			// L'enregistrement peut avoir été modifié.
-			if (!p_row.HasVersion(DataRowVersion.Original) )
+			if (!p_row.HasVersion(DataRowVersion.Original) || !p_row.HasVersion(DataRowVersion.Current))
 			{
 				// No version found !!! 
 				return false;
@@ -213,7 +213,7 @@ namespace TelroRel.Classe_ReflexClient
 	        foreach (DataRow dr in dt.Rows)
 	        {
 		        // Si colonne à modifier saisie alors (sinon on reste avec la valeur d'origine ou id courant d'avant l'appel).
-		        if (!String.IsNullOrEmpty(p_NomColonneCle))
+		        if (!String.IsNullOrEmpty(p_NomColonneCle) && dr.RowState != DataRowState.Deleted)
 		        {
 			        // When a key column is named, every row uses its own key, and that column must
 			        // hold an Int32. Otherwise every row uses the p_id_cle_table passed in.

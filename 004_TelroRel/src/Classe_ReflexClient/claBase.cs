@@ -208,6 +208,10 @@ namespace TelroRel.Classe_ReflexClient
 			// If the registry has no entry, the base id becomes -1. Convert.ToInt32 throws if the
 			// stored value is not numeric.
 			_Cnx1.Id_Base = Convert.ToInt32(f_ReadRegistry("id_base", "-1"));
+			if (_ErrorMsg != "")
+			{
+				return false;
+			}
 			_Version_Base = f_ReadRegistry("version_base", "");
 
 			// Initialisation des DataCommand de la classe
@@ -469,9 +473,6 @@ namespace TelroRel.Classe_ReflexClient
 					{
 						_DataReader_Lock_select.Read();
 						this._Lock_Date = _DataReader_Lock_select.GetDateTime(0);
-						// The application code is read here as Int16, but in
-						// f_Lecture_Lock_Synchronisation it is read as Byte. The reader's accessor
-						// must match the column's real type.
 						this._Lock_id_Application = _DataReader_Lock_select.GetInt16(1);
 						resultat = 0;
 					}
@@ -512,7 +513,7 @@ namespace TelroRel.Classe_ReflexClient
 				{
 					_DataReader_Lock_select.Read();
 					this._Lock_Date = _DataReader_Lock_select.GetDateTime(0);
-					this._Lock_id_Application = _DataReader_Lock_select.GetByte(1);
+					this._Lock_id_Application = _DataReader_Lock_select.GetInt16(1);
 					resultat = false;
 				}
 				else

@@ -189,6 +189,10 @@ namespace TelroRel.User_Control
                 MessageBox.Show("Echec de la Connexion: " + ex.Message, "Test de Connection", MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
             }
+            finally
+            {
+                Connection.Close();
+            }
             return false;
         }
 

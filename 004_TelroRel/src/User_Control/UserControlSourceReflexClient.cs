@@ -139,6 +139,10 @@ namespace TelroRel.User_Control
             {
                 MessageBox.Show("Echec de la Connexion: " + ex.Message, "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            finally
+            {
+                g_Cnx1.Close();
+            }
             return false;
         }
 
@@ -462,6 +466,7 @@ namespace TelroRel.User_Control
                 if(!VerificationLogin(this.txt_Login.BoxText))
                 {
                     MessageBox.Show("Le login de l'utilisateur n'est pas connu.", "Controle de validation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    g_Cnx1.Close();
                     return false;
                 }
 
@@ -496,6 +501,7 @@ namespace TelroRel.User_Control
                         else
                         {
                             _blnValidate = false;
+                            return false;
                         }
                     }
                 }
