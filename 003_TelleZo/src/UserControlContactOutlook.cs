@@ -87,6 +87,7 @@ namespace TelleZo
 				pnl_NoOutlook.BringToFront();
 				return;
 			}
+            this.pnl_NoOutlook.Visible = false;
 
             this.comboBoxContact.Items.Add("Contacts (par défaut)");
  
@@ -95,8 +96,7 @@ namespace TelleZo
 				try
 				{
 					// Item 0 is the default label, so the first subfolder is counted as 1. The
-					// counter rises before the rest of the body runs.
-					LC_Compteur++;
+					// counter rises only once the subfolder is added.
 					//   recuperation du composant du nom de dossier necessaire à ce paramétrage
 					Int32 LC_Taille		= oFolder.FolderPath.Count() + 1;
 					// Strips the parent path and one separator. For example, a parent path of 20
@@ -109,6 +109,7 @@ namespace TelleZo
 
 					//Ajout des folders
 					this.comboBoxContact.Items.Add(LC_NomDossierContact);
+					LC_Compteur++;
 
 					//Sélection éventuelle d'un folder comme spécifique dans l'import
 					if (LC_NomDossierContact == P_NomDossierContact)
@@ -142,8 +143,10 @@ namespace TelleZo
 
         private void buttonCreer_Click(object sender, EventArgs e)
         {
-            NouveauDossierContactOutlook oNewDossier = new NouveauDossierContactOutlook(this);
-            oNewDossier.ShowDialog();
+            using (NouveauDossierContactOutlook oNewDossier = new NouveauDossierContactOutlook(this))
+            {
+                oNewDossier.ShowDialog();
+            }
         }
 
         public string GetChoixDossierContact 

@@ -90,9 +90,9 @@ namespace TelleZo
                 try
                 {
                     // Item 0 is the default label, so the first subfolder is counted as 1. The
-                    // counter is raised before Add.
-                    LC_Compteur += 1;
+                    // counter is raised after Add.
                     this.comboBoxAgenda.Items.Add(subFolder.Name);
+                    LC_Compteur += 1;
 
                     //Sélection éventuelle d'un agenda comme spécifique dans l'import
                     if (subFolder.Name == P_NomAgenda)
@@ -228,8 +228,10 @@ namespace TelleZo
 
         private void buttonCreer_Click(object sender, EventArgs e)
         {
-            NouveauCalendrierOutlook oNewCalendarOutlook = new NouveauCalendrierOutlook(this);
-            oNewCalendarOutlook.ShowDialog();
+            using (NouveauCalendrierOutlook oNewCalendarOutlook = new NouveauCalendrierOutlook(this))
+            {
+                oNewCalendarOutlook.ShowDialog();
+            }
         }
     }
 }

@@ -466,8 +466,10 @@ namespace TelleZo
                             break;
                         }
                         CleanUpComObject(_oSubFolder);
+                        CleanUpComObject(_oCurrentFolder);
                     }
                 }
+                CleanUpComObject(_oFolder);
                 CleanUpComObject(_oNamespace);
                 GC.Collect();
 
@@ -1089,6 +1091,7 @@ namespace TelleZo
                                         // exception is matched through its master's EntryID.
                                         bool bret = this.ModifierEvenement((AppointmentItem)_casObj, p_oEvenement);
                                         CleanUpComObject(_casObj);
+                                        CleanUpComObject(_oCurrentFolder);
                                         GC.Collect();
                                         return bret;
                                     }
@@ -1104,6 +1107,7 @@ namespace TelleZo
                                         {
                                             CleanUpComObject(_oAppt);
                                             CleanUpComObject(_casObj);
+                                            CleanUpComObject(_oCurrentFolder);
                                             GC.Collect();
                                             return false;
                                         }
@@ -1119,6 +1123,7 @@ namespace TelleZo
                     catch (Exception e)
                     {
                         SendError("Problème lors de la modification d'un événement dans Outlook.", e.Message.ToString(), false);
+                        CleanUpComObject(_oCurrentFolder);
                         return false;
                     }
                 }
@@ -1280,7 +1285,10 @@ namespace TelleZo
                             // When a start limit is set, appointments that start before StartDate
                             // are skipped. Recurring masters are filtered by their first start.
                             if (_claConfigGenerale.StartDateLimitation && ((AppointmentItem)_item).Start < dtLimit)
+                            {
+                                CleanUpComObject(_item);
                                 continue;
+                            }
 
                             ElriTor.claEvenement _evenement = new ElriTor.claEvenement();
                             _evenement = this.FormatteUnEvenement((AppointmentItem)_item);

@@ -76,5 +76,23 @@ namespace ElriTor.Tests.Outlook
             Assert.Equal(0, Compter(oSource, p_eType));
             Assert.Equal("Outlook : Nouveau", oSource.Description);
         }
+
+        /// <summary>
+        /// Le contrôle construit avec le dossier enregistré, Outlook présent : le dossier est choisi
+        /// et la règle existante se valide.
+        /// </summary>
+        [Theory]
+        [InlineData(eTypeInterface.Contacts)]
+        [InlineData(eTypeInterface.Events)]
+        public void LeControleConstruitAvecSonDossierSeValide(eTypeInterface p_eType)
+        {
+            bool blnEvenements = p_eType == eTypeInterface.Events;
+            CreerSousDossier("Existant", blnEvenements);
+            VDS_UserControl oControle = blnEvenements ? (VDS_UserControl)new UserControlSourceOutlook("Existant") : new UserControlContactOutlook("Existant");
+            Assert.True(oControle.Load(new claConfig { Config = Xml("Existant"), TypeInterface = p_eType }));
+
+            Assert.Equal("Existant", oControle.Controls.OfType<VSComboBox>().Single().SelectedItem);
+            Assert.True(oControle.Validate());
+        }
     }
 }
