@@ -159,8 +159,9 @@ public class ClaCryptographie : IDisposable
 			_chaine_encryptee = Convert.ToBase64String(vStream_Memory.ToArray());
 
 		}
-		catch 
+		catch (Exception exc)
 		{
+			_ErrorMsg = exc.Message;
 			return false;
 		}
 
@@ -205,8 +206,9 @@ public class ClaCryptographie : IDisposable
 
 			return true;
 		}
-		catch 
+		catch (Exception exc)
 		{
+			_ErrorMsg = exc.Message;
 			return false;
 		}
 
@@ -243,8 +245,9 @@ public class ClaCryptographie : IDisposable
 			_chaine_decryptee = ASCIIEncoding.UTF8.GetString(vStream_Memory.ToArray());
 
 		}
-		catch 
+		catch (Exception exc)
 		{
+			_ErrorMsg = exc.Message;
 			return false;
 		}
 
@@ -307,8 +310,9 @@ public class ClaCryptographie : IDisposable
 
 			return true;
 		}
-		catch 
+		catch (Exception exc)
 		{
+			_ErrorMsg = exc.Message;
 			return false;
 		}
 
@@ -323,7 +327,10 @@ public class ClaCryptographie : IDisposable
 	{
 		if (!disposedValue)
 		{
-
+			if (disposing && _TDES_SP != null)
+			{
+				_TDES_SP.Dispose();
+			}
 		}
 		this.disposedValue = true;
 

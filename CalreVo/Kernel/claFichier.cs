@@ -222,12 +222,25 @@ public abstract class claFichier : System.IDisposable
 		}
 
 
+		// le nouveau fichier est écrit à côté, l'ancien n'est remplacé qu'après une sauvegarde réussie
+		FileInfo vInfoTemporaire = new FileInfo(vInfoFichier.FullName + ".tmp");
+		if (vInfoTemporaire.Exists == true)
+		{
+			vInfoTemporaire.Delete();
+		}
+
+		if (!Sauvegarde(vInfoTemporaire))
+		{
+			return false;
+		}
+
 		if (vInfoFichier.Exists == true)
 		{
 			vInfoFichier.Delete();
 		}
+		File.Move(vInfoTemporaire.FullName, vInfoFichier.FullName);
 
-		return Sauvegarde(vInfoFichier);
+		return true;
 	}
 
 	/// <summary>
@@ -238,6 +251,7 @@ public abstract class claFichier : System.IDisposable
 	public bool Sauvegarde(FileInfo p_fiInfoFichier)
 	{
 		FileStream vStreamFichier = null;
+		bool vBlnCrypte = false;
 
 		_stmFinal = new MemoryStream();
 
@@ -274,7 +288,7 @@ public abstract class claFichier : System.IDisposable
 
 			if (vStreamFichier.CanWrite)
 			{
-				_oCrypto.EncrypteFlux(ref _stmFinal, ref vStreamFichier);
+				vBlnCrypte = _oCrypto.EncrypteFlux(ref _stmFinal, ref vStreamFichier);
 			}
 
 			if (vStreamFichier != null)
@@ -283,6 +297,13 @@ public abstract class claFichier : System.IDisposable
 				vStreamFichier.Dispose();
 			}
 			vStreamFichier = null;
+
+			if (!vBlnCrypte)
+			{
+				// fichier non écrit (ou incomplet)
+				_strMessage_Erreur = "Internal error : Fail to encrypt file : " + _oCrypto.ErrorMsg;
+				return false;
+			}
 
 		}
 		catch (Exception exc)

@@ -12,9 +12,14 @@ namespace ElriTor.Tests.Bibliotheque
         private class claFichierTexte : claFichier
         {
             public string Contenu = "";
+            public bool EchecSauvegarde = false;
 
             protected override bool f_Sauvegarde_Fichier()
             {
+                if (EchecSauvegarde)
+                {
+                    return false;
+                }
                 byte[] vOctets = Encoding.UTF8.GetBytes(Contenu);
                 _stmFinal.Write(vOctets, 0, vOctets.Length);
                 return true;
@@ -81,6 +86,24 @@ namespace ElriTor.Tests.Bibliotheque
             claFichierTexte oRelu = new claFichierTexte();
             Assert.False(oRelu.Chargement(strChemin));
             Assert.NotEqual(oFichier.Contenu, oRelu.Contenu);
+        }
+
+        [Fact]
+        public void SauvegardeEnEchecLaisseLeFichierExistantEnPlace()
+        {
+            string strChemin = Path.Combine(DossierTemp(), "ref.xml");
+            Assert.True(new claFichierTexte { Contenu = "<referentiel>ancien</referentiel>" }.Sauvegarde(strChemin));
+
+            Assert.False(new claFichierTexte { Contenu = "<referentiel>nouveau</referentiel>", EchecSauvegarde = true }.Sauvegarde(strChemin));
+
+            claFichierTexte oRelu = new claFichierTexte();
+            Assert.True(oRelu.Chargement(strChemin), oRelu.Message_Erreur);
+            Assert.Equal("<referentiel>ancien</referentiel>", oRelu.Contenu);
+
+            Assert.True(new claFichierTexte { Contenu = "<referentiel>nouveau</referentiel>" }.Sauvegarde(strChemin));
+            Assert.True(oRelu.Chargement(strChemin), oRelu.Message_Erreur);
+            Assert.Equal("<referentiel>nouveau</referentiel>", oRelu.Contenu);
+            Assert.Single(Directory.GetFiles(Path.GetDirectoryName(strChemin)));
         }
     }
 }
