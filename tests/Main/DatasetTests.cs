@@ -12,6 +12,19 @@ namespace ElriTor.Tests.Main
     /// </summary>
     public class DatasetTests : IDisposable
     {
+        /// <summary> Fichier crypté écrit tel quel, comme le laisserait une écriture interrompue.</summary>
+        private class claFichierTexte : CalreVo.Kernel.claFichier
+        {
+            public string Contenu = "";
+
+            protected override bool f_Sauvegarde_Fichier()
+            {
+                byte[] vOctets = System.Text.Encoding.UTF8.GetBytes(Contenu);
+                _stmFinal.Write(vOctets, 0, vOctets.Length);
+                return true;
+            }
+        }
+
         private readonly string _strDossier = Path.Combine(Path.GetTempPath(), "elritor-dataset-" + Guid.NewGuid().ToString("N"));
         private readonly string _strAncienDossier = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
@@ -78,6 +91,29 @@ namespace ElriTor.Tests.Main
                 dtContacts.Adddt_REFERENTIEL_SYNCHRONISATION_CONTACTRow(drwContact);
 
                 Assert.Equal(new object[] { "Dupont", "", "", 2 }, new object[] { dtContacts[0].Nom_S1, dtContacts[0].Prenom_REF, drwContact.Nom_S2, drwContact.id_agenda_sync });
+            }
+        }
+
+        [Fact]
+        public void Reference_tronquee_n_est_pas_chargee()
+        {
+            ds_DataSetSynchro dsRegles = new ds_DataSetSynchro();
+            ds_DataSetSynchro.dt_REGLE_DE_SYNCHRONISATIONRow drwRegle = dsRegles.dt_REGLE_DE_SYNCHRONISATION.Newdt_REGLE_DE_SYNCHRONISATIONRow();
+            drwRegle.Type_Donnee_Id = (byte)eTypeDonnee.Contact;
+            drwRegle.Sens = (byte)eWaysInterface.TwoWays;
+            drwRegle.GUID_S1 = drwRegle.GUID_S2 = Guid.NewGuid().ToString();
+            drwRegle.Config_S1 = drwRegle.Config_S2 = drwRegle.Nom_Complet_S1 = drwRegle.Nom_Complet_S2 = "";
+            drwRegle.Ordre = 1;
+            dsRegles.dt_REGLE_DE_SYNCHRONISATION.Adddt_REGLE_DE_SYNCHRONISATIONRow(drwRegle);
+            string strLigne = "<dt_REFERENTIEL_SYNCHRONISATION_CONTACT><id_regle_sync>1</id_regle_sync><Nom_S1>Dupont</Nom_S1></dt_REFERENTIEL_SYNCHRONISATION_CONTACT>";
+            claFichierTexte oFichier = new claFichierTexte { Contenu = "<ds_Fichier_Contact>" + strLigne + strLigne.Substring(0, 60) };
+            Assert.True(oFichier.Sauvegarde(frmMain.DossierDonnees + "\\ElriTor." + drwRegle.id_regle_sync + ".Data.Contact.xml"));
+
+            using (claRegleSynchronisation oRegle = new claRegleSynchronisation(drwRegle))
+            {
+                Assert.False(oRegle.Charge_Fichier_Reference());
+                Assert.NotEmpty(oRegle.Message_Erreur);
+                Assert.Equal(0, oRegle.DsReference.Tables[0].Rows.Count);
             }
         }
     }

@@ -189,7 +189,7 @@ namespace ElriTor
 
                     foreach (System.IO.FileInfo fri in fiArr)
                     {
-                        if (fri.Name.Remove(38) == P_NomFichier.Remove(38))
+                        if (fri.Name == P_NomFichier)
                         {
                             return false;
                         }

@@ -600,9 +600,9 @@ namespace ElriTor
 
                             break;
                         case eSyncStatus.Information:
+                        case eSyncStatus.Succes:
                             File.AppendAllText(_strFilename, DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : " + ">> INFORMATION : " + p_strMessage + Environment.NewLine);
                             break;
-                        case eSyncStatus.Succes:
                         default:
                             File.AppendAllText(_strFilename, DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : " + ">> ERROR : " + p_strMessage + Environment.NewLine);
                             break;

@@ -207,9 +207,10 @@ namespace ElriTor
             }
             catch (Exception errException)
             {
-                // A read failure is recorded in _strMessage_Erreur but the method still returns
-                // true, so callers go on to merge whatever was loaded.
+                // A read failure is recorded in _strMessage_Erreur and reported as a failed load,
+                // so nothing read is merged.
                 _strMessage_Erreur = errException.Message;
+                return false;
             }
             return true;
         }

@@ -135,8 +135,11 @@ namespace ElriTor
             gp.AddLine(0, 0, this.Height, 0);
 
             Graphics g = Graphics.FromImage(base.BackgroundImage);
-            g.DrawPath(new Pen(Brushes.Black, 2), gp);
+            Pen pen = new Pen(Brushes.Black, 2);
+            g.DrawPath(pen, gp);
             g.DrawImage(base.BackgroundImage, new Point(0, 0));
+            pen.Dispose();
+            g.Dispose();
 
             base.Region = new Region(gp);
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -435,7 +438,9 @@ namespace ElriTor
                 pic_SensSynchro.SizeMode = PictureBoxSizeMode.StretchImage;
                 Bitmap btm = new Bitmap(Properties.Resources.synchro_bidirection_16);                
                 pic_SensSynchro.ClientSize = new Size(32, 16);
+                Image imgAncienne = pic_SensSynchro.Image;
                 pic_SensSynchro.Image = btm;
+                if (imgAncienne != null) imgAncienne.Dispose();
             }
 
 
@@ -444,7 +449,9 @@ namespace ElriTor
                 pic_SensSynchro.SizeMode = PictureBoxSizeMode.StretchImage;
                 Bitmap btm = new Bitmap(Properties.Resources.synchro_monodirection_16);
                 pic_SensSynchro.ClientSize = new Size(32, 16); // Forcing new size
+                Image imgAncienne = pic_SensSynchro.Image;
                 pic_SensSynchro.Image = btm;
+                if (imgAncienne != null) imgAncienne.Dispose();
             }
 
 
@@ -854,6 +861,10 @@ namespace ElriTor
                     }
 
 
+                    // The combo handlers above may already have created and subscribed
+                    // connectors; they are released before the stored sources replace them.
+                    if (_oSource1 != null) { _oSource1.LogError -= f_LogErreur; _oSource1.Dispose(); }
+                    if (_oSource2 != null) { _oSource2.LogError -= f_LogErreur; _oSource2.Dispose(); }
                     _oSource1 = _FenetreParent.getConnecteur(GUIDSource1);
                     _oSource2 = _FenetreParent.getConnecteur(GUIDSource2);
 
@@ -861,6 +872,7 @@ namespace ElriTor
 
                     if (_oSource1 != null)
                     {
+                        _oSource1.LogError += f_LogErreur;
                         _Config1.Numero_Source = 1;
                         _Config1.Ways = _Ways;
                         _Config1.TypeInterface = _TypeInterface;
@@ -871,6 +883,7 @@ namespace ElriTor
                     _Config2 = new claConfig();
                     if (_oSource2 != null)
                     {
+                        _oSource2.LogError += f_LogErreur;
                         _Config2.Numero_Source = 2;
                         _Config2.Ways = _Ways;
                         _Config2.TypeInterface = _TypeInterface;
@@ -1216,8 +1229,9 @@ namespace ElriTor
                                     f_MiseEnForme();
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message, "Configuration Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             break;
 
@@ -1266,8 +1280,9 @@ namespace ElriTor
                                     f_MiseEnForme();
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message, "Configuration Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             break;
                     }
@@ -1415,6 +1430,7 @@ namespace ElriTor
                         {
                             MessageBox.Show("Erreur lors de la procédure de sauvegarde de la source " + _oSource2.Name);
                         }
+                        frmBackup.Close();
                     }
                     this.Cursor = Cursors.Default;
                     _FenetreParent.Refresh_Grille();
@@ -1475,6 +1491,7 @@ namespace ElriTor
                     // The form has no border, so it is dragged here while the left button is held,
                     // using the offset saved in MouseDown.
                     Location = this.lbl_Titre_Etape.PointToScreen(new Point((e.X - _lastPoint.X), (e.Y - _lastPoint.Y)));
+                    this.ResumeLayout(false);
 
                 }
 

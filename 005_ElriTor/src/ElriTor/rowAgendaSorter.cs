@@ -13,9 +13,8 @@ namespace ElriTor
 
         /// <summary>
         /// Orders rows so those the reference source changed most recently (exception type 1) come
-        /// first, then by start and original dates, then by source event identifier. It never
-        /// returns 0 when either original date is null or when all tie-breakers are equal; it
-        /// returns 1 instead.
+        /// first, then by start and original dates, then by source event identifier. It returns 0
+        /// when all tie-breakers are equal, for instance when a row is compared with itself.
         /// </summary>
         public int Compare(ds_DataSetDataEvenements.dt_REFERENTIEL_SYNCHRONISATION_AGENDARow x, ds_DataSetDataEvenements.dt_REFERENTIEL_SYNCHRONISATION_AGENDARow y)
         {
@@ -24,11 +23,8 @@ namespace ElriTor
             // S'il y a un valeur null, on met l'enregistrement avec le plus haut
             if (x.Isdate_origine_refNull() || y.Isdate_origine_refNull())
             {
-                // Rows with a null original date are ordered by reference start date alone; an
-                // equal start date still yields 1, never 0.
+                // Rows with a null original date are ordered by reference start date alone.
                 ret = DateTime.Compare(x.date_debut_ref, y.date_debut_ref);
-                if (ret == 0)
-                    ret = 1;
 
                 return ret;
             }
@@ -56,11 +52,8 @@ namespace ElriTor
             // les 2 valeurs sont à plus haute priorité de changement (le +haut de la pile des 3 enregistrements : ref->S1->S2)
             if (valXmax == 1 && valXmax == valYmax)
             {
-                // Both rows rank highest, so the earlier reference original date comes first; a
-                // tie yields 1.
+                // Both rows rank highest, so the earlier reference original date comes first.
                 ret = DateTime.Compare(x.date_origine_ref, y.date_origine_ref);
-                if (ret == 0)
-                    ret = 1;
 
                 return ret;
             }
@@ -94,7 +87,7 @@ namespace ElriTor
                     // x>EvtS1 && y>EvtS1 && x.y < 0
                     if (x.date_origine_ref > y.date_origine_ref)
                         return 1;
-                    else
+                    else if (x.date_origine_ref < y.date_origine_ref)
                         return -1;
                 }
                 // x<EvtS1 && y<EvtS1 && x.y < 0
@@ -102,7 +95,7 @@ namespace ElriTor
                 {
                     if (x.date_origine_ref < y.date_origine_ref)
                         return 1;
-                    else
+                    else if (x.date_origine_ref > y.date_origine_ref)
                         return -1;
                 }
             }
@@ -118,9 +111,6 @@ namespace ElriTor
                     ret = string.Compare(x.id_evenement_source1, y.id_evenement_source1);
                 else
                     ret = string.Compare(x.id_evenement_source2, y.id_evenement_source2);
-
-                if (ret == 0)
-                    ret = 1;
             }
 
             return ret;
