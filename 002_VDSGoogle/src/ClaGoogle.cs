@@ -224,6 +224,7 @@ namespace VDS_Google
             // Authorisation runs on its own thread so the wait can be capped. The caller polls
             // every 100 ms for up to 60 seconds.
             Thread thrFetch = new Thread(new ThreadStart(f_threadAccess));
+            thrFetch.IsBackground = true;
             DateTime dteBegin = DateTime.Now;
             thrFetch.Start();
            
@@ -1622,7 +1623,7 @@ namespace VDS_Google
             //Vérifier si on a déjà dépasser la limite (5 requêtes)...
             if (_cptQuery >= 5)
             {
-                if (DateTime.Now.Subtract(_dteLastquery).TotalSeconds <= 0)
+                if (DateTime.Now.Subtract(_dteLastquery).TotalSeconds < 1)
                 {
                     System.Threading.Thread.Sleep(500); //Attendre 0,5 secondes...
                     _cptQuery = 0;

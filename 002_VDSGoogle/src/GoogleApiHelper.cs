@@ -399,8 +399,8 @@ namespace VDS_Google
         }
 
         /// <summary>
-        /// Retries each delete until it goes through without an exception. Contacts already flagged
-        /// as deleted are passed over.
+        /// Tries each delete a second time after a failure; a second failure is thrown to the
+        /// caller. Contacts already flagged as deleted are passed over.
         /// </summary>
         public Boolean ClearContactDirectory(string p_strGroup)
         {
@@ -408,6 +408,7 @@ namespace VDS_Google
             // and nothing is deleted.
             foreach (Contact item in getFolderContactsList(p_strGroup))
             {
+                int w_cpt = 0;
                 while (true)
                 {
                     try
@@ -417,7 +418,10 @@ namespace VDS_Google
                         break;
                     }
                     catch (Exception)
-                    { }
+                    {
+                        if (++w_cpt >= 2)
+                            throw;
+                    }
                 }
             }
             return true;
@@ -447,6 +451,9 @@ namespace VDS_Google
             // DeleteEventByID and getEventById work on, so those calls need a BackupEvent run
             // first.
             _CurCalendar = getCalendar(p_strFolder);
+            // Les copies d'une sauvegarde précédente ne servent plus : elles sont supprimées avec
+            // l'agenda de sauvegarde.
+            _lstCopyBackup.Clear();
             Calendar w_CurCalendarBkp = getCalendar(p_strFolder + CstBackup);
             if (w_CurCalendarBkp == null)
             {

@@ -178,6 +178,10 @@ namespace ElriTor.Tests.ConnecteurGoogle
 
             Assert.True(oSource.Backup());
             Assert.True(oSource.Backup());
+            // Deux sauvegardes par le même GoogleApiHelper : la seconde ne reprend pas les copies de la première.
+            GoogleApiHelper oAide = Aide();
+            Assert.True(oAide.BackupEvent("Travail"));
+            Assert.True(oAide.BackupEvent("Travail"));
 
             List<claEvenement> lstCopies = SourceAgenda("Travail(VDS Backup)", false).Recuperer_Evenement();
             Assert.Equal(new[] { "Déjeuner", "Point hebdo" }, lstCopies.Select(e => e.Sujet).OrderBy(s => s));
