@@ -49,6 +49,8 @@ namespace VDS_Google
             CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
 
+            bool blnConnexion = true;
+
             _oConfigGenerale = p_Config;
             cbo_ListeDossierContact.Items.Clear();
             cbo_ListeDossierContact.Items.Add("Mes contacts");
@@ -69,6 +71,8 @@ namespace VDS_Google
                 // when a group title equals the saved Nom_Conteneur.
                 cbo_ListeDossierContact.SelectedIndex = 0;
                 
+                try
+                {
                 Feed<Group> oGroupes = f_getListeGroupes();
 
                 int i;
@@ -81,6 +85,14 @@ namespace VDS_Google
                             if (contactGroupEntry.Title == _oConfigGoogle.Nom_Conteneur)
                             { cbo_ListeDossierContact.SelectedIndex = i; }
                         }
+                }
+                }
+                catch
+                {
+                    // Sans jeton ni réponse du serveur, le groupe enregistré reste proposé et sélectionné.
+                    if (cbo_ListeDossierContact.SelectedItem.ToString() != _oConfigGoogle.Nom_Conteneur)
+                    { cbo_ListeDossierContact.SelectedIndex = cbo_ListeDossierContact.Items.Add(_oConfigGoogle.Nom_Conteneur); }
+                    blnConnexion = false;
                 }
                 
                 btn_Creer.Visible = true;
@@ -100,7 +112,7 @@ namespace VDS_Google
                 _blnNew = true;
 			}
 
-			return true;
+			return blnConnexion;
 		}
 
 		public override ElriTor.claConfig Save()
@@ -187,9 +199,9 @@ namespace VDS_Google
                     blnRemet = true;
                 }
 
-                cbo_ListeDossierContact.Items.Clear();
-
                 Feed<Group> oGroupes = f_getListeGroupes();
+
+                cbo_ListeDossierContact.Items.Clear();
 
                 cbo_ListeDossierContact.Items.Add("Mes contacts");
                 foreach (Group contactGroupEntry in oGroupes.Entries)
@@ -241,9 +253,12 @@ namespace VDS_Google
             cryptographie.EncrypteChaine(txt_Mdp.BoxText.Trim());
             _oConfigGoogle.Mot_De_Passe = cryptographie.ChaineEncryptee;
             _oConfigGoogle.ID = txt_Id_Login.BoxText.Trim();
+            // Le compte enregistré est remis après la sérialisation : Validate le compare à la saisie.
+            string strLogin = _oConfigGoogle.Login;
             _oConfigGoogle.Login = txt_NomAgenda.BoxText.Trim();
 
             _oConfigGenerale.Config = oXmlStream.Serialiser(_oConfigGoogle);
+            _oConfigGoogle.Login = strLogin;
 
             // Recupération du Token de sécurité 
             Object claGoogleConfig = new claGoogleConfig();

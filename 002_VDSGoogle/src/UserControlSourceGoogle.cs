@@ -40,6 +40,7 @@ namespace VDS_Google
             object oConfigGoogle = new claGoogleConfig();
             claXmlStream oFluxXml = new claXmlStream();
             ClaCryptographie oCrypte = new ClaCryptographie(ClaCryptographie.CLE_PARTAGEE, ClaCryptographie.VECTEUR_PARTAGE);
+            bool blnConnexion = true;
             this._oConfigGenerale = p_Config;
 
             // An empty or blank stored configuration means a new connection; anything else is read
@@ -56,8 +57,9 @@ namespace VDS_Google
 
                 // This must stay after the text boxes are filled: f_getService builds its
                 // credentials from the boxes, not from _oConfigGoogle. The call goes to the
-                // network while the panel loads, and a connection failure leaves Load with an
-                // exception.
+                // network while the panel loads; on a connection failure Load returns false.
+                try
+                {
                 CalendarList liste_Agendas = this.f_getListeAgenda();
                 int MatchIndex;
                 foreach (CalendarListEntry oCalendar in liste_Agendas.Items)
@@ -70,6 +72,16 @@ namespace VDS_Google
                     {
                         this.cbo_ListeAgendas.SelectedIndex = MatchIndex;
                     }
+                }
+                }
+                catch
+                {
+                    // Sans jeton ni réponse du serveur, l'agenda enregistré reste proposé et sélectionné.
+                    if (this.cbo_ListeAgendas.SelectedItem == null)
+                    {
+                        this.cbo_ListeAgendas.SelectedIndex = this.cbo_ListeAgendas.Items.Add(this._oConfigGoogle.Nom_Conteneur);
+                    }
+                    blnConnexion = false;
                 }
                 this.btn_Creer.Visible = true;
                 this.cbo_ListeAgendas.Enabled = true;
@@ -87,7 +99,7 @@ namespace VDS_Google
                 this._blnNew = true;
             }
 
-            return true;
+            return blnConnexion;
         }
 
 
@@ -212,8 +224,8 @@ namespace VDS_Google
                     NomCalendarPresellectionne = this.cbo_ListeAgendas.SelectedItem.ToString();
                     AvecListServeurPreselectionnee = true;
                 }
-                this.cbo_ListeAgendas.Items.Clear();
                 CalendarList liste_Agendas = this.f_getListeAgenda();
+                this.cbo_ListeAgendas.Items.Clear();
                 foreach (CalendarListEntry oCalendar in liste_Agendas.Items)
                 {
 
@@ -264,10 +276,16 @@ namespace VDS_Google
                 CalendarService oCalendarService = this.f_getService();
                 if (oCalendarService != null)
                 {
+                    try
+                    {
                     CalendarListResource.ListRequest oRequeteCalendar = oCalendarService.CalendarList.List();
                     oListeAgenda = oRequeteCalendar.Execute();
-                    // The service is disposed only after Execute has returned the list.
+                    }
+                    finally
+                    {
+                    // The service is disposed whether Execute returns the list or throws.
                     oCalendarService.Dispose();
+                    }
                 }
                 return oListeAgenda;
             }
