@@ -73,19 +73,19 @@ namespace VDS_Google
                 
                 try
                 {
-                Feed<Group> oGroupes = f_getListeGroupes();
+                    Feed<Group> oGroupes = f_getListeGroupes();
 
-                int i;
-                foreach (Group contactGroupEntry in oGroupes.Entries)
-                {
-                     if (!contactGroupEntry.Title.StartsWith("System Group:"))
-                        {
-                            i = cbo_ListeDossierContact.Items.Add(contactGroupEntry.Title);
+                    int i;
+                    foreach (Group contactGroupEntry in oGroupes.Entries)
+                    {
+                         if (!contactGroupEntry.Title.StartsWith("System Group:"))
+                            {
+                                i = cbo_ListeDossierContact.Items.Add(contactGroupEntry.Title);
                     
-                            if (contactGroupEntry.Title == _oConfigGoogle.Nom_Conteneur)
-                            { cbo_ListeDossierContact.SelectedIndex = i; }
-                        }
-                }
+                                if (contactGroupEntry.Title == _oConfigGoogle.Nom_Conteneur)
+                                { cbo_ListeDossierContact.SelectedIndex = i; }
+                            }
+                    }
                 }
                 catch
                 {

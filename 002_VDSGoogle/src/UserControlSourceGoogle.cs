@@ -60,19 +60,19 @@ namespace VDS_Google
                 // network while the panel loads; on a connection failure Load returns false.
                 try
                 {
-                CalendarList liste_Agendas = this.f_getListeAgenda();
-                int MatchIndex;
-                foreach (CalendarListEntry oCalendar in liste_Agendas.Items)
-                {
-                    MatchIndex = this.cbo_ListeAgendas.Items.Add(oCalendar.Summary);
-                    // The comparison is exact and case-sensitive. If several calendars share the
-                    // stored name, the last one stays selected. If none matches, nothing is
-                    // selected and Validate will ask for a choice.
-                    if (this._oConfigGoogle.Nom_Conteneur == oCalendar.Summary)
+                    CalendarList liste_Agendas = this.f_getListeAgenda();
+                    int MatchIndex;
+                    foreach (CalendarListEntry oCalendar in liste_Agendas.Items)
                     {
-                        this.cbo_ListeAgendas.SelectedIndex = MatchIndex;
+                        MatchIndex = this.cbo_ListeAgendas.Items.Add(oCalendar.Summary);
+                        // The comparison is exact and case-sensitive. If several calendars share the
+                        // stored name, the last one stays selected. If none matches, nothing is
+                        // selected and Validate will ask for a choice.
+                        if (this._oConfigGoogle.Nom_Conteneur == oCalendar.Summary)
+                        {
+                            this.cbo_ListeAgendas.SelectedIndex = MatchIndex;
+                        }
                     }
-                }
                 }
                 catch
                 {
@@ -278,13 +278,13 @@ namespace VDS_Google
                 {
                     try
                     {
-                    CalendarListResource.ListRequest oRequeteCalendar = oCalendarService.CalendarList.List();
-                    oListeAgenda = oRequeteCalendar.Execute();
+                        CalendarListResource.ListRequest oRequeteCalendar = oCalendarService.CalendarList.List();
+                        oListeAgenda = oRequeteCalendar.Execute();
                     }
                     finally
                     {
-                    // The service is disposed whether Execute returns the list or throws.
-                    oCalendarService.Dispose();
+                        // The service is disposed whether Execute returns the list or throws.
+                        oCalendarService.Dispose();
                     }
                 }
                 return oListeAgenda;

@@ -9,7 +9,7 @@ namespace ElriTor.Tests.Bibliotheque
     public class ClaCryptographieTests
     {
         /// <summary> Fichier crypté minimal : une chaine de texte.</summary>
-        private class claFichierTexte : claFichier
+        internal class claFichierTexte : claFichier
         {
             public string Contenu = "";
             public bool EchecSauvegarde = false;

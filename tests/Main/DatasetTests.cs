@@ -12,19 +12,6 @@ namespace ElriTor.Tests.Main
     /// </summary>
     public class DatasetTests : IDisposable
     {
-        /// <summary> Fichier crypté écrit tel quel, comme le laisserait une écriture interrompue.</summary>
-        private class claFichierTexte : CalreVo.Kernel.claFichier
-        {
-            public string Contenu = "";
-
-            protected override bool f_Sauvegarde_Fichier()
-            {
-                byte[] vOctets = System.Text.Encoding.UTF8.GetBytes(Contenu);
-                _stmFinal.Write(vOctets, 0, vOctets.Length);
-                return true;
-            }
-        }
-
         private readonly string _strDossier = Path.Combine(Path.GetTempPath(), "elritor-dataset-" + Guid.NewGuid().ToString("N"));
         private readonly string _strAncienDossier = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
@@ -106,7 +93,7 @@ namespace ElriTor.Tests.Main
             drwRegle.Ordre = 1;
             dsRegles.dt_REGLE_DE_SYNCHRONISATION.Adddt_REGLE_DE_SYNCHRONISATIONRow(drwRegle);
             string strLigne = "<dt_REFERENTIEL_SYNCHRONISATION_CONTACT><id_regle_sync>1</id_regle_sync><Nom_S1>Dupont</Nom_S1></dt_REFERENTIEL_SYNCHRONISATION_CONTACT>";
-            claFichierTexte oFichier = new claFichierTexte { Contenu = "<ds_Fichier_Contact>" + strLigne + strLigne.Substring(0, 60) };
+            var oFichier = new ElriTor.Tests.Bibliotheque.ClaCryptographieTests.claFichierTexte { Contenu = "<ds_Fichier_Contact>" + strLigne + strLigne.Substring(0, 60) };
             Assert.True(oFichier.Sauvegarde(frmMain.DossierDonnees + "\\ElriTor." + drwRegle.id_regle_sync + ".Data.Contact.xml"));
 
             using (claRegleSynchronisation oRegle = new claRegleSynchronisation(drwRegle))

@@ -132,7 +132,7 @@ namespace ElriTor.Tests.TelroRel
         /// <summary>
         /// Lance l'action et ferme chaque boite de message qu'elle ouvre ; rend les textes affichés.
         /// </summary>
-        protected static List<string> Messages(Action p_Action)
+        internal static List<string> Messages(Action p_Action)
         {
             List<string> lst = new List<string>();
             using (Timer oTimer = new Timer { Interval = 50 })

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using CalreVo.Controls;
 using CalreVo.Kernel;
 using VDS_Google;
@@ -21,28 +20,6 @@ namespace ElriTor.Tests.ConnecteurGoogle
             return new claConfig { Config = new claXmlStream().Serialiser(oConfig), TypeInterface = eTypeInterface.Contacts };
         }
 
-        /// <summary>
-        /// Lance l'action et ferme chaque boite de message qu'elle ouvre ; rend les textes affichés.
-        /// </summary>
-        private static List<string> Messages(Action p_Action)
-        {
-            List<string> lst = new List<string>();
-            using (Timer oTimer = new Timer { Interval = 50 })
-            {
-                oTimer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        lst.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
-                        f.Close();
-                    }
-                };
-                oTimer.Start();
-                p_Action();
-            }
-            return lst;
-        }
-
         [Fact]
         public void Contacts_CompteChangePuisTesteAvantValidation_DemandeLaReinitialisation()
         {
@@ -52,7 +29,7 @@ namespace ElriTor.Tests.ConnecteurGoogle
             oControle.getToken();   // ce que fait « Tester la connexion »
 
             bool blnValide = true;
-            List<string> lstMessages = Messages(() => blnValide = oControle.Validate());
+            List<string> lstMessages = ElriTor.Tests.TelroRel.ReflexClientTestBase.Messages(() => blnValide = oControle.Validate());
 
             Assert.Contains(lstMessages, s => s.Contains("réinitialisation du référentiel"));
             Assert.False(blnValide);
