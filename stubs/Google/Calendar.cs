@@ -1,5 +1,5 @@
 // Remplaçant de Google.Apis.Calendar.v3 (client de l'API Agenda v3, voir Magasin.cs) : le service, ses
-// ressources et ses requêtes, avec seulement les membres appelés par 002_VDSGoogle. Chaque Execute() passe
+// ressources et ses requêtes, avec seulement les membres appelés par VDS_Google. Chaque Execute() passe
 // par ServeurAgenda, qui joue le serveur.
 using System;
 using System.Collections.Generic;

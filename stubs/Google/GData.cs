@@ -1,6 +1,6 @@
 // Remplaçant des bibliothèques GData de Google pour les contacts (Google.GData.Client,
 // Google.GData.Extensions, Google.GData.Contacts, Google.Contacts ; voir Magasin.cs) : seuls les membres
-// appelés par 002_VDSGoogle existent. Le serveur est joué par contacts.xml : groupes (le groupe système
+// appelés par VDS_Google existent. Le serveur est joué par contacts.xml : groupes (le groupe système
 // "My Contacts" en premier), contacts, et jetons de rafraîchissement délivrés.
 using System;
 using System.Collections.Generic;

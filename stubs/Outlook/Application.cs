@@ -1,5 +1,5 @@
 // Remplaçant de l'assembly Microsoft.Office.Interop.Outlook (Outlook n'est pas installé sur ces machines).
-// Seuls les membres appelés par le connecteur Outlook (003_TelleZo) existent. Les dossiers et les éléments
+// Seuls les membres appelés par le connecteur Outlook (TelleZo) existent. Les dossiers et les éléments
 // sont gardés dans un fichier XML local : la variable d'environnement ELRITOR_OUTLOOK_STORE donne son
 // chemin, sinon <ApplicationData>/Microsoft/Outlook/Outlook.xml.
 using System;

@@ -1,4 +1,4 @@
-// Remplaçant de l'assembly Microsoft.Office.Interop.Outlook : énumérations utilisées par le connecteur Outlook (003_TelleZo).
+// Remplaçant de l'assembly Microsoft.Office.Interop.Outlook : énumérations utilisées par le connecteur Outlook (TelleZo).
 using System;
 
 namespace Microsoft.Office.Interop.Outlook
