@@ -1,8 +1,8 @@
 namespace ElriTor
 {
     /// <summary>
-    /// Classifies ErrorEvenArgs entries; the first three values name a data change, while the last
-    /// three are plain log levels.
+    /// Classifies ErrorEvenArgs entries; the first three values name a data change, while Error,
+    /// Warning and Information are plain log levels.
     /// </summary>
     public enum eTypeAction
     {
