@@ -460,7 +460,7 @@ namespace TelroRel
             /// <summary>
             /// fonction d'interface standard
             /// </summary>
-            private ErrorEventHandler d;
+            private ErrorEventHandler _LogError;
             /// <summary>
             /// fonction d'interface standard
             /// </summary>
@@ -469,30 +469,30 @@ namespace TelroRel
             {
                 add
                 {
-                    ErrorEventHandler handler2;
-                    ErrorEventHandler logError = this.d;
+                    ErrorEventHandler handlerAvant;
+                    ErrorEventHandler logError = this._LogError;
                     do
                     {
-                        handler2 = logError;
+                        handlerAvant = logError;
                         // Handlers are added and removed without a lock. The combined delegate is
                         // swapped in with CompareExchange, and the loop retries if another thread
                         // changed it in between.
-                        ErrorEventHandler handler3 = (ErrorEventHandler)Delegate.Combine(handler2, value);
-                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this.d, handler3, handler2);
+                        ErrorEventHandler handlerApres = (ErrorEventHandler)Delegate.Combine(handlerAvant, value);
+                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this._LogError, handlerApres, handlerAvant);
                     }
-                    while (logError != handler2);
+                    while (logError != handlerAvant);
                 }
                 remove
                 {
-                    ErrorEventHandler handler2;
-                    ErrorEventHandler logError = this.d;
+                    ErrorEventHandler handlerAvant;
+                    ErrorEventHandler logError = this._LogError;
                     do
                     {
-                        handler2 = logError;
-                        ErrorEventHandler handler3 = (ErrorEventHandler)Delegate.Remove(handler2, value);
-                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this.d, handler3, handler2);
+                        handlerAvant = logError;
+                        ErrorEventHandler handlerApres = (ErrorEventHandler)Delegate.Remove(handlerAvant, value);
+                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this._LogError, handlerApres, handlerAvant);
                     }
-                    while (logError != handler2);
+                    while (logError != handlerAvant);
                 }
             }
 
@@ -528,9 +528,9 @@ namespace TelroRel
             {
                 // The handler is invoked only when one is subscribed, so messages are dropped when
                 // nobody listens.
-                if (d != null)
+                if (_LogError != null)
                 {
-                    d(this, e);
+                    _LogError(this, e);
                 }
             }
 
