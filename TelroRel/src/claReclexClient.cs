@@ -1319,7 +1319,7 @@ namespace TelroRel
 
                     if (!ODataReader.ExecuteReader())
                     {
-                        SendError("E0004", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + "Léxécution de la requete a échouée.".ToString(), false);
+                        SendError("E0004", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + "Léxécution de la requete a échouée.", false);
                         return null;
                     }
 
@@ -1423,7 +1423,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     ODataReader.Close();
-                    SendError("E0005", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0005", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + ex.Message, false);
                     return null;
                 }
 
@@ -1534,7 +1534,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0011", "Erreur lors de l'ajout de l'evénements coté reflexclient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0011", "Erreur lors de l'ajout de l'evénements coté reflexclient \n Message d'erreur :" + ex.Message, false);
                     return false;
                 }
 
@@ -1648,7 +1648,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0020", "Erreur coté ReflexClient Evenement lors de la modification d'un evenement   \r\n" + "message d'erreur : " + ex.Message.ToString(), false);
+                    SendError("E0020", "Erreur coté ReflexClient Evenement lors de la modification d'un evenement   \r\n" + "message d'erreur : " + ex.Message, false);
                     return false;
                 }
                 return true;
@@ -1737,7 +1737,7 @@ namespace TelroRel
                         if (!oDataReaderDeleteAgenda.ExecuteReader())
                         {
                             _oBase.Rollback();
-                            SendError("E00XX", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oDataReaderDeleteAgenda.ErrorMsg.ToString(), false);
+                            SendError("E00XX", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oDataReaderDeleteAgenda.ErrorMsg, false);
                             return false;
                         }
                         if (oDataReaderDeleteAgenda.HasRows)
@@ -1745,7 +1745,7 @@ namespace TelroRel
                             while (oDataReaderDeleteAgenda.Read())
                             {
                                 Int32 iIdAgenda = oDataReaderDeleteAgenda.GetInt32(0);
-                                if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.agenda_evt, Convert.ToInt32(iIdAgenda)))
+                                if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.agenda_evt, iIdAgenda))
                                 {
                                     oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
@@ -1770,7 +1770,7 @@ namespace TelroRel
                                 {
                                     oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
-                                    SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oSuppressionExceptionsAgenda.ErrorMsg.ToString(), false);
+                                    SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oSuppressionExceptionsAgenda.ErrorMsg, false);
                                     return false;
                                 }
                             }
@@ -1801,7 +1801,7 @@ namespace TelroRel
                     if (!oUpdateAgendaEvt.ExecuteNonQuery())
                     {
                         _oBase.Rollback();
-                        SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oUpdateAgendaEvt.ErrorMsg.ToString(), false);
+                        SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oUpdateAgendaEvt.ErrorMsg, false);
                         return false;
                     }
 
@@ -1816,7 +1816,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0028", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0028", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + ex.Message, false);
                     return false;
                 }
                 return true;
@@ -1863,7 +1863,7 @@ namespace TelroRel
                     if (!objExceptionsAReader.ExecuteReader())
                     {
                         _oBase.Rollback();
-                        SendError("E0029", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + objExceptionsAReader.ErrorMsg.ToString(), false);
+                        SendError("E0029", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + objExceptionsAReader.ErrorMsg, false);
                         blnIsAllowedToCreateException = false;
                     }
                     else if (objExceptionsAReader.HasRows)
@@ -1900,7 +1900,7 @@ namespace TelroRel
                 }
                 catch (Exception ex)
                 {
-                    SendError("E0030", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0030", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + ex.Message, false);
                     blnIsAllowedToCreateException = false;
                 }
                 finally
@@ -2006,7 +2006,7 @@ namespace TelroRel
 
                 p_row.date_debut = p_Evenement.Date_debut;
                 p_row.date_fin = p_Evenement.Date_fin;
-                p_row.id_disponibilite = (byte)(eEventStatus)p_Evenement.Disponibilite;
+                p_row.id_disponibilite = (byte)p_Evenement.Disponibilite;
                 p_row.prive = Convert.ToByte(p_Evenement.Prive);
                 p_row.journee_entiere = p_Evenement.Toute_la_journee;
 
@@ -2103,13 +2103,13 @@ namespace TelroRel
                     }
                     else
                     {
-                        SendError("E0031", "Erreur lors de la recherche de l'utilisateur : " + oDataReader.ErrorMsg.ToString(), false);
+                        SendError("E0031", "Erreur lors de la recherche de l'utilisateur : " + oDataReader.ErrorMsg, false);
                     }
                 }
                 catch (Exception ex)
                 {
                     ojoUserRetour = null;
-                    SendError("E0032", "Erreur lors de la recherche de l'utilisateur : " + ex.Message.ToString(), false);
+                    SendError("E0032", "Erreur lors de la recherche de l'utilisateur : " + ex.Message, false);
                 }
                 finally
                 {
@@ -2241,7 +2241,7 @@ namespace TelroRel
                             // Days are added as bits: Sunday 1 up to Saturday 64. In the example
                             // above, MO and WE give 2 + 8 = 10. A day listed twice would be added
                             // twice, since + is used instead of |.
-                            Fjours = Convert.ToInt32(newRecur.Flags_jour_sem);
+                            Fjours = newRecur.Flags_jour_sem;
                             foreach (string jours in SemJours)
                             {
                                 //GESTION Flags Jour Semaine

@@ -451,7 +451,7 @@ namespace TelroRel.User_Control
  
                 // The same bit values as getCheckBox are decoded here; 12 checks only Prospects
                 // and Clients. Bits outside 2 to 128 are ignored.
-                int ichaine = Convert.ToInt32(_oConfigReflexClient.Contact);
+                int ichaine = _oConfigReflexClient.Contact;
                 chk_SansSociete.Checked = (ichaine & 128) > 0;
                 chk_Concurents.Checked = (ichaine & 64) > 0;
                 chk_Partenaires.Checked = (ichaine & 32) > 0;
