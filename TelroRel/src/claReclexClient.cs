@@ -1187,9 +1187,7 @@ namespace TelroRel
                     return null;
                 }
 
-                claDataReader oReader = new claDataReader();
-
-                oReader = _oBase.DataObjectProvider.NewDataReader();
+                claDataReader oReader = _oBase.DataObjectProvider.NewDataReader();
                 oReader.CommandText = requete.select + requete.FromClause + requete.where;
 
                 if (!(oReader.ExecuteReader()))
@@ -1731,8 +1729,7 @@ namespace TelroRel
                     // only that row.
                     if (string.IsNullOrWhiteSpace(p_Evenement.id_Original)) // Si l'élément supprimé n'est pas une modification, on supprime également les exception dans reflex
                     {
-                        claDataReader oDataReaderDeleteAgenda = new claDataReader();
-                        oDataReaderDeleteAgenda = _oBase.DataObjectProvider.NewDataReader();
+                        claDataReader oDataReaderDeleteAgenda = _oBase.DataObjectProvider.NewDataReader();
                         oDataReaderDeleteAgenda.CommandText = " SELECT id_agenda_evt FROM crmd_agenda_evt WHERE id_evt_origine = " + intIdEvenement;
                         if (!oDataReaderDeleteAgenda.ExecuteReader())
                         {
@@ -2356,9 +2353,7 @@ namespace TelroRel
             {
                 // Any integer is cast straight to the enum. Values outside its members are not
                 // rejected.
-                eTypeReccurence eType = eTypeReccurence.Undefined; ;
-                eType = (eTypeReccurence)p_intVal;
-                return eType;
+                return (eTypeReccurence)p_intVal;
             }
         }
     }

@@ -271,7 +271,7 @@ namespace TelroRel.Classe_ReflexClient
 			_ErrorMsg = "";
 
 			String sSQl;
-			Int64 max_Id, value;
+			Int64 max_Id;
 			claDataCommand cmd = _DataObjectProvider.NewDataCommand();
 
 			// Construction de la requête
@@ -306,9 +306,7 @@ namespace TelroRel.Classe_ReflexClient
 			// Nothing reserves the id, so two calls made before either row is inserted return the
 			// same value. Extract_Changes works around this by adding 1000 itself for each further
 			// row.
-			value = ((max_Id + 1) * 1000) + _Cnx1.Id_Base;
-
-			return value;
+			return ((max_Id + 1) * 1000) + _Cnx1.Id_Base;
 		}
 		
 		public bool Existe_Modifs_Attente()

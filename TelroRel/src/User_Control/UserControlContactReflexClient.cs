@@ -133,8 +133,7 @@ namespace TelroRel.User_Control
             {
                 chaine = chaine + 128;
             }
-            string sChaine = Convert.ToString(chaine);
-            return sChaine;
+            return Convert.ToString(chaine);
 
         }
 
