@@ -2204,11 +2204,11 @@ namespace TelroRel
                 string[] values = Ical.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string item in values)
                 {
-                    string[] temp = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                    switch (temp[0])
+                    string[] tCleValeur = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                    switch (tCleValeur[0])
                     {
                         case "RRULE:FREQ":
-                            switch (temp[1])
+                            switch (tCleValeur[1])
                             {
                                 /*
                                  * 1 Quotidien     DAILY       -> aOccurDaily 
@@ -2231,10 +2231,10 @@ namespace TelroRel
                             }
                             break;
                         case "INTERVAL":
-                            newRecur.Nb_intervalles = Convert.ToInt16(temp[1]);
+                            newRecur.Nb_intervalles = Convert.ToInt16(tCleValeur[1]);
                             break;
                         case "BYDAY":
-                            string[] SemJours = temp[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] SemJours = tCleValeur[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                             // Days are added as bits: Sunday 1 up to Saturday 64. In the example
                             // above, MO and WE give 2 + 8 = 10. A day listed twice would be added
                             // twice, since + is used instead of |.
@@ -2333,12 +2333,12 @@ namespace TelroRel
                             }
                             break;
                         case "COUNT":
-                            newRecur.nb_Occurrences = Convert.ToInt16(temp[1]);
+                            newRecur.nb_Occurrences = Convert.ToInt16(tCleValeur[1]);
                             break;
                         case "UNTIL":
                             // UNTIL is parsed with the invariant culture, so the value must be in
                             // a format DateTime.Parse accepts. An unreadable value throws.
-                            newRecur.date_fin_recurr = DateTime.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+                            newRecur.date_fin_recurr = DateTime.Parse(tCleValeur[1], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
                             break;
                     }
                 }

@@ -104,36 +104,36 @@ namespace TelroRel.User_Control
         /// </summary>
         public string getCheckBox()
         {
-            int chaine = 0;
+            int contact = 0;
             if (chk_Suspects.Checked)
             {
-                chaine = chaine + 2;
+                contact = contact + 2;
             }
             if (chk_Prospects.Checked)
             {
-                chaine = chaine + 4;
+                contact = contact + 4;
             }
             if (chk_Clients.Checked)
             {
-                chaine = chaine + 8;
+                contact = contact + 8;
             }
             if (chk_Founisseurs.Checked)
             {
-                chaine = chaine + 16;
+                contact = contact + 16;
             }
             if (chk_Partenaires.Checked)
             {
-                chaine = chaine + 32;
+                contact = contact + 32;
             }
             if (chk_Concurents.Checked)
             {
-                chaine = chaine + 64;
+                contact = contact + 64;
             }
             if (chk_SansSociete.Checked)
             {
-                chaine = chaine + 128;
+                contact = contact + 128;
             }
-            return Convert.ToString(chaine);
+            return Convert.ToString(contact);
 
         }
 
@@ -450,14 +450,14 @@ namespace TelroRel.User_Control
  
                 // The same bit values as getCheckBox are decoded here; 12 checks only Prospects
                 // and Clients. Bits outside 2 to 128 are ignored.
-                int ichaine = _oConfigReflexClient.Contact;
-                chk_SansSociete.Checked = (ichaine & 128) > 0;
-                chk_Concurents.Checked = (ichaine & 64) > 0;
-                chk_Partenaires.Checked = (ichaine & 32) > 0;
-                chk_Founisseurs.Checked = (ichaine & 16) > 0;
-                chk_Clients.Checked = (ichaine & 8) > 0;
-                chk_Prospects.Checked = (ichaine & 4) > 0;
-                chk_Suspects.Checked = (ichaine & 2) > 0;
+                int contact = _oConfigReflexClient.Contact;
+                chk_SansSociete.Checked = (contact & 128) > 0;
+                chk_Concurents.Checked = (contact & 64) > 0;
+                chk_Partenaires.Checked = (contact & 32) > 0;
+                chk_Founisseurs.Checked = (contact & 16) > 0;
+                chk_Clients.Checked = (contact & 8) > 0;
+                chk_Prospects.Checked = (contact & 4) > 0;
+                chk_Suspects.Checked = (contact & 2) > 0;
                 // A loaded configuration counts as already tested. Editing a connection field and
                 // leaving it clears this flag through the Validated handlers.
                 _blnTestConnexion = true;

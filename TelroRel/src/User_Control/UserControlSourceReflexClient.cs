@@ -397,11 +397,11 @@ namespace TelroRel.User_Control
         /// </summary>
         public override bool Load(claConfig p_oConfig)
         {
-            object obj = new claReflexClientConfig();
+            object oConfig = new claReflexClientConfig();
             if (p_oConfig.Config.Trim().Length > 0)
             {
-                _oXlmStream.Deserialiser(p_oConfig.Config, ref obj);
-                _oConfigReflexClient = (claReflexClientConfig)obj;
+                _oXlmStream.Deserialiser(p_oConfig.Config, ref oConfig);
+                _oConfigReflexClient = (claReflexClientConfig)oConfig;
                 _blnNew = false;
             }
             else
