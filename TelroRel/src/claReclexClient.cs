@@ -2217,16 +2217,16 @@ namespace TelroRel
                                  * 5 N-ème ... /Mois YEARLY    -> aOccurYearNth 
                                  */
                                 case "DAILY":
-                                    newRecur.Type_recurr = 1;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Daily;
                                     break;
                                 case "WEEKLY":
-                                    newRecur.Type_recurr = 2;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Weekly;
                                     break;
                                 case "MONTHLY":
-                                    newRecur.Type_recurr = 3;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Monthly;
                                     break;
                                 case "YEARLY":
-                                    newRecur.Type_recurr = 5;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Yearly;
                                     break;
                             }
                             break;
@@ -2267,9 +2267,9 @@ namespace TelroRel
                                         break; // Samedi
                                     default:
                                         // Cas du n-ème jours de semaine pour le mois : Ex2TH
-                                        if (newRecur.Type_recurr == 3)
+                                        if (newRecur.Type_recurr == (int)eTypeReccurence.Monthly)
                                         {
-                                            newRecur.Type_recurr = 4;
+                                            newRecur.Type_recurr = (int)eTypeReccurence.MonthNth;
                                             switch (jours.Substring(1, 2))
                                             {
                                                 case "SU":
@@ -2297,9 +2297,9 @@ namespace TelroRel
                                         }
                                         else // Cas duau n-ème jours de semaine de l'année : 1SU
                                         {
-                                            if (newRecur.Type_recurr == 5)
+                                            if (newRecur.Type_recurr == (int)eTypeReccurence.Yearly)
                                             {
-                                                newRecur.Type_recurr = 6;
+                                                newRecur.Type_recurr = (int)eTypeReccurence.YearNth;
                                                 switch (jours.Substring(1, 2))
                                                 {
                                                     case "SU":
