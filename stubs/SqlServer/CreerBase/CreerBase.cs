@@ -1,4 +1,4 @@
-// Commande du remplaçant SqlServerVsw (stand-in du serveur SQL Server des bases ReflexClient) :
+// Commande du remplaçant SqlServerVsw (serveur SQL Server des bases ReflexClient) :
 // crée la base reflexclient<N> sur l'instance <ce poste>\SQLEXPRESS_VSW avec ce qu'un test de
 // connexion lit : registre (id_base, version_base, société, description, option CRM),
 // un environnement, l'utilisateur « admin » (id_user 0, mot de passe chiffré) et un utilisateur.
