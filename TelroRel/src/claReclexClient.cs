@@ -460,7 +460,7 @@ namespace TelroRel
             /// <summary>
             /// fonction d'interface standard
             /// </summary>
-            private ErrorEventHandler d;
+            private ErrorEventHandler _LogError;
             /// <summary>
             /// fonction d'interface standard
             /// </summary>
@@ -469,30 +469,30 @@ namespace TelroRel
             {
                 add
                 {
-                    ErrorEventHandler handler2;
-                    ErrorEventHandler logError = this.d;
+                    ErrorEventHandler handlerAvant;
+                    ErrorEventHandler logError = this._LogError;
                     do
                     {
-                        handler2 = logError;
+                        handlerAvant = logError;
                         // Handlers are added and removed without a lock. The combined delegate is
                         // swapped in with CompareExchange, and the loop retries if another thread
                         // changed it in between.
-                        ErrorEventHandler handler3 = (ErrorEventHandler)Delegate.Combine(handler2, value);
-                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this.d, handler3, handler2);
+                        ErrorEventHandler handlerApres = (ErrorEventHandler)Delegate.Combine(handlerAvant, value);
+                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this._LogError, handlerApres, handlerAvant);
                     }
-                    while (logError != handler2);
+                    while (logError != handlerAvant);
                 }
                 remove
                 {
-                    ErrorEventHandler handler2;
-                    ErrorEventHandler logError = this.d;
+                    ErrorEventHandler handlerAvant;
+                    ErrorEventHandler logError = this._LogError;
                     do
                     {
-                        handler2 = logError;
-                        ErrorEventHandler handler3 = (ErrorEventHandler)Delegate.Remove(handler2, value);
-                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this.d, handler3, handler2);
+                        handlerAvant = logError;
+                        ErrorEventHandler handlerApres = (ErrorEventHandler)Delegate.Remove(handlerAvant, value);
+                        logError = System.Threading.Interlocked.CompareExchange<ErrorEventHandler>(ref this._LogError, handlerApres, handlerAvant);
                     }
-                    while (logError != handler2);
+                    while (logError != handlerAvant);
                 }
             }
 
@@ -528,9 +528,9 @@ namespace TelroRel
             {
                 // The handler is invoked only when one is subscribed, so messages are dropped when
                 // nobody listens.
-                if (d != null)
+                if (_LogError != null)
                 {
-                    d(this, e);
+                    _LogError(this, e);
                 }
             }
 
@@ -1187,9 +1187,7 @@ namespace TelroRel
                     return null;
                 }
 
-                claDataReader oReader = new claDataReader();
-
-                oReader = _oBase.DataObjectProvider.NewDataReader();
+                claDataReader oReader = _oBase.DataObjectProvider.NewDataReader();
                 oReader.CommandText = requete.select + requete.FromClause + requete.where;
 
                 if (!(oReader.ExecuteReader()))
@@ -1319,7 +1317,7 @@ namespace TelroRel
 
                     if (!ODataReader.ExecuteReader())
                     {
-                        SendError("E0004", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + "Léxécution de la requete a échouée.".ToString(), false);
+                        SendError("E0004", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + "Léxécution de la requete a échouée.", false);
                         return null;
                     }
 
@@ -1423,7 +1421,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     ODataReader.Close();
-                    SendError("E0005", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0005", "Erreur lors de la recuperation des événements coté ReflexClient \n Message d'erreur :" + ex.Message, false);
                     return null;
                 }
 
@@ -1534,7 +1532,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0011", "Erreur lors de l'ajout de l'evénements coté reflexclient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0011", "Erreur lors de l'ajout de l'evénements coté reflexclient \n Message d'erreur :" + ex.Message, false);
                     return false;
                 }
 
@@ -1648,7 +1646,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0020", "Erreur coté ReflexClient Evenement lors de la modification d'un evenement   \r\n" + "message d'erreur : " + ex.Message.ToString(), false);
+                    SendError("E0020", "Erreur coté ReflexClient Evenement lors de la modification d'un evenement   \r\n" + "message d'erreur : " + ex.Message, false);
                     return false;
                 }
                 return true;
@@ -1731,13 +1729,12 @@ namespace TelroRel
                     // only that row.
                     if (string.IsNullOrWhiteSpace(p_Evenement.id_Original)) // Si l'élément supprimé n'est pas une modification, on supprime également les exception dans reflex
                     {
-                        claDataReader oDataReaderDeleteAgenda = new claDataReader();
-                        oDataReaderDeleteAgenda = _oBase.DataObjectProvider.NewDataReader();
+                        claDataReader oDataReaderDeleteAgenda = _oBase.DataObjectProvider.NewDataReader();
                         oDataReaderDeleteAgenda.CommandText = " SELECT id_agenda_evt FROM crmd_agenda_evt WHERE id_evt_origine = " + intIdEvenement;
                         if (!oDataReaderDeleteAgenda.ExecuteReader())
                         {
                             _oBase.Rollback();
-                            SendError("E00XX", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oDataReaderDeleteAgenda.ErrorMsg.ToString(), false);
+                            SendError("E00XX", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oDataReaderDeleteAgenda.ErrorMsg, false);
                             return false;
                         }
                         if (oDataReaderDeleteAgenda.HasRows)
@@ -1745,7 +1742,7 @@ namespace TelroRel
                             while (oDataReaderDeleteAgenda.Read())
                             {
                                 Int32 iIdAgenda = oDataReaderDeleteAgenda.GetInt32(0);
-                                if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.agenda_evt, Convert.ToInt32(iIdAgenda)))
+                                if (!_oAppModif.Trace_Logical_Remove(claBase.eSchemaTable.agenda_evt, iIdAgenda))
                                 {
                                     oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
@@ -1770,7 +1767,7 @@ namespace TelroRel
                                 {
                                     oDataReaderDeleteAgenda.Close();
                                     _oBase.Rollback();
-                                    SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oSuppressionExceptionsAgenda.ErrorMsg.ToString(), false);
+                                    SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oSuppressionExceptionsAgenda.ErrorMsg, false);
                                     return false;
                                 }
                             }
@@ -1801,7 +1798,7 @@ namespace TelroRel
                     if (!oUpdateAgendaEvt.ExecuteNonQuery())
                     {
                         _oBase.Rollback();
-                        SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oUpdateAgendaEvt.ErrorMsg.ToString(), false);
+                        SendError("E0026", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + oUpdateAgendaEvt.ErrorMsg, false);
                         return false;
                     }
 
@@ -1816,7 +1813,7 @@ namespace TelroRel
                 catch (Exception ex)
                 {
                     _oBase.Rollback();
-                    SendError("E0028", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0028", "Erreur lors de la suppression d'un evénements coté reflexclient \n Message d'erreur :" + ex.Message, false);
                     return false;
                 }
                 return true;
@@ -1863,7 +1860,7 @@ namespace TelroRel
                     if (!objExceptionsAReader.ExecuteReader())
                     {
                         _oBase.Rollback();
-                        SendError("E0029", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + objExceptionsAReader.ErrorMsg.ToString(), false);
+                        SendError("E0029", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + objExceptionsAReader.ErrorMsg, false);
                         blnIsAllowedToCreateException = false;
                     }
                     else if (objExceptionsAReader.HasRows)
@@ -1900,7 +1897,7 @@ namespace TelroRel
                 }
                 catch (Exception ex)
                 {
-                    SendError("E0030", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + ex.Message.ToString(), false);
+                    SendError("E0030", "Erreur lors du control avant modification de l'exception \n Message d'erreur :" + ex.Message, false);
                     blnIsAllowedToCreateException = false;
                 }
                 finally
@@ -2006,7 +2003,7 @@ namespace TelroRel
 
                 p_row.date_debut = p_Evenement.Date_debut;
                 p_row.date_fin = p_Evenement.Date_fin;
-                p_row.id_disponibilite = (byte)(eEventStatus)p_Evenement.Disponibilite;
+                p_row.id_disponibilite = (byte)p_Evenement.Disponibilite;
                 p_row.prive = Convert.ToByte(p_Evenement.Prive);
                 p_row.journee_entiere = p_Evenement.Toute_la_journee;
 
@@ -2103,13 +2100,13 @@ namespace TelroRel
                     }
                     else
                     {
-                        SendError("E0031", "Erreur lors de la recherche de l'utilisateur : " + oDataReader.ErrorMsg.ToString(), false);
+                        SendError("E0031", "Erreur lors de la recherche de l'utilisateur : " + oDataReader.ErrorMsg, false);
                     }
                 }
                 catch (Exception ex)
                 {
                     ojoUserRetour = null;
-                    SendError("E0032", "Erreur lors de la recherche de l'utilisateur : " + ex.Message.ToString(), false);
+                    SendError("E0032", "Erreur lors de la recherche de l'utilisateur : " + ex.Message, false);
                 }
                 finally
                 {
@@ -2207,11 +2204,11 @@ namespace TelroRel
                 string[] values = Ical.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string item in values)
                 {
-                    string[] temp = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                    switch (temp[0])
+                    string[] tCleValeur = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                    switch (tCleValeur[0])
                     {
                         case "RRULE:FREQ":
-                            switch (temp[1])
+                            switch (tCleValeur[1])
                             {
                                 /*
                                  * 1 Quotidien     DAILY       -> aOccurDaily 
@@ -2220,28 +2217,28 @@ namespace TelroRel
                                  * 5 N-ème ... /Mois YEARLY    -> aOccurYearNth 
                                  */
                                 case "DAILY":
-                                    newRecur.Type_recurr = 1;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Daily;
                                     break;
                                 case "WEEKLY":
-                                    newRecur.Type_recurr = 2;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Weekly;
                                     break;
                                 case "MONTHLY":
-                                    newRecur.Type_recurr = 3;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Monthly;
                                     break;
                                 case "YEARLY":
-                                    newRecur.Type_recurr = 5;
+                                    newRecur.Type_recurr = (int)eTypeReccurence.Yearly;
                                     break;
                             }
                             break;
                         case "INTERVAL":
-                            newRecur.Nb_intervalles = Convert.ToInt16(temp[1]);
+                            newRecur.Nb_intervalles = Convert.ToInt16(tCleValeur[1]);
                             break;
                         case "BYDAY":
-                            string[] SemJours = temp[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] SemJours = tCleValeur[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                             // Days are added as bits: Sunday 1 up to Saturday 64. In the example
                             // above, MO and WE give 2 + 8 = 10. A day listed twice would be added
                             // twice, since + is used instead of |.
-                            Fjours = Convert.ToInt32(newRecur.Flags_jour_sem);
+                            Fjours = newRecur.Flags_jour_sem;
                             foreach (string jours in SemJours)
                             {
                                 //GESTION Flags Jour Semaine
@@ -2270,9 +2267,9 @@ namespace TelroRel
                                         break; // Samedi
                                     default:
                                         // Cas du n-ème jours de semaine pour le mois : Ex2TH
-                                        if (newRecur.Type_recurr == 3)
+                                        if (newRecur.Type_recurr == (int)eTypeReccurence.Monthly)
                                         {
-                                            newRecur.Type_recurr = 4;
+                                            newRecur.Type_recurr = (int)eTypeReccurence.MonthNth;
                                             switch (jours.Substring(1, 2))
                                             {
                                                 case "SU":
@@ -2300,9 +2297,9 @@ namespace TelroRel
                                         }
                                         else // Cas duau n-ème jours de semaine de l'année : 1SU
                                         {
-                                            if (newRecur.Type_recurr == 5)
+                                            if (newRecur.Type_recurr == (int)eTypeReccurence.Yearly)
                                             {
-                                                newRecur.Type_recurr = 6;
+                                                newRecur.Type_recurr = (int)eTypeReccurence.YearNth;
                                                 switch (jours.Substring(1, 2))
                                                 {
                                                     case "SU":
@@ -2336,12 +2333,12 @@ namespace TelroRel
                             }
                             break;
                         case "COUNT":
-                            newRecur.nb_Occurrences = Convert.ToInt16(temp[1]);
+                            newRecur.nb_Occurrences = Convert.ToInt16(tCleValeur[1]);
                             break;
                         case "UNTIL":
                             // UNTIL is parsed with the invariant culture, so the value must be in
                             // a format DateTime.Parse accepts. An unreadable value throws.
-                            newRecur.date_fin_recurr = DateTime.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+                            newRecur.date_fin_recurr = DateTime.Parse(tCleValeur[1], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
                             break;
                     }
                 }
@@ -2356,9 +2353,7 @@ namespace TelroRel
             {
                 // Any integer is cast straight to the enum. Values outside its members are not
                 // rejected.
-                eTypeReccurence eType = eTypeReccurence.Undefined; ;
-                eType = (eTypeReccurence)p_intVal;
-                return eType;
+                return (eTypeReccurence)p_intVal;
             }
         }
     }
