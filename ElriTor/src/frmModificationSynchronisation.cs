@@ -149,20 +149,20 @@ namespace ElriTor
             this.ResumeLayout(false);
         }
         
-            private void f_SupprimerSource1(Guid P_test)
+            private void f_SupprimerSource1(Guid P_GuidExclu)
             {
                 // List 1 is only rebuilt once the source 2 handler has run at least once and set
                 // etat.
                 if (etat)
                 {
-                    f_RemplirSource(P_test, 1,getSensSynchro(), dictComboboxSource1);
+                    f_RemplirSource(P_GuidExclu, 1,getSensSynchro(), dictComboboxSource1);
                 }
             }
 
 
-            private void f_SupprimerSource2(Guid P_test)
+            private void f_SupprimerSource2(Guid P_GuidExclu)
             {
-                f_RemplirSource(P_test, 2, getSensSynchro(), dictComboboxSource2);
+                f_RemplirSource(P_GuidExclu, 2, getSensSynchro(), dictComboboxSource2);
             }
 
             private eWaysInterface getSensSynchro()
@@ -185,12 +185,12 @@ namespace ElriTor
                 return 	(eTypeInterface)cbo_TypeDonnee.SelectedValue;	
 
             }
-            private void f_RemplirSource(Guid P_test, Int32 p_numSource, eWaysInterface p_Sens, Dictionary<Guid, string> p_dictComboboxSource)
+            private void f_RemplirSource(Guid P_GuidExclu, Int32 p_numSource, eWaysInterface p_Sens, Dictionary<Guid, string> p_dictComboboxSource)
             {
                 Int32 i = 0;
                 Guid UID = Guid.Empty;
-                Boolean test = false;
-                Boolean testExiste = true;
+                Boolean blnSelectionMemorisee = false;
+                Boolean blnAvantSelection = true;
 
                 VSComboBox comboBox;
 
@@ -215,15 +215,15 @@ namespace ElriTor
 
                 // Memorisation de la source selectionnée
                 if (comboBox.SelectedValue != null)
-                    if (P_test != (Guid)(comboBox.SelectedValue))
+                    if (P_GuidExclu != (Guid)(comboBox.SelectedValue))
                     {
                         UID = (Guid)(comboBox.SelectedValue);
-                        test = true;
+                        blnSelectionMemorisee = true;
                     }
 
                 p_dictComboboxSource.Clear();
 
-                    // P_test is the source already chosen in the other list; it is left out so a
+                    // P_GuidExclu is the source already chosen in the other list; it is left out so a
                     // rule never pairs a source with itself.
                     var listSource = _FenetreParent.Connecteurs.Values.OrderBy(Source => Source.Order);
                     foreach (var C in listSource)
@@ -231,19 +231,19 @@ namespace ElriTor
                         ISource S;
                         var monSource = _FenetreParent.Connecteurs.TryGetValue(C.GUID, out S);
 
-                        if (monSource && (P_test != S.GUID) && (S.ImplementInterface(getTypeSynchro())))
+                        if (monSource && (P_GuidExclu != S.GUID) && (S.ImplementInterface(getTypeSynchro())))
                         {
                             // List 2 never offers a connector whose interface for this data type
                             // is One_Way. List 1 offers any connector that implements the type,
-                            // except P_test.
+                            // except P_GuidExclu.
                             if ((p_numSource != 2) || (!(S.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay)))
                             {
                                 p_dictComboboxSource.Add(C.GUID, S.Name);
-                                if (test == true)
+                                if (blnSelectionMemorisee == true)
                                 {
                                     if (UID == C.GUID)
-                                        testExiste = false;
-                                    if (testExiste == true)
+                                        blnAvantSelection = false;
+                                    if (blnAvantSelection == true)
                                         i += 1;
                                 }
                             }
@@ -262,7 +262,7 @@ namespace ElriTor
                     // The previous choice is restored if it is still a candidate; otherwise the
                     // first entry is taken. At least one candidate is required, since
                     // SelectedIndex = 0 on an empty list throws ArgumentOutOfRangeException.
-                    if (test == true)
+                    if (blnSelectionMemorisee == true)
                     {
                         comboBox.SelectedValue = UID;
                         if (comboBox.SelectedValue == null) comboBox.SelectedIndex = 0;
