@@ -210,7 +210,6 @@ namespace ElriTor
                 else
                 {
                     comboBox = cbo_Source2;
-                    eWaysInterface l = getSensSynchro();
                 }
 
                 // Memorisation de la source selectionnée
@@ -549,9 +548,7 @@ namespace ElriTor
 
             private Boolean f_DoisJeEnregistrer(eTypeDonnee P_TypeDonnee)
             {
-                Boolean _Enregistrement = false;
-
-                _Enregistrement = true;
+                Boolean _Enregistrement = true;
 
                 switch (P_TypeDonnee)
                 {
@@ -730,9 +727,7 @@ namespace ElriTor
 
             private Int32 f_DirectPlanningSource()
             {
-                Int32 _Source = 0;
-
-                return _Source;
+                return 0;
 
             }
 
@@ -1373,9 +1368,6 @@ namespace ElriTor
                         break;
                 }
 
-                String _TypeDonnée = cbo_TypeDonnee.SelectedItem.ToString();
-                String _FilenameDonnee = String.Empty;
-
                 // On step 3, source 2's control must validate before saving.
                 if (_intEtapeCourante == 3)
                 {
@@ -1399,7 +1391,6 @@ namespace ElriTor
                 if (f_DoisJeEnregistrer((eTypeDonnee)cbo_TypeDonnee.SelectedValue))
                 {
                     f_Enregistrement();
-                    string _V = labelDescriptionNouvelleSynchro2.Text;
                     this.Cursor = Cursors.WaitCursor;
 
                     // Initial backups only run for a new rule; the checkbox is hidden when
