@@ -31,7 +31,7 @@ namespace ElriTor
         private Dictionary<eTypeDonnee, string> dictComboboxTypedonnee = new Dictionary<eTypeDonnee, string>();
 
         private frmMain _FenetreParent;
-        Boolean etat = false;         
+        Boolean _blnSource2Initialisee = false;         
         /// <summary>
         /// While false, the combo and checkbox handlers skip their work so that programmatic
         /// changes have no side effects.
@@ -152,8 +152,8 @@ namespace ElriTor
             private void f_SupprimerSource1(Guid P_GuidExclu)
             {
                 // List 1 is only rebuilt once the source 2 handler has run at least once and set
-                // etat.
-                if (etat)
+                // _blnSource2Initialisee.
+                if (_blnSource2Initialisee)
                 {
                     f_RemplirSource(P_GuidExclu, 1,getSensSynchro(), dictComboboxSource1);
                 }
@@ -412,10 +412,10 @@ namespace ElriTor
                         _usrEventSource1 = _oSource1.getUSerControlEvent();
                     }
                 }
-                // etat is set even when eventcombobox mutes the handler body. Any
+                // _blnSource2Initialisee is set even when eventcombobox mutes the handler body. Any
                 // SelectedIndexChanged on source 2 therefore enables the source 1 rebuild in
                 // f_SupprimerSource1 and the data-type handler.
-                etat =true;
+                _blnSource2Initialisee =true;
             }
 
 
@@ -1498,7 +1498,7 @@ namespace ElriTor
             /// </summary>
             private void vsComboBoxTypeDonnee_SelectedIndexChanged(object sender, EventArgs e)
             {
-                if (etat == true)
+                if (_blnSource2Initialisee == true)
                 {
                     //initialisation
                     Guid UID1 = Guid.Empty;
