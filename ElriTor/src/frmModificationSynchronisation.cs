@@ -708,13 +708,13 @@ namespace ElriTor
                 // The row is marked unchanged; WriteXml below still writes its current values.
                 Drw_Reglesynchronisation.AcceptChanges();
 
-                // The referential file is deleted and Statut reset to 0 when the start limit
+                // The referential file is deleted and Statut reset to NoStatus when the start limit
                 // changed or either source asks for a reset.
                 if ((_StartDateReferentiel) || (((eTypeDonnee)cbo_TypeDonnee.SelectedValue == eTypeDonnee.Agenda) && (_usrEventSource1.ShouldResetReference || _usrEventSource2.ShouldResetReference)) || (((eTypeDonnee)cbo_TypeDonnee.SelectedValue == eTypeDonnee.Contact) && (_usrContactSource1.ShouldResetReference || _usrContactSource2.ShouldResetReference)))
                 {
                     f_SuppFichierReferentiel(f_getNomFichierReferentiel());
                     //ChangementStatut
-                    Drw_Reglesynchronisation.Statut = 0;
+                    Drw_Reglesynchronisation.Statut = (byte)eSyncStatus.NoStatus;
                     Drw_Reglesynchronisation.AcceptChanges();
                 }
                 
