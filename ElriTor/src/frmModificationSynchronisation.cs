@@ -233,7 +233,7 @@ namespace ElriTor
                         if (monSource && (P_GuidExclu != S.GUID) && (S.ImplementInterface(getTypeSynchro())))
                         {
                             // List 2 never offers a connector whose interface for this data type
-                            // is One_Way. List 1 offers any connector that implements the type,
+                            // is OneWay. List 1 offers any connector that implements the type,
                             // except P_GuidExclu.
                             if ((p_numSource != 2) || (!(S.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay)))
                             {
@@ -335,7 +335,7 @@ namespace ElriTor
  
                 if (_blnNouveau || p_blnForce)
                 {
-                    // A source 1 that only supports one direction forces One_Way and disables the
+                    // A source 1 that only supports one direction forces OneWay and disables the
                     // two-way option. Otherwise both options stay available and two-way is
                     // preselected.
                     if ((_oSource1 != null) && (_oSource1.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay))
