@@ -51,7 +51,7 @@ namespace ElriTor
 
             private static int _intRegleSynchronisation;
 
-            private static eTypeDonnee _strTypeSynchronisation;
+            private static eTypeDonnee _eTypeSynchronisation;
         
         #endregion
 
@@ -161,18 +161,18 @@ namespace ElriTor
                 /// <param name="p_intRegle_Sync"></param>
                 /// <param name="p_strSource1"></param>
                 /// <param name="p_strSource2"></param>
-                /// <param name="_eTypeDonnee"></param>
+                /// <param name="p_eTypeDonnee"></param>
                 private void f_Initialiser(
                                            int p_intRegle_Sync,
                                            string p_strSource1,
                                            string p_strSource2,
-                                           eTypeDonnee _eTypeDonnee
+                                           eTypeDonnee p_eTypeDonnee
                                           )
                 {
                     _strSource1 = p_strSource1;
                     _strSource2 = p_strSource2;
                     _intRegleSynchronisation = p_intRegle_Sync;
-                    _strTypeSynchronisation = _eTypeDonnee;
+                    _eTypeSynchronisation = p_eTypeDonnee;
 
                     _intCreationSource1 = 0;
                     _intCreationSource2 = 0;
@@ -322,7 +322,7 @@ namespace ElriTor
                     StringBuilder sb = new StringBuilder();
 
                     //>>>ERROR (>> = 2 * _ = 2 * espace donc = décalage de 4 caractere dû a la valeur codé en dur a l'origine de ">>>ERROR"
-                    string intEspace = ">> ERROR";
+                    string strEspace = ">> ERROR";
 
                     if (f_TestJournalSource1() || f_TestJournalSource2())
                     {
@@ -330,16 +330,16 @@ namespace ElriTor
                         {
                             _strSource2 = _strSource2.PadRight(_strSource1.Length, ' ');
 
-                            intEspace = intEspace.PadLeft(_strSource1.Length, ' ');
+                            strEspace = strEspace.PadLeft(_strSource1.Length, ' ');
                         }
                         else
                         {
                             _strSource1 = _strSource1.PadRight(_strSource2.Length, ' ');
 
-                            intEspace = intEspace.PadLeft(_strSource2.Length, ' ');
+                            strEspace = strEspace.PadLeft(_strSource2.Length, ' ');
                         }
 
-                        sb.Append(DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : synchronisation " + _strTypeSynchronisation +
+                        sb.Append(DateTime.Now.ToString("{dd/MM/yyyy HH:mm:ss}") + " : synchronisation " + _eTypeSynchronisation +
                               " - configuration " + _intRegleSynchronisation + Environment.NewLine);
                     }
                     // affectation d'un string Builder pour optimisé l'écriture dans le fichier
@@ -350,7 +350,7 @@ namespace ElriTor
 
                     if (f_testJournalErreurSource1())
                     {
-                        sb.Append("    " + intEspace + " : Création : " + _intErreurCreationSource1 + " - modification : " + _intErreurModificationSource1 + "  -  suppression : " + _intErreurSuppressionSource1 + Environment.NewLine);
+                        sb.Append("    " + strEspace + " : Création : " + _intErreurCreationSource1 + " - modification : " + _intErreurModificationSource1 + "  -  suppression : " + _intErreurSuppressionSource1 + Environment.NewLine);
                     }
 
                     if (f_TestJournalSource2())
@@ -360,7 +360,7 @@ namespace ElriTor
 
                     if (f_testJournalErreurSource2())
                     {
-                        sb.Append("    " + intEspace + " : Création : " + _intErreurCreationSource2 + " - modification : " + _intErreurModificationSource2 + "  -  suppression : " + _intErreurSuppressionSource2 + Environment.NewLine);
+                        sb.Append("    " + strEspace + " : Création : " + _intErreurCreationSource2 + " - modification : " + _intErreurModificationSource2 + "  -  suppression : " + _intErreurSuppressionSource2 + Environment.NewLine);
                     }
 
                     // Ecriture du string bulider dans le fichier du general
