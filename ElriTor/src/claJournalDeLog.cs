@@ -234,8 +234,6 @@ namespace ElriTor
 
                     string strDossierLog;
 
-                    DateTime Date = DateTime.Now;
-                    Date.ToShortDateString();
                     if (File.Exists(_strFilename))
                     {
                         bRetour = false;
@@ -887,9 +885,7 @@ namespace ElriTor
         /// <returns>la chaine complete du fichier avec le chemin d'acces</returns>
         private static string f_GetNomFichier(int p_intRegleSynchronisation)
         {
-            string strLogFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Volume Software\ElriTor\log\ElriTor_Log." + Convert.ToString(p_intRegleSynchronisation) + ".log";
-
-            return strLogFile;
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Volume Software\ElriTor\log\ElriTor_Log." + Convert.ToString(p_intRegleSynchronisation) + ".log";
         }
 
         /// <summary>
