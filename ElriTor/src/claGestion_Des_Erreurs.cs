@@ -160,11 +160,8 @@ namespace ElriTor
         **/
         private void F_TraitementDesErreursBatch()
         {
-            ToolTipIcon v_icone = ToolTipIcon.None;
-            v_icone = ToolTipIcon.Error;
-
             // delegation de la Notification à la classe frmMain
-            _FormOrigine.nfi_Synchronisation.ShowBalloonTip(500, "Erreur", _MessageErreur, v_icone);
+            _FormOrigine.nfi_Synchronisation.ShowBalloonTip(500, "Erreur", _MessageErreur, ToolTipIcon.Error);
         }
 
         /** 
