@@ -24,9 +24,7 @@ namespace ElriTor
             if (x.Isdate_origine_refNull() || y.Isdate_origine_refNull())
             {
                 // Rows with a null original date are ordered by reference start date alone.
-                ret = DateTime.Compare(x.date_debut_ref, y.date_debut_ref);
-
-                return ret;
+                return DateTime.Compare(x.date_debut_ref, y.date_debut_ref);
             }
 
             // récupére la valeur max des 2 modifications pour l'évènement x
@@ -53,9 +51,7 @@ namespace ElriTor
             if (valXmax == 1 && valXmax == valYmax)
             {
                 // Both rows rank highest, so the earlier reference original date comes first.
-                ret = DateTime.Compare(x.date_origine_ref, y.date_origine_ref);
-
-                return ret;
+                return DateTime.Compare(x.date_origine_ref, y.date_origine_ref);
             }
             // l'évènement x n'est pas le 1er de la pile ref->S1->S2
             else if (valXmax == 1)
