@@ -31,7 +31,7 @@ namespace ElriTor
         private Dictionary<eTypeDonnee, string> dictComboboxTypedonnee = new Dictionary<eTypeDonnee, string>();
 
         private frmMain _FenetreParent;
-        Boolean etat = false;         
+        Boolean _blnSource2Initialisee = false;         
         /// <summary>
         /// While false, the combo and checkbox handlers skip their work so that programmatic
         /// changes have no side effects.
@@ -149,20 +149,20 @@ namespace ElriTor
             this.ResumeLayout(false);
         }
         
-            private void f_SupprimerSource1(Guid P_test)
+            private void f_SupprimerSource1(Guid P_GuidExclu)
             {
                 // List 1 is only rebuilt once the source 2 handler has run at least once and set
-                // etat.
-                if (etat)
+                // _blnSource2Initialisee.
+                if (_blnSource2Initialisee)
                 {
-                    f_RemplirSource(P_test, 1,getSensSynchro(), dictComboboxSource1);
+                    f_RemplirSource(P_GuidExclu, 1,getSensSynchro(), dictComboboxSource1);
                 }
             }
 
 
-            private void f_SupprimerSource2(Guid P_test)
+            private void f_SupprimerSource2(Guid P_GuidExclu)
             {
-                f_RemplirSource(P_test, 2, getSensSynchro(), dictComboboxSource2);
+                f_RemplirSource(P_GuidExclu, 2, getSensSynchro(), dictComboboxSource2);
             }
 
             private eWaysInterface getSensSynchro()
@@ -185,12 +185,12 @@ namespace ElriTor
                 return 	(eTypeInterface)cbo_TypeDonnee.SelectedValue;	
 
             }
-            private void f_RemplirSource(Guid P_test, Int32 p_numSource, eWaysInterface p_Sens, Dictionary<Guid, string> p_dictComboboxSource)
+            private void f_RemplirSource(Guid P_GuidExclu, Int32 p_numSource, eWaysInterface p_Sens, Dictionary<Guid, string> p_dictComboboxSource)
             {
                 Int32 i = 0;
                 Guid UID = Guid.Empty;
-                Boolean test = false;
-                Boolean testExiste = true;
+                Boolean blnSelectionMemorisee = false;
+                Boolean blnAvantSelection = true;
 
                 VSComboBox comboBox;
 
@@ -210,20 +210,19 @@ namespace ElriTor
                 else
                 {
                     comboBox = cbo_Source2;
-                    eWaysInterface l = getSensSynchro();
                 }
 
                 // Memorisation de la source selectionnée
                 if (comboBox.SelectedValue != null)
-                    if (P_test != (Guid)(comboBox.SelectedValue))
+                    if (P_GuidExclu != (Guid)(comboBox.SelectedValue))
                     {
                         UID = (Guid)(comboBox.SelectedValue);
-                        test = true;
+                        blnSelectionMemorisee = true;
                     }
 
                 p_dictComboboxSource.Clear();
 
-                    // P_test is the source already chosen in the other list; it is left out so a
+                    // P_GuidExclu is the source already chosen in the other list; it is left out so a
                     // rule never pairs a source with itself.
                     var listSource = _FenetreParent.Connecteurs.Values.OrderBy(Source => Source.Order);
                     foreach (var C in listSource)
@@ -231,19 +230,19 @@ namespace ElriTor
                         ISource S;
                         var monSource = _FenetreParent.Connecteurs.TryGetValue(C.GUID, out S);
 
-                        if (monSource && (P_test != S.GUID) && (S.ImplementInterface(getTypeSynchro())))
+                        if (monSource && (P_GuidExclu != S.GUID) && (S.ImplementInterface(getTypeSynchro())))
                         {
                             // List 2 never offers a connector whose interface for this data type
-                            // is One_Way. List 1 offers any connector that implements the type,
-                            // except P_test.
+                            // is OneWay. List 1 offers any connector that implements the type,
+                            // except P_GuidExclu.
                             if ((p_numSource != 2) || (!(S.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay)))
                             {
                                 p_dictComboboxSource.Add(C.GUID, S.Name);
-                                if (test == true)
+                                if (blnSelectionMemorisee == true)
                                 {
                                     if (UID == C.GUID)
-                                        testExiste = false;
-                                    if (testExiste == true)
+                                        blnAvantSelection = false;
+                                    if (blnAvantSelection == true)
                                         i += 1;
                                 }
                             }
@@ -262,7 +261,7 @@ namespace ElriTor
                     // The previous choice is restored if it is still a candidate; otherwise the
                     // first entry is taken. At least one candidate is required, since
                     // SelectedIndex = 0 on an empty list throws ArgumentOutOfRangeException.
-                    if (test == true)
+                    if (blnSelectionMemorisee == true)
                     {
                         comboBox.SelectedValue = UID;
                         if (comboBox.SelectedValue == null) comboBox.SelectedIndex = 0;
@@ -336,7 +335,7 @@ namespace ElriTor
  
                 if (_blnNouveau || p_blnForce)
                 {
-                    // A source 1 that only supports one direction forces One_Way and disables the
+                    // A source 1 that only supports one direction forces OneWay and disables the
                     // two-way option. Otherwise both options stay available and two-way is
                     // preselected.
                     if ((_oSource1 != null) && (_oSource1.InterfaceWays(getTypeSynchro()) == eWaysInterface.OneWay))
@@ -413,10 +412,10 @@ namespace ElriTor
                         _usrEventSource1 = _oSource1.getUSerControlEvent();
                     }
                 }
-                // etat is set even when eventcombobox mutes the handler body. Any
+                // _blnSource2Initialisee is set even when eventcombobox mutes the handler body. Any
                 // SelectedIndexChanged on source 2 therefore enables the source 1 rebuild in
                 // f_SupprimerSource1 and the data-type handler.
-                etat =true;
+                _blnSource2Initialisee =true;
             }
 
 
@@ -549,9 +548,7 @@ namespace ElriTor
 
             private Boolean f_DoisJeEnregistrer(eTypeDonnee P_TypeDonnee)
             {
-                Boolean _Enregistrement = false;
-
-                _Enregistrement = true;
+                Boolean _Enregistrement = true;
 
                 switch (P_TypeDonnee)
                 {
@@ -711,13 +708,13 @@ namespace ElriTor
                 // The row is marked unchanged; WriteXml below still writes its current values.
                 Drw_Reglesynchronisation.AcceptChanges();
 
-                // The referential file is deleted and Statut reset to 0 when the start limit
+                // The referential file is deleted and Statut reset to NoStatus when the start limit
                 // changed or either source asks for a reset.
                 if ((_StartDateReferentiel) || (((eTypeDonnee)cbo_TypeDonnee.SelectedValue == eTypeDonnee.Agenda) && (_usrEventSource1.ShouldResetReference || _usrEventSource2.ShouldResetReference)) || (((eTypeDonnee)cbo_TypeDonnee.SelectedValue == eTypeDonnee.Contact) && (_usrContactSource1.ShouldResetReference || _usrContactSource2.ShouldResetReference)))
                 {
                     f_SuppFichierReferentiel(f_getNomFichierReferentiel());
                     //ChangementStatut
-                    Drw_Reglesynchronisation.Statut = 0;
+                    Drw_Reglesynchronisation.Statut = (byte)eSyncStatus.NoStatus;
                     Drw_Reglesynchronisation.AcceptChanges();
                 }
                 
@@ -730,9 +727,7 @@ namespace ElriTor
 
             private Int32 f_DirectPlanningSource()
             {
-                Int32 _Source = 0;
-
-                return _Source;
+                return 0;
 
             }
 
@@ -1373,9 +1368,6 @@ namespace ElriTor
                         break;
                 }
 
-                String _TypeDonnée = cbo_TypeDonnee.SelectedItem.ToString();
-                String _FilenameDonnee = String.Empty;
-
                 // On step 3, source 2's control must validate before saving.
                 if (_intEtapeCourante == 3)
                 {
@@ -1399,7 +1391,6 @@ namespace ElriTor
                 if (f_DoisJeEnregistrer((eTypeDonnee)cbo_TypeDonnee.SelectedValue))
                 {
                     f_Enregistrement();
-                    string _V = labelDescriptionNouvelleSynchro2.Text;
                     this.Cursor = Cursors.WaitCursor;
 
                     // Initial backups only run for a new rule; the checkbox is hidden when
@@ -1507,7 +1498,7 @@ namespace ElriTor
             /// </summary>
             private void vsComboBoxTypeDonnee_SelectedIndexChanged(object sender, EventArgs e)
             {
-                if (etat == true)
+                if (_blnSource2Initialisee == true)
                 {
                     //initialisation
                     Guid UID1 = Guid.Empty;
