@@ -89,8 +89,8 @@ namespace VDS_Google
             w_oConfig.secret_key = p_strID.Trim();
             w_oConfig.Nom_Conteneur = "";
             w_oConfig.TypeDeDonnee = 0;
-            ClaGoogle w_oGGLME = new ClaGoogle(new claConfig { Config = w_oXml.Serialiser(w_oConfig), TypeInterface = eTypeInterface.Events });
-            return (w_oGGLME.getService());
+            ClaGoogle w_oGoogle = new ClaGoogle(new claConfig { Config = w_oXml.Serialiser(w_oConfig), TypeInterface = eTypeInterface.Events });
+            return (w_oGoogle.getService());
         }
 
 		/// <summary>
