@@ -1863,15 +1863,15 @@ namespace VDS_Google
         /// </summary>
         private Google.Apis.Calendar.v3.Data.Event f_getInstance(string p_idOriginal, DateTime p_dteOriginal)
         {
-            Event toReturn = Get_Event_FromList(p_idOriginal);
+            Event w_oMasterEvent = Get_Event_FromList(p_idOriginal);
             DateTime w_dteTmp;
             // An all-day master carries only Start.Date as a yyyy-MM-dd string, while a timed
             // master carries only Start.DateTime. So the master start is read from whichever one
             // is set.
-            if (toReturn.Start.Date != null )
+            if (w_oMasterEvent.Start.Date != null )
                                 
             {
-                if (DateTime.TryParse(toReturn.Start.Date, out w_dteTmp))
+                if (DateTime.TryParse(w_oMasterEvent.Start.Date, out w_dteTmp))
                 {
                     if (w_dteTmp > p_dteOriginal)
                     {
@@ -1882,9 +1882,9 @@ namespace VDS_Google
             }
             else
             {
-                if (toReturn.Start.DateTime != null)
+                if (w_oMasterEvent.Start.DateTime != null)
                 {
-                    if (toReturn.Start.DateTime > p_dteOriginal)
+                    if (w_oMasterEvent.Start.DateTime > p_dteOriginal)
                     {
 
                         return null;
@@ -1899,7 +1899,7 @@ namespace VDS_Google
             // Deleted instances are included so a cancelled occurrence can still be found and
             // updated back to confirmed.
             w_iRequest.ShowDeleted = true;
-            Event w_oNewMasterEvent = null;
+            Event w_oFoundInstance = null;
             string w_sPageToken = string.Empty;
             // Instances are paged. The loop follows NextPageToken until it is empty and stops at
             // the first match, but it still finishes reading the current page's token before
@@ -1921,7 +1921,7 @@ namespace VDS_Google
                         // difference in seconds or kind gives no match.
                         if (w_oInstance.OriginalStartTime.DateTime == p_dteOriginal)
                         {
-                            w_oNewMasterEvent = w_oInstance;
+                            w_oFoundInstance = w_oInstance;
                             break;
                         }
                         else if (w_minDate > w_oInstance.OriginalStartTime.DateTime)
@@ -1935,7 +1935,7 @@ namespace VDS_Google
                         // original date; the time part of p_dteOriginal is ignored.
                         if (w_oInstance.OriginalStartTime.Date == p_dteOriginal.ToString("yyyy-MM-dd"))
                         {
-                            w_oNewMasterEvent = w_oInstance;
+                            w_oFoundInstance = w_oInstance;
                             break;
                         }
                         else if (w_minDate > w_oInstance.OriginalStartTime.DateTime)
@@ -1948,7 +1948,7 @@ namespace VDS_Google
             } while (!string.IsNullOrEmpty(w_sPageToken));
 
 
-            return w_oNewMasterEvent;
+            return w_oFoundInstance;
         }
 
         private bool EvenementDuréeJournée(DateTime p_dtDate_De_Debut, DateTime p_dtDate_de_Fin)
