@@ -182,7 +182,7 @@ namespace VDS_Google
             {
                 // The check rethrows after logging, so a failed connection also fails the
                 // constructor or Configure that called it.
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), true);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, true);
                 throw (w_oGdateErr);
             }
             catch (Exception w_oErr)
@@ -384,7 +384,7 @@ namespace VDS_Google
             catch (GDataRequestException w_oGdateErr)
             {
                
-                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), false);
+                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, false);
                    
              
                 return string.Empty;
@@ -758,12 +758,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return false;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de l'ajout d'un contact", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de l'ajout d'un contact", w_oErr.Message, false);
                 return false;
             }
             return true;
@@ -804,7 +804,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur coté google lors de la suppression d'un contact ", er.Message.ToString(), false);
+                        SendError("Erreur coté google lors de la suppression d'un contact ", er.Message, false);
                         return false;
                     }
                 }
@@ -1274,12 +1274,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return false;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de la modification des contacts ", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de la modification des contacts ", w_oErr.Message, false);
                 return false;
             }
 
@@ -1424,7 +1424,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception er)
                                 {
-                                    SendError("Erreur coté google lors de la récupération des contacts (problème Email) ", er.Message.ToString(), false);
+                                    SendError("Erreur coté google lors de la récupération des contacts (problème Email) ", er.Message, false);
                                 }
                             }
                             if (!w_bTestEmailWork)
@@ -1476,7 +1476,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception w_oErr)
                                 {
-                                    SendError("Erreur coté google Contact lors de la récupération des contacts (problème numero de téléphone) ", w_oErr.Message.ToString(), false);
+                                    SendError("Erreur coté google Contact lors de la récupération des contacts (problème numero de téléphone) ", w_oErr.Message, false);
                                 }
 
                             }
@@ -1513,7 +1513,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception w_oErr)
                                 {
-                                    SendError("Erreur coté google lors de la récupération des contacts (problème adresse) ", w_oErr.Message.ToString(), false);
+                                    SendError("Erreur coté google lors de la récupération des contacts (problème adresse) ", w_oErr.Message, false);
                                 }
                             }
 
@@ -1594,12 +1594,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return null;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de la récupération des contacts ", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de la récupération des contacts ", w_oErr.Message, false);
                 return null;
             }
 
@@ -1704,7 +1704,7 @@ namespace VDS_Google
                             // Splitting on the characters of Environment.NewLine cuts on both CR
                             // and LF, so CRLF yields empty items between lines. Those empty items
                             // are harmless because only lines starting with RRULE are kept.
-                            string[] w_sMyArray = newReccur.Value.ToString().Split(Environment.NewLine.ToString().ToCharArray());
+                            string[] w_sMyArray = newReccur.Value.Split(Environment.NewLine.ToCharArray());
                             newEvent.Recurrence = new List<String>();
                             foreach (string w_sArray in w_sMyArray)
                             {
@@ -1830,7 +1830,7 @@ namespace VDS_Google
                 }
                 catch (GDataRequestException w_oGDataRequestException)
                 {
-                    SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                    SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                     return false;
                 }
                 catch (Exception w_oErr)
@@ -1846,7 +1846,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur coté google lors de l'ajout d'un événement ", w_oErr.Message.ToString(), false);
+                        SendError("Erreur coté google lors de l'ajout d'un événement ", w_oErr.Message, false);
                         return false;
                     }
                 }
@@ -2002,7 +2002,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur lors de la suppression de l'événement coté Google ", erreur.Message.ToString(), false);
+                        SendError("Erreur lors de la suppression de l'événement coté Google ", erreur.Message, false);
                         return false;
                     }
                 }
@@ -2020,7 +2020,7 @@ namespace VDS_Google
             }
             catch (Exception erreur)
             {
-                SendError("Erreur lors de la récupération des evénements coté Google ", erreur.Message.ToString(), false);
+                SendError("Erreur lors de la récupération des evénements coté Google ", erreur.Message, false);
                 return null;
             }
 
@@ -2087,7 +2087,7 @@ namespace VDS_Google
                             string w_sRRule = string.Empty;
 
                             newReccur.Value = p_oEvenement.Ical;
-                            string[] w_sMyArray = newReccur.Value.ToString().Split(Environment.NewLine.ToString().ToCharArray());
+                            string[] w_sMyArray = newReccur.Value.Split(Environment.NewLine.ToCharArray());
                             // The recurrence list is rebuilt from scratch, so any recurrence lines
                             // already on the event are replaced, not merged.
                             w_oEntry.Recurrence = new List<String>();
@@ -2292,12 +2292,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return null;
             }
             catch (Exception w_oErr)
             {
-                SendError("00001", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message.ToString(), false);
+                SendError("00001", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message, false);
                 return null;
             }
 
@@ -2486,11 +2486,11 @@ namespace VDS_Google
                 }
                 catch (GDataRequestException w_oGdateErr)
                 {
-                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), false);
+                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, false);
                 }
                 catch (Exception w_oErr)
                 {
-                    SendError("00002", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message.ToString(), false);
+                    SendError("00002", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message, false);
                 }
 
             }
@@ -2605,7 +2605,7 @@ namespace VDS_Google
             }
             catch (Exception ex)
             {
-                SendError("Echec de sauvegarde " + w_sType + " Google : ", ex.Message.ToString(), true);
+                SendError("Echec de sauvegarde " + w_sType + " Google : ", ex.Message, true);
                 return false;
             }
             finally

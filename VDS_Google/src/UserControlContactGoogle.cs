@@ -331,7 +331,7 @@ namespace VDS_Google
 
         private void btn_Creer_Click(object sender, EventArgs e)
         {
-            NouveauDossierContactGoogle form = new NouveauDossierContactGoogle(txt_NomAgenda.Text.ToString(), txt_Id_Login.BoxText.Trim(), txt_Mdp.Text.ToString(), this);
+            NouveauDossierContactGoogle form = new NouveauDossierContactGoogle(txt_NomAgenda.Text, txt_Id_Login.BoxText.Trim(), txt_Mdp.Text, this);
             form.ShowDialog();    
         }
 

@@ -306,11 +306,11 @@ namespace VDS_Google
         {
             claXmlStream _oFluxXml = new claXmlStream();
             claGoogleConfig _oConfigGoogle = new claGoogleConfig();
-            _oConfigGoogle.Email_Compte = this.txt_Email_Compte.Text.ToString().Trim();
-            _oConfigGoogle.ID = this.txt_Secret.Text.ToString().Trim();
-            _oConfigGoogle.Login = this.txt_Id_Login.Text.ToString().Trim();
-            _oConfigGoogle.Identifiant = this.txt_Id_Login.Text.ToString().Trim();
-            _oConfigGoogle.secret_key = this.txt_Secret.Text.ToString().Trim();
+            _oConfigGoogle.Email_Compte = this.txt_Email_Compte.Text.Trim();
+            _oConfigGoogle.ID = this.txt_Secret.Text.Trim();
+            _oConfigGoogle.Login = this.txt_Id_Login.Text.Trim();
+            _oConfigGoogle.Identifiant = this.txt_Id_Login.Text.Trim();
+            _oConfigGoogle.secret_key = this.txt_Secret.Text.Trim();
             _oConfigGoogle.Nom_Conteneur = "";
             _oConfigGoogle.TypeDeDonnee = 0;
             ElriTor.claConfig _Config = new ElriTor.claConfig 
@@ -327,8 +327,8 @@ namespace VDS_Google
         {
             // The panel passes itself to the dialog along with the current identifier, secret and
             // e-mail.
-            NouvelleAgendaGoogle _dialogueAgenda = new NouvelleAgendaGoogle(this.txt_Id_Login.Text.ToString(),
-                this.txt_Secret.Text.ToString().Trim(), this.txt_Email_Compte.Text.ToString().Trim(), "", this);
+            NouvelleAgendaGoogle _dialogueAgenda = new NouvelleAgendaGoogle(this.txt_Id_Login.Text,
+                this.txt_Secret.Text.Trim(), this.txt_Email_Compte.Text.Trim(), "", this);
             _dialogueAgenda.ShowDialog();
         }
         
