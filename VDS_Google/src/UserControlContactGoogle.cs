@@ -44,7 +44,7 @@ namespace VDS_Google
 		
 		public override bool Load(ElriTor.claConfig p_Config)
 		{
-            Object claGoogleConfig = new claGoogleConfig();
+            Object oConfigGoogle = new claGoogleConfig();
             CalreVo.Kernel.claXmlStream oXmlStream = new CalreVo.Kernel.claXmlStream();
             CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
@@ -59,8 +59,8 @@ namespace VDS_Google
             cbo_ListeDossierContact.SelectedIndex = -1;
 
 			if (p_Config.Config.Trim().Length > 0)
-			{  oXmlStream.Deserialiser(p_Config.Config, ref claGoogleConfig);
-                _oConfigGoogle =  (claGoogleConfig)claGoogleConfig;
+			{  oXmlStream.Deserialiser(p_Config.Config, ref oConfigGoogle);
+                _oConfigGoogle =  (claGoogleConfig)oConfigGoogle;
 
                 txt_NomAgenda.BoxText = _oConfigGoogle.Login;
                 cryptographie.DecrypteChaine(_oConfigGoogle.Mot_De_Passe);
