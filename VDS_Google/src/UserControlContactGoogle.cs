@@ -261,7 +261,6 @@ namespace VDS_Google
             _oConfigGoogle.Login = strLogin;
 
             // Recupération du Token de sécurité 
-            Object claGoogleConfig = new claGoogleConfig();
             ClaGoogle oGoogle = new ClaGoogle(_oConfigGenerale);
             OAuth2Parameters token = oGoogle.getContactToken();
 
