@@ -183,18 +183,18 @@ namespace VDS_Google
         {
             get
             {
-                string _ListeAgenda;
+                string strListeAgenda;
                 try
                 {
                     // With nothing selected, SelectedItem is null and ToString throws, so the
                     // catch returns an empty string.
-                    _ListeAgenda = this.cbo_ListeAgendas.SelectedItem.ToString();
+                    strListeAgenda = this.cbo_ListeAgendas.SelectedItem.ToString();
                 }
                 catch
                 {
-                    _ListeAgenda = string.Empty;
+                    strListeAgenda = string.Empty;
                 }
-                return _ListeAgenda;
+                return strListeAgenda;
             }
         }
         public void AjoutDansListeAgenda(string Ajout)
@@ -304,32 +304,32 @@ namespace VDS_Google
         /// </summary>
         private CalendarService f_getService()
         {
-            claXmlStream _oFluxXml = new claXmlStream();
-            claGoogleConfig _oConfigGoogle = new claGoogleConfig();
-            _oConfigGoogle.Email_Compte = this.txt_Email_Compte.Text.Trim();
-            _oConfigGoogle.ID = this.txt_Secret.Text.Trim();
-            _oConfigGoogle.Login = this.txt_Id_Login.Text.Trim();
-            _oConfigGoogle.Identifiant = this.txt_Id_Login.Text.Trim();
-            _oConfigGoogle.secret_key = this.txt_Secret.Text.Trim();
-            _oConfigGoogle.Nom_Conteneur = "";
-            _oConfigGoogle.TypeDeDonnee = 0;
-            ElriTor.claConfig _Config = new ElriTor.claConfig 
+            claXmlStream oFluxXml = new claXmlStream();
+            claGoogleConfig oConfigGoogle = new claGoogleConfig();
+            oConfigGoogle.Email_Compte = this.txt_Email_Compte.Text.Trim();
+            oConfigGoogle.ID = this.txt_Secret.Text.Trim();
+            oConfigGoogle.Login = this.txt_Id_Login.Text.Trim();
+            oConfigGoogle.Identifiant = this.txt_Id_Login.Text.Trim();
+            oConfigGoogle.secret_key = this.txt_Secret.Text.Trim();
+            oConfigGoogle.Nom_Conteneur = "";
+            oConfigGoogle.TypeDeDonnee = 0;
+            ElriTor.claConfig oConfig = new ElriTor.claConfig 
             {
-                Config = _oFluxXml.Serialiser(_oConfigGoogle),
+                Config = oFluxXml.Serialiser(oConfigGoogle),
                 TypeInterface = 0
             };
 
-            ClaGoogle _oClaGoogle = new ClaGoogle(_Config);
-            return _oClaGoogle.getService();
+            ClaGoogle oClaGoogle = new ClaGoogle(oConfig);
+            return oClaGoogle.getService();
         }
 
         private void buttonCreer_Click_1(object sender, EventArgs e)
         {
             // The panel passes itself to the dialog along with the current identifier, secret and
             // e-mail.
-            NouvelleAgendaGoogle _dialogueAgenda = new NouvelleAgendaGoogle(this.txt_Id_Login.Text,
+            NouvelleAgendaGoogle oDialogueAgenda = new NouvelleAgendaGoogle(this.txt_Id_Login.Text,
                 this.txt_Secret.Text.Trim(), this.txt_Email_Compte.Text.Trim(), "", this);
-            _dialogueAgenda.ShowDialog();
+            oDialogueAgenda.ShowDialog();
         }
         
        
