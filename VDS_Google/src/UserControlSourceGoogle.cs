@@ -316,7 +316,7 @@ namespace VDS_Google
             ElriTor.claConfig oConfig = new ElriTor.claConfig 
             {
                 Config = oFluxXml.Serialiser(oConfigGoogle),
-                TypeInterface = 0
+                TypeInterface = ElriTor.eTypeInterface.Events
             };
 
             ClaGoogle oClaGoogle = new ClaGoogle(oConfig);
