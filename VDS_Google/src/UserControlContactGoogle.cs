@@ -185,7 +185,7 @@ namespace VDS_Google
             string strRemet = string.Empty;
             // Starts at 1 because index 0 is always "Mes contacts", added before any group.
             int i = 1;
-            int ii = 0;
+            int intRemet = 0;
 
             try
             {
@@ -210,13 +210,13 @@ namespace VDS_Google
                         if (!contactGroupEntry.Title.StartsWith("System Group:"))
                         {
                             // i counts the kept groups up to the first title equal to the
-                            // remembered one; ii then holds its combo index. Example: groups A, B,
-                            // C with B remembered: A gives i=2, B matches, so ii=2, which is B's
+                            // remembered one; intRemet then holds its combo index. Example: groups A, B,
+                            // C with B remembered: A gives i=2, B matches, so intRemet=2, which is B's
                             // index after "Mes contacts" (0) and A (1).
                             if (blnRemet)
                             { 
                                 if (contactGroupEntry.Title == strRemet)
-                                { ii = i; }
+                                { intRemet = i; }
                                 else
                                 { i++; }
                             }
@@ -226,10 +226,10 @@ namespace VDS_Google
                 MessageBox.Show("Connexion avec votre compte Google réalisée avec succès", "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 cbo_ListeDossierContact.SelectedIndex = 0;
-                // If the remembered title is absent or was "Mes contacts", ii stays 0 and the
+                // If the remembered title is absent or was "Mes contacts", intRemet stays 0 and the
                 // first entry is selected.
                 if (blnRemet)
-                { cbo_ListeDossierContact.SelectedIndex = ii; }
+                { cbo_ListeDossierContact.SelectedIndex = intRemet; }
 
                 btn_Creer.Visible = true; 
             }
