@@ -360,7 +360,6 @@ namespace VDS_Google
         /// <returns></returns>
         public string TrouverUrlAgendaGoogle()
         {
-            string w_sRetour = string.Empty;
             try
             {
                 CalendarService w_oService = getService();
@@ -375,8 +374,7 @@ namespace VDS_Google
                 {
                     if(_oConfigurationGoogle.Nom_Conteneur == w_oEntry.Summary)
                     {
-                        w_sRetour = w_oEntry.Id;
-                        return w_sRetour;
+                        return w_oEntry.Id;
                     }
                     
                 }
@@ -397,7 +395,7 @@ namespace VDS_Google
                 
                 return string.Empty;
             }
-            return w_sRetour;
+            return string.Empty;
         }
 
         #endregion
@@ -1288,9 +1286,7 @@ namespace VDS_Google
 
         List<claContact> ISource.Recuperer_Contacts()
         {
-            List<claContact> liste_Contact_Google = new List<claContact>();
-            liste_Contact_Google = F_RecupererContact();
-            return liste_Contact_Google;
+            return F_RecupererContact();
         }
 
         /// <summary>

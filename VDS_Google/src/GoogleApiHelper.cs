@@ -117,14 +117,12 @@ namespace VDS_Google
 
         public Calendar CreateEventDirectory(string p_strFolder, string p_strFolderDescription)
         {
-            Calendar result = null;
             Calendar w_NewCalendar = new Calendar();
             w_NewCalendar.Summary = p_strFolder;
             w_NewCalendar.Description = p_strFolderDescription;
 
             CalendarsResource.InsertRequest request = _oService.Calendars.Insert(w_NewCalendar);
-            result = request.Execute();
-            return result;
+            return request.Execute();
         }
 
         public bool DeleteEventDirectory(string p_strFolder)
@@ -160,11 +158,7 @@ namespace VDS_Google
 
         private Feed<Group> getGroupsFeed()
         {
-            Feed<Group> feed = _oCr.GetGroups();
-
-
-            return feed;
-
+            return _oCr.GetGroups();
         }
 
         public List<Group> getListGroups()
@@ -260,7 +254,6 @@ namespace VDS_Google
         /// </summary>
         public string FindUrlGoogleAgenda(string p_strFolder)
         {
-            string Href = string.Empty;
             CalendarList result = _oService.CalendarList.List().Execute();
 
 
@@ -272,14 +265,13 @@ namespace VDS_Google
 
                 }
             }
-            return Href;
+            return string.Empty;
         }
 
         public Contact AddContact(Contact p_oNewContact)
         {
             Uri feedUri = new Uri(ContactsQuery.CreateContactsUri("default"));
-            Contact entry = _oCr.Insert(feedUri, p_oNewContact);
-            return entry;
+            return _oCr.Insert(feedUri, p_oNewContact);
         }
 
 
@@ -309,8 +301,7 @@ namespace VDS_Google
 
         public Contact Update_Contact(Contact p_oContact)
         {
-            Contact entry = _oCr.Update(p_oContact);
-            return entry;
+            return _oCr.Update(p_oContact);
         }
 
 		public Event AddEvent(Event p_oEvent)
@@ -355,8 +346,7 @@ namespace VDS_Google
         private Feed<Contact> getContactsFeed()
         {
 
-            Feed<Contact> feed = _oCr.GetContacts();
-            return feed;
+            return _oCr.GetContacts();
         }
 
         private List<Contact> getContactsList()
@@ -769,10 +759,8 @@ namespace VDS_Google
         /// </summary>
         public string getIdFromUri(string p_strUri)
         {
-            string w_strRetour = string.Empty;
             int w_Pos = p_strUri.LastIndexOf("/");
-            w_strRetour = p_strUri.Remove(0, w_Pos + 1);
-            return w_strRetour;
+            return p_strUri.Remove(0, w_Pos + 1);
         }
 
         /// <summary>

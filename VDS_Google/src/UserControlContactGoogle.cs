@@ -285,9 +285,7 @@ namespace VDS_Google
                 settings.AutoPaging = true;
                 ContactsRequest cRequest = new ContactsRequest(settings);
 
-                Feed<Group> groups = cRequest.GetGroups();
-
-                return groups;
+                return cRequest.GetGroups();
             }
             return null;
         }
