@@ -105,7 +105,6 @@ namespace VDS_Google
 
         public override ElriTor.claConfig Save()
         {
-            object oConfigGoogle = new object();
             claXmlStream oFluxXml = new claXmlStream();
             this._oConfigGoogle.Login = this.txt_Id_Login.BoxText.Trim();
             this._oConfigGoogle.ID = this.txt_Secret.BoxText.Trim();
