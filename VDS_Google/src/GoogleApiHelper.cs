@@ -214,10 +214,6 @@ namespace VDS_Google
             {
                 string w_strGr = w_oGr.Id.ToString();
 
-
-                GroupMembership r = new GroupMembership();
-
-                r.HRef = w_strGr;
                 foreach (Contact entry in contacts.Entries)
                 {
                     foreach (GroupMembership grp in entry.GroupMembership)
