@@ -182,7 +182,7 @@ namespace VDS_Google
             {
                 // The check rethrows after logging, so a failed connection also fails the
                 // constructor or Configure that called it.
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), true);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, true);
                 throw (w_oGdateErr);
             }
             catch (Exception w_oErr)
@@ -360,7 +360,6 @@ namespace VDS_Google
         /// <returns></returns>
         public string TrouverUrlAgendaGoogle()
         {
-            string w_sRetour = string.Empty;
             try
             {
                 CalendarService w_oService = getService();
@@ -375,8 +374,7 @@ namespace VDS_Google
                 {
                     if(_oConfigurationGoogle.Nom_Conteneur == w_oEntry.Summary)
                     {
-                        w_sRetour = w_oEntry.Id;
-                        return w_sRetour;
+                        return w_oEntry.Id;
                     }
                     
                 }
@@ -384,7 +382,7 @@ namespace VDS_Google
             catch (GDataRequestException w_oGdateErr)
             {
                
-                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), false);
+                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, false);
                    
              
                 return string.Empty;
@@ -397,7 +395,7 @@ namespace VDS_Google
                 
                 return string.Empty;
             }
-            return w_sRetour;
+            return string.Empty;
         }
 
         #endregion
@@ -758,12 +756,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return false;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de l'ajout d'un contact", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de l'ajout d'un contact", w_oErr.Message, false);
                 return false;
             }
             return true;
@@ -804,7 +802,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur coté google lors de la suppression d'un contact ", er.Message.ToString(), false);
+                        SendError("Erreur coté google lors de la suppression d'un contact ", er.Message, false);
                         return false;
                     }
                 }
@@ -1274,12 +1272,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return false;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de la modification des contacts ", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de la modification des contacts ", w_oErr.Message, false);
                 return false;
             }
 
@@ -1288,9 +1286,7 @@ namespace VDS_Google
 
         List<claContact> ISource.Recuperer_Contacts()
         {
-            List<claContact> liste_Contact_Google = new List<claContact>();
-            liste_Contact_Google = F_RecupererContact();
-            return liste_Contact_Google;
+            return F_RecupererContact();
         }
 
         /// <summary>
@@ -1424,7 +1420,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception er)
                                 {
-                                    SendError("Erreur coté google lors de la récupération des contacts (problème Email) ", er.Message.ToString(), false);
+                                    SendError("Erreur coté google lors de la récupération des contacts (problème Email) ", er.Message, false);
                                 }
                             }
                             if (!w_bTestEmailWork)
@@ -1476,7 +1472,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception w_oErr)
                                 {
-                                    SendError("Erreur coté google Contact lors de la récupération des contacts (problème numero de téléphone) ", w_oErr.Message.ToString(), false);
+                                    SendError("Erreur coté google Contact lors de la récupération des contacts (problème numero de téléphone) ", w_oErr.Message, false);
                                 }
 
                             }
@@ -1513,7 +1509,7 @@ namespace VDS_Google
                                 }
                                 catch (Exception w_oErr)
                                 {
-                                    SendError("Erreur coté google lors de la récupération des contacts (problème adresse) ", w_oErr.Message.ToString(), false);
+                                    SendError("Erreur coté google lors de la récupération des contacts (problème adresse) ", w_oErr.Message, false);
                                 }
                             }
 
@@ -1594,12 +1590,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return null;
             }
             catch (Exception w_oErr)
             {
-                SendError("Erreur coté google lors de la récupération des contacts ", w_oErr.Message.ToString(), false);
+                SendError("Erreur coté google lors de la récupération des contacts ", w_oErr.Message, false);
                 return null;
             }
 
@@ -1704,7 +1700,7 @@ namespace VDS_Google
                             // Splitting on the characters of Environment.NewLine cuts on both CR
                             // and LF, so CRLF yields empty items between lines. Those empty items
                             // are harmless because only lines starting with RRULE are kept.
-                            string[] w_sMyArray = newReccur.Value.ToString().Split(Environment.NewLine.ToString().ToCharArray());
+                            string[] w_sMyArray = newReccur.Value.Split(Environment.NewLine.ToCharArray());
                             newEvent.Recurrence = new List<String>();
                             foreach (string w_sArray in w_sMyArray)
                             {
@@ -1830,7 +1826,7 @@ namespace VDS_Google
                 }
                 catch (GDataRequestException w_oGDataRequestException)
                 {
-                    SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                    SendError(w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                     return false;
                 }
                 catch (Exception w_oErr)
@@ -1846,7 +1842,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur coté google lors de l'ajout d'un événement ", w_oErr.Message.ToString(), false);
+                        SendError("Erreur coté google lors de l'ajout d'un événement ", w_oErr.Message, false);
                         return false;
                     }
                 }
@@ -1863,15 +1859,15 @@ namespace VDS_Google
         /// </summary>
         private Google.Apis.Calendar.v3.Data.Event f_getInstance(string p_idOriginal, DateTime p_dteOriginal)
         {
-            Event toReturn = Get_Event_FromList(p_idOriginal);
+            Event w_oMasterEvent = Get_Event_FromList(p_idOriginal);
             DateTime w_dteTmp;
             // An all-day master carries only Start.Date as a yyyy-MM-dd string, while a timed
             // master carries only Start.DateTime. So the master start is read from whichever one
             // is set.
-            if (toReturn.Start.Date != null )
+            if (w_oMasterEvent.Start.Date != null )
                                 
             {
-                if (DateTime.TryParse(toReturn.Start.Date, out w_dteTmp))
+                if (DateTime.TryParse(w_oMasterEvent.Start.Date, out w_dteTmp))
                 {
                     if (w_dteTmp > p_dteOriginal)
                     {
@@ -1882,9 +1878,9 @@ namespace VDS_Google
             }
             else
             {
-                if (toReturn.Start.DateTime != null)
+                if (w_oMasterEvent.Start.DateTime != null)
                 {
-                    if (toReturn.Start.DateTime > p_dteOriginal)
+                    if (w_oMasterEvent.Start.DateTime > p_dteOriginal)
                     {
 
                         return null;
@@ -1899,7 +1895,7 @@ namespace VDS_Google
             // Deleted instances are included so a cancelled occurrence can still be found and
             // updated back to confirmed.
             w_iRequest.ShowDeleted = true;
-            Event w_oNewMasterEvent = null;
+            Event w_oFoundInstance = null;
             string w_sPageToken = string.Empty;
             // Instances are paged. The loop follows NextPageToken until it is empty and stops at
             // the first match, but it still finishes reading the current page's token before
@@ -1921,7 +1917,7 @@ namespace VDS_Google
                         // difference in seconds or kind gives no match.
                         if (w_oInstance.OriginalStartTime.DateTime == p_dteOriginal)
                         {
-                            w_oNewMasterEvent = w_oInstance;
+                            w_oFoundInstance = w_oInstance;
                             break;
                         }
                         else if (w_minDate > w_oInstance.OriginalStartTime.DateTime)
@@ -1935,7 +1931,7 @@ namespace VDS_Google
                         // original date; the time part of p_dteOriginal is ignored.
                         if (w_oInstance.OriginalStartTime.Date == p_dteOriginal.ToString("yyyy-MM-dd"))
                         {
-                            w_oNewMasterEvent = w_oInstance;
+                            w_oFoundInstance = w_oInstance;
                             break;
                         }
                         else if (w_minDate > w_oInstance.OriginalStartTime.DateTime)
@@ -1948,7 +1944,7 @@ namespace VDS_Google
             } while (!string.IsNullOrEmpty(w_sPageToken));
 
 
-            return w_oNewMasterEvent;
+            return w_oFoundInstance;
         }
 
         private bool EvenementDuréeJournée(DateTime p_dtDate_De_Debut, DateTime p_dtDate_de_Fin)
@@ -2002,7 +1998,7 @@ namespace VDS_Google
                     }
                     else
                     {
-                        SendError("Erreur lors de la suppression de l'événement coté Google ", erreur.Message.ToString(), false);
+                        SendError("Erreur lors de la suppression de l'événement coté Google ", erreur.Message, false);
                         return false;
                     }
                 }
@@ -2020,7 +2016,7 @@ namespace VDS_Google
             }
             catch (Exception erreur)
             {
-                SendError("Erreur lors de la récupération des evénements coté Google ", erreur.Message.ToString(), false);
+                SendError("Erreur lors de la récupération des evénements coté Google ", erreur.Message, false);
                 return null;
             }
 
@@ -2087,7 +2083,7 @@ namespace VDS_Google
                             string w_sRRule = string.Empty;
 
                             newReccur.Value = p_oEvenement.Ical;
-                            string[] w_sMyArray = newReccur.Value.ToString().Split(Environment.NewLine.ToString().ToCharArray());
+                            string[] w_sMyArray = newReccur.Value.Split(Environment.NewLine.ToCharArray());
                             // The recurrence list is rebuilt from scratch, so any recurrence lines
                             // already on the event are replaced, not merged.
                             w_oEntry.Recurrence = new List<String>();
@@ -2292,12 +2288,12 @@ namespace VDS_Google
             }
             catch (GDataRequestException w_oGDataRequestException)
             {
-                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message.ToString(), false);
+                SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGDataRequestException.ResponseString, w_oGDataRequestException.Message, false);
                 return null;
             }
             catch (Exception w_oErr)
             {
-                SendError("00001", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message.ToString(), false);
+                SendError("00001", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message, false);
                 return null;
             }
 
@@ -2486,11 +2482,11 @@ namespace VDS_Google
                 }
                 catch (GDataRequestException w_oGdateErr)
                 {
-                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message.ToString(), false);
+                    SendError("Erreur de connexion au service Google : " + Environment.NewLine + w_oGdateErr.ResponseString, w_oGdateErr.Message, false);
                 }
                 catch (Exception w_oErr)
                 {
-                    SendError("00002", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message.ToString(), false);
+                    SendError("00002", "Erreur lors de la récupération des événements coté Google \n Message d'erreur :" + w_oErr.Message, false);
                 }
 
             }
@@ -2605,7 +2601,7 @@ namespace VDS_Google
             }
             catch (Exception ex)
             {
-                SendError("Echec de sauvegarde " + w_sType + " Google : ", ex.Message.ToString(), true);
+                SendError("Echec de sauvegarde " + w_sType + " Google : ", ex.Message, true);
                 return false;
             }
             finally

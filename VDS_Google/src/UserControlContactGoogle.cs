@@ -44,7 +44,7 @@ namespace VDS_Google
 		
 		public override bool Load(ElriTor.claConfig p_Config)
 		{
-            Object claGoogleConfig = new claGoogleConfig();
+            Object oConfigGoogle = new claGoogleConfig();
             CalreVo.Kernel.claXmlStream oXmlStream = new CalreVo.Kernel.claXmlStream();
             CalreVo.Kernel.ClaCryptographie cryptographie = new CalreVo.Kernel.ClaCryptographie(CalreVo.Kernel.ClaCryptographie.CLE_PARTAGEE, CalreVo.Kernel.ClaCryptographie.VECTEUR_PARTAGE);
 
@@ -59,8 +59,8 @@ namespace VDS_Google
             cbo_ListeDossierContact.SelectedIndex = -1;
 
 			if (p_Config.Config.Trim().Length > 0)
-			{  oXmlStream.Deserialiser(p_Config.Config, ref claGoogleConfig);
-                _oConfigGoogle =  (claGoogleConfig)claGoogleConfig;
+			{  oXmlStream.Deserialiser(p_Config.Config, ref oConfigGoogle);
+                _oConfigGoogle =  (claGoogleConfig)oConfigGoogle;
 
                 txt_NomAgenda.BoxText = _oConfigGoogle.Login;
                 cryptographie.DecrypteChaine(_oConfigGoogle.Mot_De_Passe);
@@ -185,7 +185,7 @@ namespace VDS_Google
             string strRemet = string.Empty;
             // Starts at 1 because index 0 is always "Mes contacts", added before any group.
             int i = 1;
-            int ii = 0;
+            int intRemet = 0;
 
             try
             {
@@ -210,13 +210,13 @@ namespace VDS_Google
                         if (!contactGroupEntry.Title.StartsWith("System Group:"))
                         {
                             // i counts the kept groups up to the first title equal to the
-                            // remembered one; ii then holds its combo index. Example: groups A, B,
-                            // C with B remembered: A gives i=2, B matches, so ii=2, which is B's
+                            // remembered one; intRemet then holds its combo index. Example: groups A, B,
+                            // C with B remembered: A gives i=2, B matches, so intRemet=2, which is B's
                             // index after "Mes contacts" (0) and A (1).
                             if (blnRemet)
                             { 
                                 if (contactGroupEntry.Title == strRemet)
-                                { ii = i; }
+                                { intRemet = i; }
                                 else
                                 { i++; }
                             }
@@ -226,10 +226,10 @@ namespace VDS_Google
                 MessageBox.Show("Connexion avec votre compte Google réalisée avec succès", "Test de Connection", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 cbo_ListeDossierContact.SelectedIndex = 0;
-                // If the remembered title is absent or was "Mes contacts", ii stays 0 and the
+                // If the remembered title is absent or was "Mes contacts", intRemet stays 0 and the
                 // first entry is selected.
                 if (blnRemet)
-                { cbo_ListeDossierContact.SelectedIndex = ii; }
+                { cbo_ListeDossierContact.SelectedIndex = intRemet; }
 
                 btn_Creer.Visible = true; 
             }
@@ -261,7 +261,6 @@ namespace VDS_Google
             _oConfigGoogle.Login = strLogin;
 
             // Recupération du Token de sécurité 
-            Object claGoogleConfig = new claGoogleConfig();
             ClaGoogle oGoogle = new ClaGoogle(_oConfigGenerale);
             OAuth2Parameters token = oGoogle.getContactToken();
 
@@ -286,9 +285,7 @@ namespace VDS_Google
                 settings.AutoPaging = true;
                 ContactsRequest cRequest = new ContactsRequest(settings);
 
-                Feed<Group> groups = cRequest.GetGroups();
-
-                return groups;
+                return cRequest.GetGroups();
             }
             return null;
         }
@@ -331,7 +328,7 @@ namespace VDS_Google
 
         private void btn_Creer_Click(object sender, EventArgs e)
         {
-            NouveauDossierContactGoogle form = new NouveauDossierContactGoogle(txt_NomAgenda.Text.ToString(), txt_Id_Login.BoxText.Trim(), txt_Mdp.Text.ToString(), this);
+            NouveauDossierContactGoogle form = new NouveauDossierContactGoogle(txt_NomAgenda.Text, txt_Id_Login.BoxText.Trim(), txt_Mdp.Text, this);
             form.ShowDialog();    
         }
 
