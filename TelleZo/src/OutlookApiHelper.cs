@@ -204,7 +204,7 @@ namespace TelleZo
             {
                 if (oItem is Outlook.AppointmentItem)
                 {
-                    ols.Add((Outlook.AppointmentItem)oItem);
+                    ols.Add(oItem);
                 }
             }
             return ols;
@@ -221,7 +221,7 @@ namespace TelleZo
             {
                 if (oItem is Outlook.ContactItem)
                 {
-                    ols.Add((Outlook.ContactItem)oItem);
+                    ols.Add(oItem);
                 }
             }
             return ols;

@@ -31,7 +31,7 @@ namespace TelleZo
             {
                 oApp = new Microsoft.Office.Interop.Outlook.Application();
                 oNS = oApp.GetNamespace("MAPI");
-                oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts) as MAPIFolder;
+                oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
                 this.pnl_NoOutlook.Visible = false;
                 this.pnl_NoOutlook.SendToBack();
@@ -79,7 +79,7 @@ namespace TelleZo
 			{
 				oApp = new Microsoft.Office.Interop.Outlook.Application();
 				oNS = oApp.GetNamespace("MAPI");
-				oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts) as MAPIFolder;
+				oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
             }
 			catch
 			{

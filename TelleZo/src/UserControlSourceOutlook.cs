@@ -29,7 +29,7 @@ namespace TelleZo
 			{
 				oApp = new Microsoft.Office.Interop.Outlook.Application();
 				oNS = oApp.GetNamespace("MAPI");
-				oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar) as MAPIFolder;
+				oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar);
 
                 this.pnl_NoOutlook.Visible = false;
                 this.pnl_NoOutlook.SendToBack();
@@ -73,7 +73,7 @@ namespace TelleZo
             {
                 oApp = new Microsoft.Office.Interop.Outlook.Application();
                 oNS = oApp.GetNamespace("MAPI");
-                oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar) as MAPIFolder;
+                oFolder = oNS.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar);
             }
             catch
             {

@@ -1706,12 +1706,12 @@ namespace TelleZo
 
         ElriTor.VDS_UserControl ElriTor.ISource.getUSerControlContact()
         {
-            return (ElriTor.VDS_UserControl)new UserControlContactOutlook();
+            return new UserControlContactOutlook();
         }
 
         ElriTor.VDS_UserControl ElriTor.ISource.getUSerControlEvent()
         {
-            return (ElriTor.VDS_UserControl)new UserControlSourceOutlook();
+            return new UserControlSourceOutlook();
         }
 
         #endregion INTERFACE
