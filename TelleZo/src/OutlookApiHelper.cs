@@ -108,11 +108,9 @@ namespace TelleZo
         /// <returns>L'événement</returns>
         public Outlook.AppointmentItem AddEvent()
         {
-            Outlook.AppointmentItem oApptAdd=null;
             // The item type comes from whatever _curFolder is; the cast fails if the current
             // folder was last set to a contacts folder.
-            oApptAdd = (Outlook.AppointmentItem)_curFolder.Items.Add(Type.Missing);
-            return oApptAdd;
+            return (Outlook.AppointmentItem)_curFolder.Items.Add(Type.Missing);
 
         }
 
@@ -175,8 +173,7 @@ namespace TelleZo
         public Outlook.ContactItem AddContact()
         {
             // The cast fails unless _curFolder was last set to a contacts folder.
-            Outlook.ContactItem oApptAdd = (Outlook.ContactItem)_curFolder.Items.Add(Type.Missing);
-            return oApptAdd;
+            return (Outlook.ContactItem)_curFolder.Items.Add(Type.Missing);
 
         }
 
@@ -269,8 +266,7 @@ namespace TelleZo
                 foreach (Outlook.MAPIFolder oItem in otmp.Folders)
                 {
                     oOk = _oNs.GetFolderFromID(oItem.EntryID, oItem.StoreID);
-                    string str = oItem.Name;
-                    if (str == p_strFolder)
+                    if (oItem.Name == p_strFolder)
                     {
                         blnOk = true;
                         break;

@@ -458,8 +458,7 @@ namespace TelleZo
                         // The folder is resolved before its name is compared. If no subfolder
                         // matches, bTrouve stays false and null is returned.
                         _oCurrentFolder = _oNamespace.GetFolderFromID(_oSubFolder.EntryID, _oSubFolder.StoreID);
-                        string _Name = _oSubFolder.Name;
-                        if (_Name == _oConfigurationOutlook.NomDossier)
+                        if (_oSubFolder.Name == _oConfigurationOutlook.NomDossier)
                         {
                             CleanUpComObject(_oSubFolder);
                             bTrouve = true;
@@ -1290,9 +1289,7 @@ namespace TelleZo
                                 continue;
                             }
 
-                            ElriTor.claEvenement _evenement = new ElriTor.claEvenement();
-                            _evenement = this.FormatteUnEvenement((AppointmentItem)_item);
-                            _oDossieruser.Add(_evenement);
+                            _oDossieruser.Add(this.FormatteUnEvenement((AppointmentItem)_item));
                         }
                         CleanUpComObject(_item);
                     }
