@@ -47,9 +47,9 @@ namespace TelleZo
             _claConfigGenerale = p_oConfiguration;
             if (!string.IsNullOrWhiteSpace(p_oConfiguration.Config))
             {
-                object o = _oConfigurationOutlook;
-                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref o);
-                if (o != null) _oConfigurationOutlook = (claOutlookConfig)o;
+                object oConfig = _oConfigurationOutlook;
+                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref oConfig);
+                if (oConfig != null) _oConfigurationOutlook = (claOutlookConfig)oConfig;
             }
         }
 
@@ -119,11 +119,11 @@ namespace TelleZo
             // success. Config must not be null.
             if (p_oConfiguration.Config.Trim().Length > 0)
             {
-                object o = new claOutlookConfig();
-                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref o);
-                if (o != null)
+                object oConfig = new claOutlookConfig();
+                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref oConfig);
+                if (oConfig != null)
                 {
-                    _oConfigurationOutlook = (claOutlookConfig)o;
+                    _oConfigurationOutlook = (claOutlookConfig)oConfig;
                 }
                 else
                 {
@@ -271,26 +271,26 @@ namespace TelleZo
                 {
                     // Items are matched by a linear scan on EntryID, and each item that doesn't
                     // match is released as it is passed.
-                    foreach (object obj in _oCurrentFolder.Items)
+                    foreach (object _item in _oCurrentFolder.Items)
                     {
-                        if (obj is ContactItem && ((ContactItem)obj).EntryID == p_oContact.ID)
+                        if (_item is ContactItem && ((ContactItem)_item).EntryID == p_oContact.ID)
                         {
                             try
                             {
-                                ((ContactItem)obj).Delete();
+                                ((ContactItem)_item).Delete();
                                 _bsupprimer = true;
-                                CleanUpComObject(obj);
+                                CleanUpComObject(_item);
                                 break;
                             }
                             catch (Exception e)
                             {
                                 SendError("Impossible de supprimer le contact  dans le dossier d'outlook", e.Message.ToString(), false);
-                                CleanUpComObject(obj);
+                                CleanUpComObject(_item);
                                 _bsupprimer = false;
                                 break;
                             }
                         }
-                        CleanUpComObject(obj);
+                        CleanUpComObject(_item);
                     }
                 }
                 else
@@ -319,16 +319,16 @@ namespace TelleZo
                 _oCurrentFolder = getDossierCourant();
                 if (_oCurrentFolder != null)
                 {
-                    foreach (object obj in _oCurrentFolder.Items)
+                    foreach (object _item in _oCurrentFolder.Items)
                     {
-                        if (obj is ContactItem && ((ContactItem)obj).EntryID == p_oContact.ID)
+                        if (_item is ContactItem && ((ContactItem)_item).EntryID == p_oContact.ID)
                         {
-                            ModifierContact((ContactItem)obj, p_oContact);
-                            CleanUpComObject(obj);
+                            ModifierContact((ContactItem)_item, p_oContact);
+                            CleanUpComObject(_item);
                             GC.Collect();
                             return true;
                         }
-                        CleanUpComObject(obj);
+                        CleanUpComObject(_item);
                     }
                     GC.Collect();
                 }
@@ -614,14 +614,14 @@ namespace TelleZo
         private AppointmentItem f_findAppointment(MAPIFolder p_oFolder, string id_Item)
         {
             AppointmentItem _oAppt = null;
-            foreach (object _casObj in p_oFolder.Items)
+            foreach (object _item in p_oFolder.Items)
             {
-                if (_casObj is AppointmentItem && ((AppointmentItem)_casObj).EntryID == id_Item)
+                if (_item is AppointmentItem && ((AppointmentItem)_item).EntryID == id_Item)
                 {
-                    _oAppt = (AppointmentItem)_casObj;
+                    _oAppt = (AppointmentItem)_item;
                     break;
                 }
-                CleanUpComObject(_casObj);
+                CleanUpComObject(_item);
             }
             GC.Collect();
             return _oAppt;
@@ -1031,17 +1031,17 @@ namespace TelleZo
                 {
                     try
                     {
-                        foreach (object obj in _oCurrentFolder.Items)
+                        foreach (object _item in _oCurrentFolder.Items)
                         {
                             // Only the item whose EntryID matches Id_Evenement is deleted. Finding
                             // no match still returns true.
-                            if (obj is AppointmentItem && ((AppointmentItem)obj).EntryID == p_oEvenement.Id_Evenement)
+                            if (_item is AppointmentItem && ((AppointmentItem)_item).EntryID == p_oEvenement.Id_Evenement)
                             {
-                                ((AppointmentItem)obj).Delete();
-                                CleanUpComObject(obj);
+                                ((AppointmentItem)_item).Delete();
+                                CleanUpComObject(_item);
                                 break;
                             }
-                            CleanUpComObject(obj);
+                            CleanUpComObject(_item);
                         }
                     }
                     catch (Exception e)
@@ -1078,18 +1078,18 @@ namespace TelleZo
                 {
                     try
                     {
-                        foreach (object _casObj in _oCurrentFolder.Items)
+                        foreach (object _item in _oCurrentFolder.Items)
                         {
-                            if (_casObj is AppointmentItem)
+                            if (_item is AppointmentItem)
                             {
                                 if (string.IsNullOrWhiteSpace(p_oEvenement.id_Original))
                                 {
-                                    if (((AppointmentItem)_casObj).EntryID == p_oEvenement.Id_Evenement)
+                                    if (((AppointmentItem)_item).EntryID == p_oEvenement.Id_Evenement)
                                     {
                                         // A plain event is matched on its own EntryID, while an
                                         // exception is matched through its master's EntryID.
-                                        bool bret = this.ModifierEvenement((AppointmentItem)_casObj, p_oEvenement);
-                                        CleanUpComObject(_casObj);
+                                        bool bret = this.ModifierEvenement((AppointmentItem)_item, p_oEvenement);
+                                        CleanUpComObject(_item);
                                         CleanUpComObject(_oCurrentFolder);
                                         GC.Collect();
                                         return bret;
@@ -1097,15 +1097,15 @@ namespace TelleZo
                                 }
                                 else
                                 {
-                                    if (((AppointmentItem)_casObj).EntryID == p_oEvenement.id_Original)
+                                    if (((AppointmentItem)_item).EntryID == p_oEvenement.id_Original)
                                     {
-                                        AppointmentItem _oAppt = f_ModifyException((AppointmentItem)_casObj, p_oEvenement);
+                                        AppointmentItem _oAppt = f_ModifyException((AppointmentItem)_item, p_oEvenement);
                                         // A deletion that found nothing is not a failure, so the
                                         // scan goes on.
                                         if (_oAppt == null && !p_oEvenement.Deleted)
                                         {
                                             CleanUpComObject(_oAppt);
-                                            CleanUpComObject(_casObj);
+                                            CleanUpComObject(_item);
                                             CleanUpComObject(_oCurrentFolder);
                                             GC.Collect();
                                             return false;
@@ -1113,7 +1113,7 @@ namespace TelleZo
                                     }
                                 }
                             }
-                            CleanUpComObject(_casObj);
+                            CleanUpComObject(_item);
                         }
                         // The method returns true when the scan ends without finding the target.
                         CleanUpComObject(_oCurrentFolder);
@@ -1320,7 +1320,7 @@ namespace TelleZo
         /// </summary>
         private void ModifyEventStatus(AppointmentItem p_OutEvenement, ElriTor.eEventStatus p_evtStatus)
         {
-            bool blinip = true;
+            bool bModifier = true;
             switch (p_OutEvenement.BusyStatus)
             {
                 case OlBusyStatus.olFree:
@@ -1334,11 +1334,11 @@ namespace TelleZo
                 default:
                     if (p_evtStatus == ElriTor.eEventStatus.OutOfOffice)
                     {
-                        blinip = false;
+                        bModifier = false;
                     }
                     break;
             }
-            if (blinip)
+            if (bModifier)
             {
                 p_OutEvenement.BusyStatus = this.convertFromEventStatus(p_evtStatus);
             }
@@ -1400,25 +1400,25 @@ namespace TelleZo
         /// </summary>
         private bool convertFromPrive(OlSensitivity p_Sensitivity)
         {
-            bool _Status = false;
+            bool _bPrive = false;
             switch (p_Sensitivity)
             {
                 case OlSensitivity.olPrivate:
-                    _Status = true;
+                    _bPrive = true;
                     break;
                 case OlSensitivity.olPersonal:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 case OlSensitivity.olNormal:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 case OlSensitivity.olConfidential:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 default:
                     break;
             }
-            return _Status;
+            return _bPrive;
         }
 
         private OlSensitivity convertFromPrive(bool p_Prive)
@@ -1510,91 +1510,91 @@ namespace TelleZo
                     {
                         // Each exception starts as a copy of the master, so any field not
                         // overwritten below keeps the series value.
-                        ElriTor.claEvenement _oEvenement2 = _oEvenement.Copy();
+                        ElriTor.claEvenement _oOccurrence = _oEvenement.Copy();
                         if (_recup.Exceptions[i].Deleted)
                         {
-                            DateTime StrExcep = _recup.Exceptions[i].OriginalDate;
-                            _oEvenement2.id_Original = _oEvenement2.Id_Evenement;
-                            _oEvenement2.Deleted = true;
+                            DateTime dtOrigine = _recup.Exceptions[i].OriginalDate;
+                            _oOccurrence.id_Original = _oOccurrence.Id_Evenement;
+                            _oOccurrence.Deleted = true;
                             // The original date of a deleted occurrence is snapped to the series
                             // start time, so the key built below matches the one produced from the
                             // other side. For example, 2020-03-05 00:00 with a series starting at
                             // 09:30 gives 2020-03-05 09:30.
-                            if (StrExcep.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
+                            if (dtOrigine.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
                             {
-                                _oEvenement2.Original_Date = StrExcep.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
+                                _oOccurrence.Original_Date = dtOrigine.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
                             }
                             else
                             {
-                                _oEvenement2.Original_Date = StrExcep;
+                                _oOccurrence.Original_Date = dtOrigine;
                             }
                             // The key for a deleted occurrence is the master EntryID, a dash, and
                             // the "u" format of the original date. f_CreateException builds the
                             // same shape of key when it returns early.
-                            _oEvenement2.Id_Evenement = _oEvenement2.Id_Evenement + "-" + _oEvenement2.Original_Date.ToString("u");
+                            _oOccurrence.Id_Evenement = _oOccurrence.Id_Evenement + "-" + _oOccurrence.Original_Date.ToString("u");
                         }
                         else
                         {
-                            DateTime StrExcep = _recup.Exceptions[i].OriginalDate;
-                            _oEvenement2.id_Original = _oEvenement2.Id_Evenement;
-                            _oEvenement2.Deleted = false;
-                            if (StrExcep.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
+                            DateTime dtOrigine = _recup.Exceptions[i].OriginalDate;
+                            _oOccurrence.id_Original = _oOccurrence.Id_Evenement;
+                            _oOccurrence.Deleted = false;
+                            if (dtOrigine.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
                             {
-                                _oEvenement2.Original_Date = StrExcep.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
+                                _oOccurrence.Original_Date = dtOrigine.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
                             }
                             else
                             {
-                                _oEvenement2.Original_Date = StrExcep;
+                                _oOccurrence.Original_Date = dtOrigine;
                             }
 
-                            _oEvenement2.Body = f_Traitement_Body(_recup.Exceptions[i].AppointmentItem.Body);
-                            _oEvenement2.Date_debut = _recup.Exceptions[i].AppointmentItem.Start;
-                            _oEvenement2.Date_fin = _recup.Exceptions[i].AppointmentItem.End;
-                            _oEvenement2.Sujet = _recup.Exceptions[i].AppointmentItem.Subject;
+                            _oOccurrence.Body = f_Traitement_Body(_recup.Exceptions[i].AppointmentItem.Body);
+                            _oOccurrence.Date_debut = _recup.Exceptions[i].AppointmentItem.Start;
+                            _oOccurrence.Date_fin = _recup.Exceptions[i].AppointmentItem.End;
+                            _oOccurrence.Sujet = _recup.Exceptions[i].AppointmentItem.Subject;
                             //Si l'evenement et sur plusieur jour
                             if((_recup.Exceptions[i].AppointmentItem.End.Subtract(_recup.Exceptions[i].AppointmentItem.Start)).TotalMinutes % 1440 == 0)
                             {
-                                if(_recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Hours == 0 && _recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Minutes == 0) _oEvenement2.Toute_la_journee = true;
-                                else _oEvenement2.Toute_la_journee = false;
+                                if(_recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Hours == 0 && _recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Minutes == 0) _oOccurrence.Toute_la_journee = true;
+                                else _oOccurrence.Toute_la_journee = false;
                             }
                             else
                             {
-                                _oEvenement2.Toute_la_journee = false;
+                                _oOccurrence.Toute_la_journee = false;
                             }
 
-                            _oEvenement2.Lieu = _recup.Exceptions[i].AppointmentItem.Location;
+                            _oOccurrence.Lieu = _recup.Exceptions[i].AppointmentItem.Location;
 
                             //si l'evenement est privé
-                            _oEvenement2.Prive = convertFromPrive(_recup.Exceptions[i].AppointmentItem.Sensitivity);
+                            _oOccurrence.Prive = convertFromPrive(_recup.Exceptions[i].AppointmentItem.Sensitivity);
 
-                            _oEvenement2.Disponibilite = convertFromDisponibilite(_recup.Exceptions[i].AppointmentItem.BusyStatus);
+                            _oOccurrence.Disponibilite = convertFromDisponibilite(_recup.Exceptions[i].AppointmentItem.BusyStatus);
 
                             // The key for a modified occurrence uses the exception item's own
                             // EntryID plus the original date, so it differs from the key of a
                             // deleted occurrence on the same date.
-                            _oEvenement2.Id_Evenement = _recup.Exceptions[i].AppointmentItem.EntryID + "-" + _oEvenement2.Original_Date.ToString("u");
+                            _oOccurrence.Id_Evenement = _recup.Exceptions[i].AppointmentItem.EntryID + "-" + _oOccurrence.Original_Date.ToString("u");
                         }
 
                         // Two Outlook exceptions can produce the same key. When that happens, a
                         // deleted entry already in the list is replaced by the new one, and a
                         // non-deleted entry is kept.
-                        if (idevenement.Contains(_oEvenement2.Id_Evenement))
+                        if (idevenement.Contains(_oOccurrence.Id_Evenement))
                         {
                             foreach (ElriTor.claEvenement _oExcep in _oEvenement.Exceptions)
                             {
-                                if (_oExcep.Id_Evenement == _oEvenement2.Id_Evenement)
+                                if (_oExcep.Id_Evenement == _oOccurrence.Id_Evenement)
                                 {
                                     if (!_oExcep.Deleted) break;
                                     _oEvenement.Exceptions.Remove(_oExcep);
-                                    _oEvenement.Exceptions.Add(_oEvenement2);
+                                    _oEvenement.Exceptions.Add(_oOccurrence);
                                     break;
                                 }
                             }
                         }
                         else
                         {
-                            _oEvenement.Exceptions.Add(_oEvenement2);
-                            idevenement.Add(_oEvenement2.Id_Evenement);
+                            _oEvenement.Exceptions.Add(_oOccurrence);
+                            idevenement.Add(_oOccurrence.Id_Evenement);
                         }
                     }
                 }
@@ -1632,59 +1632,59 @@ namespace TelleZo
 
         private ElriTor.eTypeReccurence ConvertToRecurrenceType(OlRecurrenceType w_recuType)
         {
-            ElriTor.eTypeReccurence w_recuType2 = ElriTor.eTypeReccurence.Daily;
+            ElriTor.eTypeReccurence w_recuTypeConverti = ElriTor.eTypeReccurence.Daily;
             switch (w_recuType)
             {
                 case OlRecurrenceType.olRecursDaily:
-                    w_recuType2 = ElriTor.eTypeReccurence.Daily;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Daily;
                     break;
                 case OlRecurrenceType.olRecursMonthly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Monthly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Monthly;
                     break;
                 case OlRecurrenceType.olRecursWeekly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Weekly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Weekly;
                     break;
                 case OlRecurrenceType.olRecursYearly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Yearly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Yearly;
                     break;
                 case OlRecurrenceType.olRecursMonthNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.MonthNth;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.MonthNth;
                     break;
                 case OlRecurrenceType.olRecursYearNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.YearNth;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.YearNth;
                     break;
             }
-            return w_recuType2;
+            return w_recuTypeConverti;
         }
 
         private OlRecurrenceType ConvertFromRecurrenceType(ElriTor.eTypeReccurence w_recuType)
         {
-            OlRecurrenceType w_recuType2 = OlRecurrenceType.olRecursDaily;
+            OlRecurrenceType w_recuTypeConverti = OlRecurrenceType.olRecursDaily;
 
             switch (w_recuType)
             {
                 case ElriTor.eTypeReccurence.Daily:
-                    w_recuType2 = OlRecurrenceType.olRecursDaily;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursDaily;
                     break;
                 case ElriTor.eTypeReccurence.Monthly:
-                    w_recuType2 = OlRecurrenceType.olRecursMonthly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursMonthly;
                     break;
                 case ElriTor.eTypeReccurence.Weekly:
-                    w_recuType2 = OlRecurrenceType.olRecursWeekly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursWeekly;
                     break;
                 case ElriTor.eTypeReccurence.Yearly:
-                    w_recuType2 = OlRecurrenceType.olRecursYearly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursYearly;
                     break;
                 case ElriTor.eTypeReccurence.MonthNth:
-                    w_recuType2 = OlRecurrenceType.olRecursMonthNth;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursMonthNth;
                     break;
                 case ElriTor.eTypeReccurence.YearNth:
-                    w_recuType2 = OlRecurrenceType.olRecursYearNth;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursYearNth;
                     break;
                 default:
                     break;
             }
-            return w_recuType2;
+            return w_recuTypeConverti;
         }
 
         #endregion EVENEMENT
@@ -1753,7 +1753,7 @@ namespace TelleZo
 
         bool ElriTor.ISource.Backup()
         {
-            string s = "";
+            string sTypeDossier = "";
             try
             {
                 OutlookApiHelper _outbackup = new OutlookApiHelper();
@@ -1763,10 +1763,10 @@ namespace TelleZo
                 switch (this._claConfigGenerale.TypeInterface)
                 {
                     case ElriTor.eTypeInterface.Events:
-                        s = "Calendrier";
+                        sTypeDossier = "Calendrier";
                         return _outbackup.BackupEvent(this._oConfigurationOutlook.NomDossier);
                     case ElriTor.eTypeInterface.Contacts:
-                        s = "Contacts";
+                        sTypeDossier = "Contacts";
                         return _outbackup.BackupContact(this._oConfigurationOutlook.NomDossier);
                     default:
                         break;
@@ -1775,7 +1775,7 @@ namespace TelleZo
             }
             catch (Exception e)
             {
-                SendError("Echec de sauvegarde " + s + " Outlook : ", e.Message.ToString(), true);
+                SendError("Echec de sauvegarde " + sTypeDossier + " Outlook : ", e.Message.ToString(), true);
                 return false;
             }
         }
@@ -1785,7 +1785,7 @@ namespace TelleZo
         #region ValuesHasChange
         public bool ValuesHasChange(ElriTor.eValueEvent p_Value, ElriTor.claEvenement p_Data_Reference, ElriTor.claEvenement p_Data_Source)
         {
-            bool bequal = true;
+            bool bModifie = true;
             switch (p_Value)
             {
                 case ElriTor.eValueEvent.Body:
@@ -1802,12 +1802,12 @@ namespace TelleZo
                         bodyRef = bodyRef.TrimEnd('\n').TrimEnd('\r');
                     }
                     if (bodySource.Equals(bodyRef))
-                        bequal = false;
+                        bModifie = false;
                     break;
                 default:
                     break;
             }
-            return bequal;
+            return bModifie;
         }
 
         /// <summary>
