@@ -177,9 +177,9 @@ namespace TelleZo
 
         }
 
-        public void SaveContact(Outlook.ContactItem p_oAppt)
+        public void SaveContact(Outlook.ContactItem p_oContact)
         {
-            p_oAppt.Save();
+            p_oContact.Save();
         }
 
         public Outlook.MAPIFolder getCurEventFolder(string p_strFolder)
@@ -346,13 +346,13 @@ namespace TelleZo
         /// <summary>
         /// Copy d'un contact à partir d'un folder
         /// </summary>
-        /// <param name="p_oApptSrc">Contact</param>
+        /// <param name="p_oContactSrc">Contact</param>
         /// <returns>Nouveau Contact</returns>
-        public Outlook.ContactItem CopyContact(Outlook.ContactItem p_oApptSrc)
+        public Outlook.ContactItem CopyContact(Outlook.ContactItem p_oContactSrc)
         {
-            Outlook.ContactItem oApptAdd = (Outlook.ContactItem)p_oApptSrc.Copy();
-            oApptAdd.Move(_curFolder);
-            return oApptAdd;
+            Outlook.ContactItem oContactAdd = (Outlook.ContactItem)p_oContactSrc.Copy();
+            oContactAdd.Move(_curFolder);
+            return oContactAdd;
         }
 
         public bool BackupEvent(string p_strFolder)

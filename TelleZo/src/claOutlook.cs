@@ -186,12 +186,12 @@ namespace TelleZo
                     {
                         // Adding with Type.Missing creates an item of the folder's default type,
                         // so the cast assumes this is a contacts folder.
-                        ContactItem _oAppt = (ContactItem)_oCurrentFolder.Items.Add(Type.Missing);
-                        _oAppt = ContactOutlook(_oAppt, p_oContact);
-                        _oAppt.Save();
+                        ContactItem _oContactOutlook = (ContactItem)_oCurrentFolder.Items.Add(Type.Missing);
+                        _oContactOutlook = ContactOutlook(_oContactOutlook, p_oContact);
+                        _oContactOutlook.Save();
                         // The new EntryID becomes the contact's ID, and later updates and deletes
                         // look the item up by it.
-                        p_oContact.ID = _oAppt.EntryID.ToString();
+                        p_oContact.ID = _oContactOutlook.EntryID.ToString();
                         return true;
                     }
                     catch (Exception e)
@@ -217,47 +217,47 @@ namespace TelleZo
         /// <summary>
         /// format the contact with outlook
         /// </summary>
-        /// <param name="p_oAppt"></param>
+        /// <param name="p_oContactOutlook"></param>
         /// <param name="p_Contact"></param>
         /// <returns></returns>
-        private ContactItem ContactOutlook(ContactItem p_oAppt, ElriTor.claContact p_Contact)
+        private ContactItem ContactOutlook(ContactItem p_oContactOutlook, ElriTor.claContact p_Contact)
         {
             // Blank source fields never clear an existing Outlook value. Only the body is always
             // written, as empty when there is no note.
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Rue)) p_oAppt.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Code_Postal)) p_oAppt.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Ville)) p_oAppt.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Pays)) p_oAppt.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Rue)) p_oAppt.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Code_Postal)) p_oAppt.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Ville)) p_oAppt.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Pays)) p_oAppt.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Rue)) p_oAppt.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Code_Postal)) p_oAppt.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Ville)) p_oAppt.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Pays)) p_oAppt.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Rue)) p_oContactOutlook.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Code_Postal)) p_oContactOutlook.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Ville)) p_oContactOutlook.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Pays)) p_oContactOutlook.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Rue)) p_oContactOutlook.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Code_Postal)) p_oContactOutlook.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Ville)) p_oContactOutlook.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Pays)) p_oContactOutlook.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Rue)) p_oContactOutlook.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Code_Postal)) p_oContactOutlook.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Ville)) p_oContactOutlook.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Pays)) p_oContactOutlook.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Professionnel)) p_oAppt.Email1Address = p_Contact.Email_Professionnel;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Personnel)) p_oAppt.Email2Address = p_Contact.Email_Personnel;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_other)) p_oAppt.Email3Address = p_Contact.Email_other;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Professionnel)) p_oContactOutlook.Email1Address = p_Contact.Email_Professionnel;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Personnel)) p_oContactOutlook.Email2Address = p_Contact.Email_Personnel;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_other)) p_oContactOutlook.Email3Address = p_Contact.Email_other;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Nom)) p_oAppt.LastName = p_Contact.Nom;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Prenom)) p_oAppt.FirstName = p_Contact.Prenom;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Nom)) p_oContactOutlook.LastName = p_Contact.Nom;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Prenom)) p_oContactOutlook.FirstName = p_Contact.Prenom;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Bureau)) p_oAppt.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Domicile)) p_oAppt.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie)) p_oAppt.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Mobile)) p_oAppt.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie_Domicile)) p_oAppt.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Principal)) p_oAppt.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Autre)) p_oAppt.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Bureau)) p_oContactOutlook.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Domicile)) p_oContactOutlook.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie)) p_oContactOutlook.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Mobile)) p_oContactOutlook.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie_Domicile)) p_oContactOutlook.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Principal)) p_oContactOutlook.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Autre)) p_oContactOutlook.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Nom_Societe)) p_oAppt.CompanyName = p_Contact.Nom_Societe;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Fonction)) p_oAppt.JobTitle = p_Contact.Fonction;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Nom_Societe)) p_oContactOutlook.CompanyName = p_Contact.Nom_Societe;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Fonction)) p_oContactOutlook.JobTitle = p_Contact.Fonction;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oAppt.Body = p_Contact.Note;
-            else p_oAppt.Body = string.Empty;
-            return p_oAppt;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oContactOutlook.Body = p_Contact.Note;
+            else p_oContactOutlook.Body = string.Empty;
+            return p_oContactOutlook;
         }
 
         bool ElriTor.ISource.Supprimer_Contact(ElriTor.claContact p_oContact)
@@ -346,47 +346,47 @@ namespace TelleZo
             return true;
         }
 
-        private void ModifierContact(ContactItem p_oAppt, ElriTor.claContact p_Contact)
+        private void ModifierContact(ContactItem p_oContactOutlook, ElriTor.claContact p_Contact)
         {
             // Unlike creation, an empty string here does clear the Outlook field; only null leaves
             // it unchanged.
-            if (p_Contact.Adresse_Du_Bureau_Code_Postal != null) p_oAppt.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
-            if (p_Contact.Adresse_Du_Bureau_Ville != null) p_oAppt.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
-            if (p_Contact.Adresse_Du_Bureau_Pays != null) p_oAppt.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
-            if (p_Contact.Adresse_Du_Bureau_Rue != null) p_oAppt.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
+            if (p_Contact.Adresse_Du_Bureau_Code_Postal != null) p_oContactOutlook.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
+            if (p_Contact.Adresse_Du_Bureau_Ville != null) p_oContactOutlook.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
+            if (p_Contact.Adresse_Du_Bureau_Pays != null) p_oContactOutlook.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
+            if (p_Contact.Adresse_Du_Bureau_Rue != null) p_oContactOutlook.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
 
-            if (p_Contact.Adresse_Du_Domicile_Code_Postal != null) p_oAppt.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
-            if (p_Contact.Adresse_Du_Domicile_Pays != null) p_oAppt.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
-            if (p_Contact.Adresse_Du_Domicile_Rue != null) p_oAppt.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
-            if (p_Contact.Adresse_Du_Domicile_Ville != null) p_oAppt.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
+            if (p_Contact.Adresse_Du_Domicile_Code_Postal != null) p_oContactOutlook.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
+            if (p_Contact.Adresse_Du_Domicile_Pays != null) p_oContactOutlook.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
+            if (p_Contact.Adresse_Du_Domicile_Rue != null) p_oContactOutlook.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
+            if (p_Contact.Adresse_Du_Domicile_Ville != null) p_oContactOutlook.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
 
-            if (p_Contact.Adresse_Du_Autre_Code_Postal != null) p_oAppt.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
-            if (p_Contact.Adresse_Du_Autre_Ville != null) p_oAppt.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
-            if (p_Contact.Adresse_Du_Autre_Rue != null) p_oAppt.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
-            if (p_Contact.Adresse_Du_Autre_Pays != null) p_oAppt.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
+            if (p_Contact.Adresse_Du_Autre_Code_Postal != null) p_oContactOutlook.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
+            if (p_Contact.Adresse_Du_Autre_Ville != null) p_oContactOutlook.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
+            if (p_Contact.Adresse_Du_Autre_Rue != null) p_oContactOutlook.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
+            if (p_Contact.Adresse_Du_Autre_Pays != null) p_oContactOutlook.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
 
-            if (p_Contact.Email_Professionnel != null) p_oAppt.Email1Address = p_Contact.Email_Professionnel;
-            if (p_Contact.Email_Personnel != null) p_oAppt.Email2Address = p_Contact.Email_Personnel;
-            if (p_Contact.Email_other != null) p_oAppt.Email3Address = p_Contact.Email_other;
+            if (p_Contact.Email_Professionnel != null) p_oContactOutlook.Email1Address = p_Contact.Email_Professionnel;
+            if (p_Contact.Email_Personnel != null) p_oContactOutlook.Email2Address = p_Contact.Email_Personnel;
+            if (p_Contact.Email_other != null) p_oContactOutlook.Email3Address = p_Contact.Email_other;
 
-            if (p_Contact.Nom != null) p_oAppt.LastName = p_Contact.Nom;
-            if (p_Contact.Prenom != null) p_oAppt.FirstName = p_Contact.Prenom;
+            if (p_Contact.Nom != null) p_oContactOutlook.LastName = p_Contact.Nom;
+            if (p_Contact.Prenom != null) p_oContactOutlook.FirstName = p_Contact.Prenom;
 
-            if (p_Contact.Numero_Tel_Bureau != null) p_oAppt.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
-            if (p_Contact.Numero_Tel_Domicile != null) p_oAppt.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
-            if (p_Contact.Numero_Tel_Télécopie != null) p_oAppt.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
-            if (p_Contact.Numero_Tel_Mobile != null) p_oAppt.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
-            if (p_Contact.Numero_Tel_Télécopie_Domicile != null) p_oAppt.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
-            if (p_Contact.Numero_Tel_Principal != null) p_oAppt.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
-            if (p_Contact.Numero_Tel_Autre != null) p_oAppt.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
+            if (p_Contact.Numero_Tel_Bureau != null) p_oContactOutlook.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
+            if (p_Contact.Numero_Tel_Domicile != null) p_oContactOutlook.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
+            if (p_Contact.Numero_Tel_Télécopie != null) p_oContactOutlook.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
+            if (p_Contact.Numero_Tel_Mobile != null) p_oContactOutlook.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
+            if (p_Contact.Numero_Tel_Télécopie_Domicile != null) p_oContactOutlook.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
+            if (p_Contact.Numero_Tel_Principal != null) p_oContactOutlook.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
+            if (p_Contact.Numero_Tel_Autre != null) p_oContactOutlook.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
             // A blank note always clears the body, so a note removed on the other side is removed
             // here too.
-            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oAppt.Body = p_Contact.Note;
-            else p_oAppt.Body = string.Empty;
-            if (p_Contact.Nom_Societe != null) p_oAppt.CompanyName = p_Contact.Nom_Societe;
-            if (p_Contact.Fonction != null) p_oAppt.JobTitle = p_Contact.Fonction;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oContactOutlook.Body = p_Contact.Note;
+            else p_oContactOutlook.Body = string.Empty;
+            if (p_Contact.Nom_Societe != null) p_oContactOutlook.CompanyName = p_Contact.Nom_Societe;
+            if (p_Contact.Fonction != null) p_oContactOutlook.JobTitle = p_Contact.Fonction;
 
-            p_oAppt.Save();
+            p_oContactOutlook.Save();
         }
 
         private MAPIFolder getDossierCourant()
@@ -540,49 +540,49 @@ namespace TelleZo
             return _oDossieruser;
         }
 
-        private ElriTor.claContact ContactFormOutlook(ContactItem oAppt)
+        private ElriTor.claContact ContactFormOutlook(ContactItem oContactOutlook)
         {
             ElriTor.claContact _oContact = new ElriTor.claContact();
             //Identifiant local associé à l'objet. Il ne bouge pas même après avoir été synchronisé.
-            _oContact.ID = oAppt.EntryID.ToString();
+            _oContact.ID = oContactOutlook.EntryID.ToString();
             //adresse du bureau
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressStreet)) _oContact.Adresse_Du_Bureau_Rue = oAppt.BusinessAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressCity)) _oContact.Adresse_Du_Bureau_Ville = oAppt.BusinessAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressCountry)) _oContact.Adresse_Du_Bureau_Pays = oAppt.BusinessAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressPostalCode)) _oContact.Adresse_Du_Bureau_Code_Postal = oAppt.BusinessAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressStreet)) _oContact.Adresse_Du_Bureau_Rue = oContactOutlook.BusinessAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressCity)) _oContact.Adresse_Du_Bureau_Ville = oContactOutlook.BusinessAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressCountry)) _oContact.Adresse_Du_Bureau_Pays = oContactOutlook.BusinessAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressPostalCode)) _oContact.Adresse_Du_Bureau_Code_Postal = oContactOutlook.BusinessAddressPostalCode;
             //adresse du domicile
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressStreet)) _oContact.Adresse_Du_Domicile_Rue = oAppt.HomeAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressCity)) _oContact.Adresse_Du_Domicile_Ville = oAppt.HomeAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressCountry)) _oContact.Adresse_Du_Domicile_Pays = oAppt.HomeAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressPostalCode)) _oContact.Adresse_Du_Domicile_Code_Postal = oAppt.HomeAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressStreet)) _oContact.Adresse_Du_Domicile_Rue = oContactOutlook.HomeAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressCity)) _oContact.Adresse_Du_Domicile_Ville = oContactOutlook.HomeAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressCountry)) _oContact.Adresse_Du_Domicile_Pays = oContactOutlook.HomeAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressPostalCode)) _oContact.Adresse_Du_Domicile_Code_Postal = oContactOutlook.HomeAddressPostalCode;
             //adresse de l'autre
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressStreet)) _oContact.Adresse_Du_Autre_Rue = oAppt.OtherAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressCity)) _oContact.Adresse_Du_Autre_Ville = oAppt.OtherAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressCountry)) _oContact.Adresse_Du_Autre_Pays = oAppt.OtherAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressPostalCode)) _oContact.Adresse_Du_Autre_Code_Postal = oAppt.OtherAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressStreet)) _oContact.Adresse_Du_Autre_Rue = oContactOutlook.OtherAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressCity)) _oContact.Adresse_Du_Autre_Ville = oContactOutlook.OtherAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressCountry)) _oContact.Adresse_Du_Autre_Pays = oContactOutlook.OtherAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressPostalCode)) _oContact.Adresse_Du_Autre_Code_Postal = oContactOutlook.OtherAddressPostalCode;
             //adresse e-mail
-            if (!string.IsNullOrWhiteSpace(oAppt.Email1Address))
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email1Address))
             {
-                _oContact.Email_Professionnel = oAppt.Email1Address;
+                _oContact.Email_Professionnel = oContactOutlook.Email1Address;
             }
-            if (!string.IsNullOrWhiteSpace(oAppt.Email2Address)) _oContact.Email_Personnel = oAppt.Email2Address;
-            if (!string.IsNullOrWhiteSpace(oAppt.Email3Address)) _oContact.Email_other = oAppt.Email3Address;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email2Address)) _oContact.Email_Personnel = oContactOutlook.Email2Address;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email3Address)) _oContact.Email_other = oContactOutlook.Email3Address;
             //nom et prenom
-            if (!string.IsNullOrWhiteSpace(oAppt.LastName)) _oContact.Nom = oAppt.LastName;
-            if (!string.IsNullOrWhiteSpace(oAppt.FirstName)) _oContact.Prenom = oAppt.FirstName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.LastName)) _oContact.Nom = oContactOutlook.LastName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.FirstName)) _oContact.Prenom = oContactOutlook.FirstName;
             //numero de tel
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessTelephoneNumber)) _oContact.Numero_Tel_Bureau = oAppt.BusinessTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeTelephoneNumber)) _oContact.Numero_Tel_Domicile = oAppt.HomeTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.MobileTelephoneNumber)) _oContact.Numero_Tel_Mobile = oAppt.MobileTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessFaxNumber)) _oContact.Numero_Tel_Télécopie = oAppt.BusinessFaxNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessTelephoneNumber)) _oContact.Numero_Tel_Bureau = oContactOutlook.BusinessTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeTelephoneNumber)) _oContact.Numero_Tel_Domicile = oContactOutlook.HomeTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.MobileTelephoneNumber)) _oContact.Numero_Tel_Mobile = oContactOutlook.MobileTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessFaxNumber)) _oContact.Numero_Tel_Télécopie = oContactOutlook.BusinessFaxNumber;
             //note et compagnie
-            if (!string.IsNullOrWhiteSpace(oAppt.Body))
-                _oContact.Note = oAppt.Body.Replace_lf_crlf();
-            if (!string.IsNullOrWhiteSpace(oAppt.CompanyName)) _oContact.Nom_Societe = oAppt.CompanyName;
-            if (!string.IsNullOrWhiteSpace(oAppt.JobTitle)) _oContact.Fonction = oAppt.JobTitle;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeFaxNumber)) _oContact.Numero_Tel_Télécopie_Domicile = oAppt.HomeFaxNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherTelephoneNumber)) _oContact.Numero_Tel_Autre = oAppt.OtherTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.PrimaryTelephoneNumber)) _oContact.Numero_Tel_Principal = oAppt.PrimaryTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Body))
+                _oContact.Note = oContactOutlook.Body.Replace_lf_crlf();
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.CompanyName)) _oContact.Nom_Societe = oContactOutlook.CompanyName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.JobTitle)) _oContact.Fonction = oContactOutlook.JobTitle;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeFaxNumber)) _oContact.Numero_Tel_Télécopie_Domicile = oContactOutlook.HomeFaxNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherTelephoneNumber)) _oContact.Numero_Tel_Autre = oContactOutlook.OtherTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.PrimaryTelephoneNumber)) _oContact.Numero_Tel_Principal = oContactOutlook.PrimaryTelephoneNumber;
             return _oContact;
         }
 
