@@ -59,11 +59,11 @@ namespace TelleZo
             Outlook.MAPIFolder otmp = _oNs.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
             // Only direct subfolders of the default calendar are searched, and only the first
             // exact, case-sensitive name match is deleted.
-            foreach (Outlook.MAPIFolder maPIFolder in otmp.Folders)
+            foreach (Outlook.MAPIFolder oItem in otmp.Folders)
             {
-                if (maPIFolder.Name == p_strFolder)
+                if (oItem.Name == p_strFolder)
                 {
-                    maPIFolder.Delete();
+                    oItem.Delete();
                     return true;
                 }
             }
@@ -91,11 +91,11 @@ namespace TelleZo
         public bool DeleteContactDirectory(string p_strFolder)
         {
             Outlook.MAPIFolder otmp = _oNs.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
-            foreach (Outlook.MAPIFolder maPIFolder in otmp.Folders)
+            foreach (Outlook.MAPIFolder oItem in otmp.Folders)
             {
-                if (maPIFolder.Name == p_strFolder)
+                if (oItem.Name == p_strFolder)
                 {
-                    maPIFolder.Delete();
+                    oItem.Delete();
                     return true;
                 }
             }

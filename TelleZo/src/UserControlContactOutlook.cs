@@ -103,9 +103,9 @@ namespace TelleZo
 					// chars gives LC_Taille 21; a 28-char subfolder path then gives Substring(21,
 					// 7).
 					String LC_NomDossierContact		= subFolder.FolderPath;
-					Int32 _Taille2	= subFolder.FolderPath.Count();
-					_Taille2	= _Taille2 - LC_Taille;
-					LC_NomDossierContact		= LC_NomDossierContact.Substring(LC_Taille, _Taille2);
+					Int32 LC_TailleNom	= subFolder.FolderPath.Count();
+					LC_TailleNom	= LC_TailleNom - LC_Taille;
+					LC_NomDossierContact		= LC_NomDossierContact.Substring(LC_Taille, LC_TailleNom);
 
 					//Ajout des folders
 					this.comboBoxContact.Items.Add(LC_NomDossierContact);
@@ -133,10 +133,10 @@ namespace TelleZo
 			}
         }
 
-        public void AjoutDossierTache(string AjoutCalendrier)
+        public void AjoutDossierTache(string AjoutDossier)
         {
-            this.comboBoxContact.Items.Add(AjoutCalendrier);
-            this.comboBoxContact.Text = AjoutCalendrier;
+            this.comboBoxContact.Items.Add(AjoutDossier);
+            this.comboBoxContact.Text = AjoutDossier;
             // The added item is last, so Count - 1 is its index.
             this.comboBoxContact.SelectedIndex = comboBoxContact.Items.Count - 1;
         }
