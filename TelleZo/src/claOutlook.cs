@@ -134,7 +134,7 @@ namespace TelleZo
         }
 
         /// <summary>
-        /// This returns _bEtat, which the shown code sets to true and never changes.
+        /// This returns _bEtat, which is set to true and never changes.
         /// </summary>
         bool ElriTor.ISource.ContinuerSynchronisation()
         {
