@@ -59,11 +59,11 @@ namespace TelleZo
             Outlook.MAPIFolder otmp = _oNs.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
             // Only direct subfolders of the default calendar are searched, and only the first
             // exact, case-sensitive name match is deleted.
-            foreach (Outlook.MAPIFolder maPIFolder in otmp.Folders)
+            foreach (Outlook.MAPIFolder oItem in otmp.Folders)
             {
-                if (maPIFolder.Name == p_strFolder)
+                if (oItem.Name == p_strFolder)
                 {
-                    maPIFolder.Delete();
+                    oItem.Delete();
                     return true;
                 }
             }
@@ -91,11 +91,11 @@ namespace TelleZo
         public bool DeleteContactDirectory(string p_strFolder)
         {
             Outlook.MAPIFolder otmp = _oNs.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
-            foreach (Outlook.MAPIFolder maPIFolder in otmp.Folders)
+            foreach (Outlook.MAPIFolder oItem in otmp.Folders)
             {
-                if (maPIFolder.Name == p_strFolder)
+                if (oItem.Name == p_strFolder)
                 {
-                    maPIFolder.Delete();
+                    oItem.Delete();
                     return true;
                 }
             }
@@ -108,11 +108,9 @@ namespace TelleZo
         /// <returns>L'événement</returns>
         public Outlook.AppointmentItem AddEvent()
         {
-            Outlook.AppointmentItem oApptAdd=null;
             // The item type comes from whatever _curFolder is; the cast fails if the current
             // folder was last set to a contacts folder.
-            oApptAdd = (Outlook.AppointmentItem)_curFolder.Items.Add(Type.Missing);
-            return oApptAdd;
+            return (Outlook.AppointmentItem)_curFolder.Items.Add(Type.Missing);
 
         }
 
@@ -175,14 +173,13 @@ namespace TelleZo
         public Outlook.ContactItem AddContact()
         {
             // The cast fails unless _curFolder was last set to a contacts folder.
-            Outlook.ContactItem oApptAdd = (Outlook.ContactItem)_curFolder.Items.Add(Type.Missing);
-            return oApptAdd;
+            return (Outlook.ContactItem)_curFolder.Items.Add(Type.Missing);
 
         }
 
-        public void SaveContact(Outlook.ContactItem p_oAppt)
+        public void SaveContact(Outlook.ContactItem p_oContact)
         {
-            p_oAppt.Save();
+            p_oContact.Save();
         }
 
         public Outlook.MAPIFolder getCurEventFolder(string p_strFolder)
@@ -204,7 +201,7 @@ namespace TelleZo
             {
                 if (oItem is Outlook.AppointmentItem)
                 {
-                    ols.Add((Outlook.AppointmentItem)oItem);
+                    ols.Add(oItem);
                 }
             }
             return ols;
@@ -221,7 +218,7 @@ namespace TelleZo
             {
                 if (oItem is Outlook.ContactItem)
                 {
-                    ols.Add((Outlook.ContactItem)oItem);
+                    ols.Add(oItem);
                 }
             }
             return ols;
@@ -269,8 +266,7 @@ namespace TelleZo
                 foreach (Outlook.MAPIFolder oItem in otmp.Folders)
                 {
                     oOk = _oNs.GetFolderFromID(oItem.EntryID, oItem.StoreID);
-                    string str = oItem.Name;
-                    if (str == p_strFolder)
+                    if (oItem.Name == p_strFolder)
                     {
                         blnOk = true;
                         break;
@@ -350,13 +346,13 @@ namespace TelleZo
         /// <summary>
         /// Copy d'un contact à partir d'un folder
         /// </summary>
-        /// <param name="p_oApptSrc">Contact</param>
+        /// <param name="p_oContactSrc">Contact</param>
         /// <returns>Nouveau Contact</returns>
-        public Outlook.ContactItem CopyContact(Outlook.ContactItem p_oApptSrc)
+        public Outlook.ContactItem CopyContact(Outlook.ContactItem p_oContactSrc)
         {
-            Outlook.ContactItem oApptAdd = (Outlook.ContactItem)p_oApptSrc.Copy();
-            oApptAdd.Move(_curFolder);
-            return oApptAdd;
+            Outlook.ContactItem oContactAdd = (Outlook.ContactItem)p_oContactSrc.Copy();
+            oContactAdd.Move(_curFolder);
+            return oContactAdd;
         }
 
         public bool BackupEvent(string p_strFolder)

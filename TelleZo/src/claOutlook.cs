@@ -47,9 +47,9 @@ namespace TelleZo
             _claConfigGenerale = p_oConfiguration;
             if (!string.IsNullOrWhiteSpace(p_oConfiguration.Config))
             {
-                object o = _oConfigurationOutlook;
-                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref o);
-                if (o != null) _oConfigurationOutlook = (claOutlookConfig)o;
+                object oConfig = _oConfigurationOutlook;
+                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref oConfig);
+                if (oConfig != null) _oConfigurationOutlook = (claOutlookConfig)oConfig;
             }
         }
 
@@ -119,11 +119,11 @@ namespace TelleZo
             // success. Config must not be null.
             if (p_oConfiguration.Config.Trim().Length > 0)
             {
-                object o = new claOutlookConfig();
-                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref o);
-                if (o != null)
+                object oConfig = new claOutlookConfig();
+                _oXMLStream.Deserialiser(p_oConfiguration.Config, ref oConfig);
+                if (oConfig != null)
                 {
-                    _oConfigurationOutlook = (claOutlookConfig)o;
+                    _oConfigurationOutlook = (claOutlookConfig)oConfig;
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace TelleZo
         }
 
         /// <summary>
-        /// This returns _bEtat, which the shown code sets to true and never changes.
+        /// This returns _bEtat, which is set to true and never changes.
         /// </summary>
         bool ElriTor.ISource.ContinuerSynchronisation()
         {
@@ -186,12 +186,12 @@ namespace TelleZo
                     {
                         // Adding with Type.Missing creates an item of the folder's default type,
                         // so the cast assumes this is a contacts folder.
-                        ContactItem _oAppt = (ContactItem)_oCurrentFolder.Items.Add(Type.Missing);
-                        _oAppt = ContactOutlook(_oAppt, p_oContact);
-                        _oAppt.Save();
+                        ContactItem _oContactOutlook = (ContactItem)_oCurrentFolder.Items.Add(Type.Missing);
+                        _oContactOutlook = ContactOutlook(_oContactOutlook, p_oContact);
+                        _oContactOutlook.Save();
                         // The new EntryID becomes the contact's ID, and later updates and deletes
                         // look the item up by it.
-                        p_oContact.ID = _oAppt.EntryID.ToString();
+                        p_oContact.ID = _oContactOutlook.EntryID.ToString();
                         return true;
                     }
                     catch (Exception e)
@@ -217,47 +217,47 @@ namespace TelleZo
         /// <summary>
         /// format the contact with outlook
         /// </summary>
-        /// <param name="p_oAppt"></param>
+        /// <param name="p_oContactOutlook"></param>
         /// <param name="p_Contact"></param>
         /// <returns></returns>
-        private ContactItem ContactOutlook(ContactItem p_oAppt, ElriTor.claContact p_Contact)
+        private ContactItem ContactOutlook(ContactItem p_oContactOutlook, ElriTor.claContact p_Contact)
         {
             // Blank source fields never clear an existing Outlook value. Only the body is always
             // written, as empty when there is no note.
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Rue)) p_oAppt.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Code_Postal)) p_oAppt.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Ville)) p_oAppt.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Pays)) p_oAppt.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Rue)) p_oAppt.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Code_Postal)) p_oAppt.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Ville)) p_oAppt.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Pays)) p_oAppt.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Rue)) p_oAppt.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Code_Postal)) p_oAppt.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Ville)) p_oAppt.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Pays)) p_oAppt.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Rue)) p_oContactOutlook.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Code_Postal)) p_oContactOutlook.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Ville)) p_oContactOutlook.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Bureau_Pays)) p_oContactOutlook.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Rue)) p_oContactOutlook.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Code_Postal)) p_oContactOutlook.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Ville)) p_oContactOutlook.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Domicile_Pays)) p_oContactOutlook.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Rue)) p_oContactOutlook.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Code_Postal)) p_oContactOutlook.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Ville)) p_oContactOutlook.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Adresse_Du_Autre_Pays)) p_oContactOutlook.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Professionnel)) p_oAppt.Email1Address = p_Contact.Email_Professionnel;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Personnel)) p_oAppt.Email2Address = p_Contact.Email_Personnel;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Email_other)) p_oAppt.Email3Address = p_Contact.Email_other;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Professionnel)) p_oContactOutlook.Email1Address = p_Contact.Email_Professionnel;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_Personnel)) p_oContactOutlook.Email2Address = p_Contact.Email_Personnel;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Email_other)) p_oContactOutlook.Email3Address = p_Contact.Email_other;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Nom)) p_oAppt.LastName = p_Contact.Nom;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Prenom)) p_oAppt.FirstName = p_Contact.Prenom;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Nom)) p_oContactOutlook.LastName = p_Contact.Nom;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Prenom)) p_oContactOutlook.FirstName = p_Contact.Prenom;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Bureau)) p_oAppt.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Domicile)) p_oAppt.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie)) p_oAppt.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Mobile)) p_oAppt.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie_Domicile)) p_oAppt.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Principal)) p_oAppt.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Autre)) p_oAppt.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Bureau)) p_oContactOutlook.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Domicile)) p_oContactOutlook.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie)) p_oContactOutlook.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Mobile)) p_oContactOutlook.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Télécopie_Domicile)) p_oContactOutlook.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Principal)) p_oContactOutlook.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Numero_Tel_Autre)) p_oContactOutlook.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Nom_Societe)) p_oAppt.CompanyName = p_Contact.Nom_Societe;
-            if (!string.IsNullOrWhiteSpace(p_Contact.Fonction)) p_oAppt.JobTitle = p_Contact.Fonction;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Nom_Societe)) p_oContactOutlook.CompanyName = p_Contact.Nom_Societe;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Fonction)) p_oContactOutlook.JobTitle = p_Contact.Fonction;
 
-            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oAppt.Body = p_Contact.Note;
-            else p_oAppt.Body = string.Empty;
-            return p_oAppt;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oContactOutlook.Body = p_Contact.Note;
+            else p_oContactOutlook.Body = string.Empty;
+            return p_oContactOutlook;
         }
 
         bool ElriTor.ISource.Supprimer_Contact(ElriTor.claContact p_oContact)
@@ -271,26 +271,26 @@ namespace TelleZo
                 {
                     // Items are matched by a linear scan on EntryID, and each item that doesn't
                     // match is released as it is passed.
-                    foreach (object obj in _oCurrentFolder.Items)
+                    foreach (object _item in _oCurrentFolder.Items)
                     {
-                        if (obj is ContactItem && ((ContactItem)obj).EntryID == p_oContact.ID)
+                        if (_item is ContactItem && ((ContactItem)_item).EntryID == p_oContact.ID)
                         {
                             try
                             {
-                                ((ContactItem)obj).Delete();
+                                ((ContactItem)_item).Delete();
                                 _bsupprimer = true;
-                                CleanUpComObject(obj);
+                                CleanUpComObject(_item);
                                 break;
                             }
                             catch (Exception e)
                             {
                                 SendError("Impossible de supprimer le contact  dans le dossier d'outlook", e.Message.ToString(), false);
-                                CleanUpComObject(obj);
+                                CleanUpComObject(_item);
                                 _bsupprimer = false;
                                 break;
                             }
                         }
-                        CleanUpComObject(obj);
+                        CleanUpComObject(_item);
                     }
                 }
                 else
@@ -319,16 +319,16 @@ namespace TelleZo
                 _oCurrentFolder = getDossierCourant();
                 if (_oCurrentFolder != null)
                 {
-                    foreach (object obj in _oCurrentFolder.Items)
+                    foreach (object _item in _oCurrentFolder.Items)
                     {
-                        if (obj is ContactItem && ((ContactItem)obj).EntryID == p_oContact.ID)
+                        if (_item is ContactItem && ((ContactItem)_item).EntryID == p_oContact.ID)
                         {
-                            ModifierContact((ContactItem)obj, p_oContact);
-                            CleanUpComObject(obj);
+                            ModifierContact((ContactItem)_item, p_oContact);
+                            CleanUpComObject(_item);
                             GC.Collect();
                             return true;
                         }
-                        CleanUpComObject(obj);
+                        CleanUpComObject(_item);
                     }
                     GC.Collect();
                 }
@@ -346,47 +346,47 @@ namespace TelleZo
             return true;
         }
 
-        private void ModifierContact(ContactItem p_oAppt, ElriTor.claContact p_Contact)
+        private void ModifierContact(ContactItem p_oContactOutlook, ElriTor.claContact p_Contact)
         {
             // Unlike creation, an empty string here does clear the Outlook field; only null leaves
             // it unchanged.
-            if (p_Contact.Adresse_Du_Bureau_Code_Postal != null) p_oAppt.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
-            if (p_Contact.Adresse_Du_Bureau_Ville != null) p_oAppt.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
-            if (p_Contact.Adresse_Du_Bureau_Pays != null) p_oAppt.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
-            if (p_Contact.Adresse_Du_Bureau_Rue != null) p_oAppt.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
+            if (p_Contact.Adresse_Du_Bureau_Code_Postal != null) p_oContactOutlook.BusinessAddressPostalCode = p_Contact.Adresse_Du_Bureau_Code_Postal;
+            if (p_Contact.Adresse_Du_Bureau_Ville != null) p_oContactOutlook.BusinessAddressCity = p_Contact.Adresse_Du_Bureau_Ville;
+            if (p_Contact.Adresse_Du_Bureau_Pays != null) p_oContactOutlook.BusinessAddressCountry = p_Contact.Adresse_Du_Bureau_Pays;
+            if (p_Contact.Adresse_Du_Bureau_Rue != null) p_oContactOutlook.BusinessAddressStreet = p_Contact.Adresse_Du_Bureau_Rue;
 
-            if (p_Contact.Adresse_Du_Domicile_Code_Postal != null) p_oAppt.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
-            if (p_Contact.Adresse_Du_Domicile_Pays != null) p_oAppt.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
-            if (p_Contact.Adresse_Du_Domicile_Rue != null) p_oAppt.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
-            if (p_Contact.Adresse_Du_Domicile_Ville != null) p_oAppt.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
+            if (p_Contact.Adresse_Du_Domicile_Code_Postal != null) p_oContactOutlook.HomeAddressPostalCode = p_Contact.Adresse_Du_Domicile_Code_Postal;
+            if (p_Contact.Adresse_Du_Domicile_Pays != null) p_oContactOutlook.HomeAddressCountry = p_Contact.Adresse_Du_Domicile_Pays;
+            if (p_Contact.Adresse_Du_Domicile_Rue != null) p_oContactOutlook.HomeAddressStreet = p_Contact.Adresse_Du_Domicile_Rue;
+            if (p_Contact.Adresse_Du_Domicile_Ville != null) p_oContactOutlook.HomeAddressCity = p_Contact.Adresse_Du_Domicile_Ville;
 
-            if (p_Contact.Adresse_Du_Autre_Code_Postal != null) p_oAppt.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
-            if (p_Contact.Adresse_Du_Autre_Ville != null) p_oAppt.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
-            if (p_Contact.Adresse_Du_Autre_Rue != null) p_oAppt.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
-            if (p_Contact.Adresse_Du_Autre_Pays != null) p_oAppt.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
+            if (p_Contact.Adresse_Du_Autre_Code_Postal != null) p_oContactOutlook.OtherAddressPostalCode = p_Contact.Adresse_Du_Autre_Code_Postal;
+            if (p_Contact.Adresse_Du_Autre_Ville != null) p_oContactOutlook.OtherAddressCity = p_Contact.Adresse_Du_Autre_Ville;
+            if (p_Contact.Adresse_Du_Autre_Rue != null) p_oContactOutlook.OtherAddressStreet = p_Contact.Adresse_Du_Autre_Rue;
+            if (p_Contact.Adresse_Du_Autre_Pays != null) p_oContactOutlook.OtherAddressCountry = p_Contact.Adresse_Du_Autre_Pays;
 
-            if (p_Contact.Email_Professionnel != null) p_oAppt.Email1Address = p_Contact.Email_Professionnel;
-            if (p_Contact.Email_Personnel != null) p_oAppt.Email2Address = p_Contact.Email_Personnel;
-            if (p_Contact.Email_other != null) p_oAppt.Email3Address = p_Contact.Email_other;
+            if (p_Contact.Email_Professionnel != null) p_oContactOutlook.Email1Address = p_Contact.Email_Professionnel;
+            if (p_Contact.Email_Personnel != null) p_oContactOutlook.Email2Address = p_Contact.Email_Personnel;
+            if (p_Contact.Email_other != null) p_oContactOutlook.Email3Address = p_Contact.Email_other;
 
-            if (p_Contact.Nom != null) p_oAppt.LastName = p_Contact.Nom;
-            if (p_Contact.Prenom != null) p_oAppt.FirstName = p_Contact.Prenom;
+            if (p_Contact.Nom != null) p_oContactOutlook.LastName = p_Contact.Nom;
+            if (p_Contact.Prenom != null) p_oContactOutlook.FirstName = p_Contact.Prenom;
 
-            if (p_Contact.Numero_Tel_Bureau != null) p_oAppt.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
-            if (p_Contact.Numero_Tel_Domicile != null) p_oAppt.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
-            if (p_Contact.Numero_Tel_Télécopie != null) p_oAppt.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
-            if (p_Contact.Numero_Tel_Mobile != null) p_oAppt.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
-            if (p_Contact.Numero_Tel_Télécopie_Domicile != null) p_oAppt.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
-            if (p_Contact.Numero_Tel_Principal != null) p_oAppt.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
-            if (p_Contact.Numero_Tel_Autre != null) p_oAppt.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
+            if (p_Contact.Numero_Tel_Bureau != null) p_oContactOutlook.BusinessTelephoneNumber = p_Contact.Numero_Tel_Bureau;
+            if (p_Contact.Numero_Tel_Domicile != null) p_oContactOutlook.HomeTelephoneNumber = p_Contact.Numero_Tel_Domicile;
+            if (p_Contact.Numero_Tel_Télécopie != null) p_oContactOutlook.BusinessFaxNumber = p_Contact.Numero_Tel_Télécopie;
+            if (p_Contact.Numero_Tel_Mobile != null) p_oContactOutlook.MobileTelephoneNumber = p_Contact.Numero_Tel_Mobile;
+            if (p_Contact.Numero_Tel_Télécopie_Domicile != null) p_oContactOutlook.HomeFaxNumber = p_Contact.Numero_Tel_Télécopie_Domicile;
+            if (p_Contact.Numero_Tel_Principal != null) p_oContactOutlook.PrimaryTelephoneNumber = p_Contact.Numero_Tel_Principal;
+            if (p_Contact.Numero_Tel_Autre != null) p_oContactOutlook.OtherTelephoneNumber = p_Contact.Numero_Tel_Autre;
             // A blank note always clears the body, so a note removed on the other side is removed
             // here too.
-            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oAppt.Body = p_Contact.Note;
-            else p_oAppt.Body = string.Empty;
-            if (p_Contact.Nom_Societe != null) p_oAppt.CompanyName = p_Contact.Nom_Societe;
-            if (p_Contact.Fonction != null) p_oAppt.JobTitle = p_Contact.Fonction;
+            if (!string.IsNullOrWhiteSpace(p_Contact.Note)) p_oContactOutlook.Body = p_Contact.Note;
+            else p_oContactOutlook.Body = string.Empty;
+            if (p_Contact.Nom_Societe != null) p_oContactOutlook.CompanyName = p_Contact.Nom_Societe;
+            if (p_Contact.Fonction != null) p_oContactOutlook.JobTitle = p_Contact.Fonction;
 
-            p_oAppt.Save();
+            p_oContactOutlook.Save();
         }
 
         private MAPIFolder getDossierCourant()
@@ -458,8 +458,7 @@ namespace TelleZo
                         // The folder is resolved before its name is compared. If no subfolder
                         // matches, bTrouve stays false and null is returned.
                         _oCurrentFolder = _oNamespace.GetFolderFromID(_oSubFolder.EntryID, _oSubFolder.StoreID);
-                        string _Name = _oSubFolder.Name;
-                        if (_Name == _oConfigurationOutlook.NomDossier)
+                        if (_oSubFolder.Name == _oConfigurationOutlook.NomDossier)
                         {
                             CleanUpComObject(_oSubFolder);
                             bTrouve = true;
@@ -541,49 +540,49 @@ namespace TelleZo
             return _oDossieruser;
         }
 
-        private ElriTor.claContact ContactFormOutlook(ContactItem oAppt)
+        private ElriTor.claContact ContactFormOutlook(ContactItem oContactOutlook)
         {
             ElriTor.claContact _oContact = new ElriTor.claContact();
             //Identifiant local associé à l'objet. Il ne bouge pas même après avoir été synchronisé.
-            _oContact.ID = oAppt.EntryID.ToString();
+            _oContact.ID = oContactOutlook.EntryID.ToString();
             //adresse du bureau
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressStreet)) _oContact.Adresse_Du_Bureau_Rue = oAppt.BusinessAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressCity)) _oContact.Adresse_Du_Bureau_Ville = oAppt.BusinessAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressCountry)) _oContact.Adresse_Du_Bureau_Pays = oAppt.BusinessAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessAddressPostalCode)) _oContact.Adresse_Du_Bureau_Code_Postal = oAppt.BusinessAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressStreet)) _oContact.Adresse_Du_Bureau_Rue = oContactOutlook.BusinessAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressCity)) _oContact.Adresse_Du_Bureau_Ville = oContactOutlook.BusinessAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressCountry)) _oContact.Adresse_Du_Bureau_Pays = oContactOutlook.BusinessAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessAddressPostalCode)) _oContact.Adresse_Du_Bureau_Code_Postal = oContactOutlook.BusinessAddressPostalCode;
             //adresse du domicile
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressStreet)) _oContact.Adresse_Du_Domicile_Rue = oAppt.HomeAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressCity)) _oContact.Adresse_Du_Domicile_Ville = oAppt.HomeAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressCountry)) _oContact.Adresse_Du_Domicile_Pays = oAppt.HomeAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeAddressPostalCode)) _oContact.Adresse_Du_Domicile_Code_Postal = oAppt.HomeAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressStreet)) _oContact.Adresse_Du_Domicile_Rue = oContactOutlook.HomeAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressCity)) _oContact.Adresse_Du_Domicile_Ville = oContactOutlook.HomeAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressCountry)) _oContact.Adresse_Du_Domicile_Pays = oContactOutlook.HomeAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeAddressPostalCode)) _oContact.Adresse_Du_Domicile_Code_Postal = oContactOutlook.HomeAddressPostalCode;
             //adresse de l'autre
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressStreet)) _oContact.Adresse_Du_Autre_Rue = oAppt.OtherAddressStreet;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressCity)) _oContact.Adresse_Du_Autre_Ville = oAppt.OtherAddressCity;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressCountry)) _oContact.Adresse_Du_Autre_Pays = oAppt.OtherAddressCountry;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherAddressPostalCode)) _oContact.Adresse_Du_Autre_Code_Postal = oAppt.OtherAddressPostalCode;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressStreet)) _oContact.Adresse_Du_Autre_Rue = oContactOutlook.OtherAddressStreet;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressCity)) _oContact.Adresse_Du_Autre_Ville = oContactOutlook.OtherAddressCity;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressCountry)) _oContact.Adresse_Du_Autre_Pays = oContactOutlook.OtherAddressCountry;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherAddressPostalCode)) _oContact.Adresse_Du_Autre_Code_Postal = oContactOutlook.OtherAddressPostalCode;
             //adresse e-mail
-            if (!string.IsNullOrWhiteSpace(oAppt.Email1Address))
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email1Address))
             {
-                _oContact.Email_Professionnel = oAppt.Email1Address;
+                _oContact.Email_Professionnel = oContactOutlook.Email1Address;
             }
-            if (!string.IsNullOrWhiteSpace(oAppt.Email2Address)) _oContact.Email_Personnel = oAppt.Email2Address;
-            if (!string.IsNullOrWhiteSpace(oAppt.Email3Address)) _oContact.Email_other = oAppt.Email3Address;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email2Address)) _oContact.Email_Personnel = oContactOutlook.Email2Address;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Email3Address)) _oContact.Email_other = oContactOutlook.Email3Address;
             //nom et prenom
-            if (!string.IsNullOrWhiteSpace(oAppt.LastName)) _oContact.Nom = oAppt.LastName;
-            if (!string.IsNullOrWhiteSpace(oAppt.FirstName)) _oContact.Prenom = oAppt.FirstName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.LastName)) _oContact.Nom = oContactOutlook.LastName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.FirstName)) _oContact.Prenom = oContactOutlook.FirstName;
             //numero de tel
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessTelephoneNumber)) _oContact.Numero_Tel_Bureau = oAppt.BusinessTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeTelephoneNumber)) _oContact.Numero_Tel_Domicile = oAppt.HomeTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.MobileTelephoneNumber)) _oContact.Numero_Tel_Mobile = oAppt.MobileTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.BusinessFaxNumber)) _oContact.Numero_Tel_Télécopie = oAppt.BusinessFaxNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessTelephoneNumber)) _oContact.Numero_Tel_Bureau = oContactOutlook.BusinessTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeTelephoneNumber)) _oContact.Numero_Tel_Domicile = oContactOutlook.HomeTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.MobileTelephoneNumber)) _oContact.Numero_Tel_Mobile = oContactOutlook.MobileTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.BusinessFaxNumber)) _oContact.Numero_Tel_Télécopie = oContactOutlook.BusinessFaxNumber;
             //note et compagnie
-            if (!string.IsNullOrWhiteSpace(oAppt.Body))
-                _oContact.Note = oAppt.Body.Replace_lf_crlf();
-            if (!string.IsNullOrWhiteSpace(oAppt.CompanyName)) _oContact.Nom_Societe = oAppt.CompanyName;
-            if (!string.IsNullOrWhiteSpace(oAppt.JobTitle)) _oContact.Fonction = oAppt.JobTitle;
-            if (!string.IsNullOrWhiteSpace(oAppt.HomeFaxNumber)) _oContact.Numero_Tel_Télécopie_Domicile = oAppt.HomeFaxNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.OtherTelephoneNumber)) _oContact.Numero_Tel_Autre = oAppt.OtherTelephoneNumber;
-            if (!string.IsNullOrWhiteSpace(oAppt.PrimaryTelephoneNumber)) _oContact.Numero_Tel_Principal = oAppt.PrimaryTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.Body))
+                _oContact.Note = oContactOutlook.Body.Replace_lf_crlf();
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.CompanyName)) _oContact.Nom_Societe = oContactOutlook.CompanyName;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.JobTitle)) _oContact.Fonction = oContactOutlook.JobTitle;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.HomeFaxNumber)) _oContact.Numero_Tel_Télécopie_Domicile = oContactOutlook.HomeFaxNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.OtherTelephoneNumber)) _oContact.Numero_Tel_Autre = oContactOutlook.OtherTelephoneNumber;
+            if (!string.IsNullOrWhiteSpace(oContactOutlook.PrimaryTelephoneNumber)) _oContact.Numero_Tel_Principal = oContactOutlook.PrimaryTelephoneNumber;
             return _oContact;
         }
 
@@ -615,14 +614,14 @@ namespace TelleZo
         private AppointmentItem f_findAppointment(MAPIFolder p_oFolder, string id_Item)
         {
             AppointmentItem _oAppt = null;
-            foreach (object _casObj in p_oFolder.Items)
+            foreach (object _item in p_oFolder.Items)
             {
-                if (_casObj is AppointmentItem && ((AppointmentItem)_casObj).EntryID == id_Item)
+                if (_item is AppointmentItem && ((AppointmentItem)_item).EntryID == id_Item)
                 {
-                    _oAppt = (AppointmentItem)_casObj;
+                    _oAppt = (AppointmentItem)_item;
                     break;
                 }
-                CleanUpComObject(_casObj);
+                CleanUpComObject(_item);
             }
             GC.Collect();
             return _oAppt;
@@ -1032,17 +1031,17 @@ namespace TelleZo
                 {
                     try
                     {
-                        foreach (object obj in _oCurrentFolder.Items)
+                        foreach (object _item in _oCurrentFolder.Items)
                         {
                             // Only the item whose EntryID matches Id_Evenement is deleted. Finding
                             // no match still returns true.
-                            if (obj is AppointmentItem && ((AppointmentItem)obj).EntryID == p_oEvenement.Id_Evenement)
+                            if (_item is AppointmentItem && ((AppointmentItem)_item).EntryID == p_oEvenement.Id_Evenement)
                             {
-                                ((AppointmentItem)obj).Delete();
-                                CleanUpComObject(obj);
+                                ((AppointmentItem)_item).Delete();
+                                CleanUpComObject(_item);
                                 break;
                             }
-                            CleanUpComObject(obj);
+                            CleanUpComObject(_item);
                         }
                     }
                     catch (Exception e)
@@ -1079,18 +1078,18 @@ namespace TelleZo
                 {
                     try
                     {
-                        foreach (object _casObj in _oCurrentFolder.Items)
+                        foreach (object _item in _oCurrentFolder.Items)
                         {
-                            if (_casObj is AppointmentItem)
+                            if (_item is AppointmentItem)
                             {
                                 if (string.IsNullOrWhiteSpace(p_oEvenement.id_Original))
                                 {
-                                    if (((AppointmentItem)_casObj).EntryID == p_oEvenement.Id_Evenement)
+                                    if (((AppointmentItem)_item).EntryID == p_oEvenement.Id_Evenement)
                                     {
                                         // A plain event is matched on its own EntryID, while an
                                         // exception is matched through its master's EntryID.
-                                        bool bret = this.ModifierEvenement((AppointmentItem)_casObj, p_oEvenement);
-                                        CleanUpComObject(_casObj);
+                                        bool bret = this.ModifierEvenement((AppointmentItem)_item, p_oEvenement);
+                                        CleanUpComObject(_item);
                                         CleanUpComObject(_oCurrentFolder);
                                         GC.Collect();
                                         return bret;
@@ -1098,15 +1097,15 @@ namespace TelleZo
                                 }
                                 else
                                 {
-                                    if (((AppointmentItem)_casObj).EntryID == p_oEvenement.id_Original)
+                                    if (((AppointmentItem)_item).EntryID == p_oEvenement.id_Original)
                                     {
-                                        AppointmentItem _oAppt = f_ModifyException((AppointmentItem)_casObj, p_oEvenement);
+                                        AppointmentItem _oAppt = f_ModifyException((AppointmentItem)_item, p_oEvenement);
                                         // A deletion that found nothing is not a failure, so the
                                         // scan goes on.
                                         if (_oAppt == null && !p_oEvenement.Deleted)
                                         {
                                             CleanUpComObject(_oAppt);
-                                            CleanUpComObject(_casObj);
+                                            CleanUpComObject(_item);
                                             CleanUpComObject(_oCurrentFolder);
                                             GC.Collect();
                                             return false;
@@ -1114,7 +1113,7 @@ namespace TelleZo
                                     }
                                 }
                             }
-                            CleanUpComObject(_casObj);
+                            CleanUpComObject(_item);
                         }
                         // The method returns true when the scan ends without finding the target.
                         CleanUpComObject(_oCurrentFolder);
@@ -1290,9 +1289,7 @@ namespace TelleZo
                                 continue;
                             }
 
-                            ElriTor.claEvenement _evenement = new ElriTor.claEvenement();
-                            _evenement = this.FormatteUnEvenement((AppointmentItem)_item);
-                            _oDossieruser.Add(_evenement);
+                            _oDossieruser.Add(this.FormatteUnEvenement((AppointmentItem)_item));
                         }
                         CleanUpComObject(_item);
                     }
@@ -1323,7 +1320,7 @@ namespace TelleZo
         /// </summary>
         private void ModifyEventStatus(AppointmentItem p_OutEvenement, ElriTor.eEventStatus p_evtStatus)
         {
-            bool blinip = true;
+            bool bModifier = true;
             switch (p_OutEvenement.BusyStatus)
             {
                 case OlBusyStatus.olFree:
@@ -1337,11 +1334,11 @@ namespace TelleZo
                 default:
                     if (p_evtStatus == ElriTor.eEventStatus.OutOfOffice)
                     {
-                        blinip = false;
+                        bModifier = false;
                     }
                     break;
             }
-            if (blinip)
+            if (bModifier)
             {
                 p_OutEvenement.BusyStatus = this.convertFromEventStatus(p_evtStatus);
             }
@@ -1403,25 +1400,25 @@ namespace TelleZo
         /// </summary>
         private bool convertFromPrive(OlSensitivity p_Sensitivity)
         {
-            bool _Status = false;
+            bool _bPrive = false;
             switch (p_Sensitivity)
             {
                 case OlSensitivity.olPrivate:
-                    _Status = true;
+                    _bPrive = true;
                     break;
                 case OlSensitivity.olPersonal:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 case OlSensitivity.olNormal:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 case OlSensitivity.olConfidential:
-                    _Status = false;
+                    _bPrive = false;
                     break;
                 default:
                     break;
             }
-            return _Status;
+            return _bPrive;
         }
 
         private OlSensitivity convertFromPrive(bool p_Prive)
@@ -1513,91 +1510,91 @@ namespace TelleZo
                     {
                         // Each exception starts as a copy of the master, so any field not
                         // overwritten below keeps the series value.
-                        ElriTor.claEvenement _oEvenement2 = _oEvenement.Copy();
+                        ElriTor.claEvenement _oOccurrence = _oEvenement.Copy();
                         if (_recup.Exceptions[i].Deleted)
                         {
-                            DateTime StrExcep = _recup.Exceptions[i].OriginalDate;
-                            _oEvenement2.id_Original = _oEvenement2.Id_Evenement;
-                            _oEvenement2.Deleted = true;
+                            DateTime dtOrigine = _recup.Exceptions[i].OriginalDate;
+                            _oOccurrence.id_Original = _oOccurrence.Id_Evenement;
+                            _oOccurrence.Deleted = true;
                             // The original date of a deleted occurrence is snapped to the series
                             // start time, so the key built below matches the one produced from the
                             // other side. For example, 2020-03-05 00:00 with a series starting at
                             // 09:30 gives 2020-03-05 09:30.
-                            if (StrExcep.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
+                            if (dtOrigine.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
                             {
-                                _oEvenement2.Original_Date = StrExcep.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
+                                _oOccurrence.Original_Date = dtOrigine.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
                             }
                             else
                             {
-                                _oEvenement2.Original_Date = StrExcep;
+                                _oOccurrence.Original_Date = dtOrigine;
                             }
                             // The key for a deleted occurrence is the master EntryID, a dash, and
                             // the "u" format of the original date. f_CreateException builds the
                             // same shape of key when it returns early.
-                            _oEvenement2.Id_Evenement = _oEvenement2.Id_Evenement + "-" + _oEvenement2.Original_Date.ToString("u");
+                            _oOccurrence.Id_Evenement = _oOccurrence.Id_Evenement + "-" + _oOccurrence.Original_Date.ToString("u");
                         }
                         else
                         {
-                            DateTime StrExcep = _recup.Exceptions[i].OriginalDate;
-                            _oEvenement2.id_Original = _oEvenement2.Id_Evenement;
-                            _oEvenement2.Deleted = false;
-                            if (StrExcep.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
+                            DateTime dtOrigine = _recup.Exceptions[i].OriginalDate;
+                            _oOccurrence.id_Original = _oOccurrence.Id_Evenement;
+                            _oOccurrence.Deleted = false;
+                            if (dtOrigine.TimeOfDay != _ReccurenceEven.DateDebut.TimeOfDay)
                             {
-                                _oEvenement2.Original_Date = StrExcep.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
+                                _oOccurrence.Original_Date = dtOrigine.Date.Add(_ReccurenceEven.DateDebut.TimeOfDay);
                             }
                             else
                             {
-                                _oEvenement2.Original_Date = StrExcep;
+                                _oOccurrence.Original_Date = dtOrigine;
                             }
 
-                            _oEvenement2.Body = f_Traitement_Body(_recup.Exceptions[i].AppointmentItem.Body);
-                            _oEvenement2.Date_debut = _recup.Exceptions[i].AppointmentItem.Start;
-                            _oEvenement2.Date_fin = _recup.Exceptions[i].AppointmentItem.End;
-                            _oEvenement2.Sujet = _recup.Exceptions[i].AppointmentItem.Subject;
+                            _oOccurrence.Body = f_Traitement_Body(_recup.Exceptions[i].AppointmentItem.Body);
+                            _oOccurrence.Date_debut = _recup.Exceptions[i].AppointmentItem.Start;
+                            _oOccurrence.Date_fin = _recup.Exceptions[i].AppointmentItem.End;
+                            _oOccurrence.Sujet = _recup.Exceptions[i].AppointmentItem.Subject;
                             //Si l'evenement et sur plusieur jour
                             if((_recup.Exceptions[i].AppointmentItem.End.Subtract(_recup.Exceptions[i].AppointmentItem.Start)).TotalMinutes % 1440 == 0)
                             {
-                                if(_recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Hours == 0 && _recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Minutes == 0) _oEvenement2.Toute_la_journee = true;
-                                else _oEvenement2.Toute_la_journee = false;
+                                if(_recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Hours == 0 && _recup.Exceptions[i].AppointmentItem.Start.TimeOfDay.Minutes == 0) _oOccurrence.Toute_la_journee = true;
+                                else _oOccurrence.Toute_la_journee = false;
                             }
                             else
                             {
-                                _oEvenement2.Toute_la_journee = false;
+                                _oOccurrence.Toute_la_journee = false;
                             }
 
-                            _oEvenement2.Lieu = _recup.Exceptions[i].AppointmentItem.Location;
+                            _oOccurrence.Lieu = _recup.Exceptions[i].AppointmentItem.Location;
 
                             //si l'evenement est privé
-                            _oEvenement2.Prive = convertFromPrive(_recup.Exceptions[i].AppointmentItem.Sensitivity);
+                            _oOccurrence.Prive = convertFromPrive(_recup.Exceptions[i].AppointmentItem.Sensitivity);
 
-                            _oEvenement2.Disponibilite = convertFromDisponibilite(_recup.Exceptions[i].AppointmentItem.BusyStatus);
+                            _oOccurrence.Disponibilite = convertFromDisponibilite(_recup.Exceptions[i].AppointmentItem.BusyStatus);
 
                             // The key for a modified occurrence uses the exception item's own
                             // EntryID plus the original date, so it differs from the key of a
                             // deleted occurrence on the same date.
-                            _oEvenement2.Id_Evenement = _recup.Exceptions[i].AppointmentItem.EntryID + "-" + _oEvenement2.Original_Date.ToString("u");
+                            _oOccurrence.Id_Evenement = _recup.Exceptions[i].AppointmentItem.EntryID + "-" + _oOccurrence.Original_Date.ToString("u");
                         }
 
                         // Two Outlook exceptions can produce the same key. When that happens, a
                         // deleted entry already in the list is replaced by the new one, and a
                         // non-deleted entry is kept.
-                        if (idevenement.Contains(_oEvenement2.Id_Evenement))
+                        if (idevenement.Contains(_oOccurrence.Id_Evenement))
                         {
                             foreach (ElriTor.claEvenement _oExcep in _oEvenement.Exceptions)
                             {
-                                if (_oExcep.Id_Evenement == _oEvenement2.Id_Evenement)
+                                if (_oExcep.Id_Evenement == _oOccurrence.Id_Evenement)
                                 {
                                     if (!_oExcep.Deleted) break;
                                     _oEvenement.Exceptions.Remove(_oExcep);
-                                    _oEvenement.Exceptions.Add(_oEvenement2);
+                                    _oEvenement.Exceptions.Add(_oOccurrence);
                                     break;
                                 }
                             }
                         }
                         else
                         {
-                            _oEvenement.Exceptions.Add(_oEvenement2);
-                            idevenement.Add(_oEvenement2.Id_Evenement);
+                            _oEvenement.Exceptions.Add(_oOccurrence);
+                            idevenement.Add(_oOccurrence.Id_Evenement);
                         }
                     }
                 }
@@ -1635,59 +1632,59 @@ namespace TelleZo
 
         private ElriTor.eTypeReccurence ConvertToRecurrenceType(OlRecurrenceType w_recuType)
         {
-            ElriTor.eTypeReccurence w_recuType2 = ElriTor.eTypeReccurence.Daily;
+            ElriTor.eTypeReccurence w_recuTypeConverti = ElriTor.eTypeReccurence.Daily;
             switch (w_recuType)
             {
                 case OlRecurrenceType.olRecursDaily:
-                    w_recuType2 = ElriTor.eTypeReccurence.Daily;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Daily;
                     break;
                 case OlRecurrenceType.olRecursMonthly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Monthly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Monthly;
                     break;
                 case OlRecurrenceType.olRecursWeekly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Weekly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Weekly;
                     break;
                 case OlRecurrenceType.olRecursYearly:
-                    w_recuType2 = ElriTor.eTypeReccurence.Yearly;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.Yearly;
                     break;
                 case OlRecurrenceType.olRecursMonthNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.MonthNth;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.MonthNth;
                     break;
                 case OlRecurrenceType.olRecursYearNth:
-                    w_recuType2 = ElriTor.eTypeReccurence.YearNth;
+                    w_recuTypeConverti = ElriTor.eTypeReccurence.YearNth;
                     break;
             }
-            return w_recuType2;
+            return w_recuTypeConverti;
         }
 
         private OlRecurrenceType ConvertFromRecurrenceType(ElriTor.eTypeReccurence w_recuType)
         {
-            OlRecurrenceType w_recuType2 = OlRecurrenceType.olRecursDaily;
+            OlRecurrenceType w_recuTypeConverti = OlRecurrenceType.olRecursDaily;
 
             switch (w_recuType)
             {
                 case ElriTor.eTypeReccurence.Daily:
-                    w_recuType2 = OlRecurrenceType.olRecursDaily;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursDaily;
                     break;
                 case ElriTor.eTypeReccurence.Monthly:
-                    w_recuType2 = OlRecurrenceType.olRecursMonthly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursMonthly;
                     break;
                 case ElriTor.eTypeReccurence.Weekly:
-                    w_recuType2 = OlRecurrenceType.olRecursWeekly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursWeekly;
                     break;
                 case ElriTor.eTypeReccurence.Yearly:
-                    w_recuType2 = OlRecurrenceType.olRecursYearly;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursYearly;
                     break;
                 case ElriTor.eTypeReccurence.MonthNth:
-                    w_recuType2 = OlRecurrenceType.olRecursMonthNth;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursMonthNth;
                     break;
                 case ElriTor.eTypeReccurence.YearNth:
-                    w_recuType2 = OlRecurrenceType.olRecursYearNth;
+                    w_recuTypeConverti = OlRecurrenceType.olRecursYearNth;
                     break;
                 default:
                     break;
             }
-            return w_recuType2;
+            return w_recuTypeConverti;
         }
 
         #endregion EVENEMENT
@@ -1706,12 +1703,12 @@ namespace TelleZo
 
         ElriTor.VDS_UserControl ElriTor.ISource.getUSerControlContact()
         {
-            return (ElriTor.VDS_UserControl)new UserControlContactOutlook();
+            return new UserControlContactOutlook();
         }
 
         ElriTor.VDS_UserControl ElriTor.ISource.getUSerControlEvent()
         {
-            return (ElriTor.VDS_UserControl)new UserControlSourceOutlook();
+            return new UserControlSourceOutlook();
         }
 
         #endregion INTERFACE
@@ -1756,7 +1753,7 @@ namespace TelleZo
 
         bool ElriTor.ISource.Backup()
         {
-            string s = "";
+            string sTypeDossier = "";
             try
             {
                 OutlookApiHelper _outbackup = new OutlookApiHelper();
@@ -1766,10 +1763,10 @@ namespace TelleZo
                 switch (this._claConfigGenerale.TypeInterface)
                 {
                     case ElriTor.eTypeInterface.Events:
-                        s = "Calendrier";
+                        sTypeDossier = "Calendrier";
                         return _outbackup.BackupEvent(this._oConfigurationOutlook.NomDossier);
                     case ElriTor.eTypeInterface.Contacts:
-                        s = "Contacts";
+                        sTypeDossier = "Contacts";
                         return _outbackup.BackupContact(this._oConfigurationOutlook.NomDossier);
                     default:
                         break;
@@ -1778,7 +1775,7 @@ namespace TelleZo
             }
             catch (Exception e)
             {
-                SendError("Echec de sauvegarde " + s + " Outlook : ", e.Message.ToString(), true);
+                SendError("Echec de sauvegarde " + sTypeDossier + " Outlook : ", e.Message.ToString(), true);
                 return false;
             }
         }
@@ -1788,7 +1785,7 @@ namespace TelleZo
         #region ValuesHasChange
         public bool ValuesHasChange(ElriTor.eValueEvent p_Value, ElriTor.claEvenement p_Data_Reference, ElriTor.claEvenement p_Data_Source)
         {
-            bool bequal = true;
+            bool bModifie = true;
             switch (p_Value)
             {
                 case ElriTor.eValueEvent.Body:
@@ -1805,12 +1802,12 @@ namespace TelleZo
                         bodyRef = bodyRef.TrimEnd('\n').TrimEnd('\r');
                     }
                     if (bodySource.Equals(bodyRef))
-                        bequal = false;
+                        bModifie = false;
                     break;
                 default:
                     break;
             }
-            return bequal;
+            return bModifie;
         }
 
         /// <summary>
